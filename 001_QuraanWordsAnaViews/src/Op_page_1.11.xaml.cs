@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuraanWordsAna.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Op_page_1 : ContentPage
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using QuraanWordsAna.ViewModels;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuraanWordsAna.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Op_page_7 : ContentPage
+    {
+    }
+}
