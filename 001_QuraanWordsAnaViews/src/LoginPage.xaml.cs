@@ -1,4 +1,3 @@
-using QuraanWordsAna.Data;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
 using System;
@@ -12,7 +11,6 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using QuraanWordsAna.ViewModels;
 using Xamarin.Essentials;
 
 namespace QuraanWordsAna.Views
