@@ -53,14 +53,14 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Margin = new Thickness(5, 90, 5, 60)
             };
-            stkItems.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            stkItems.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             stkItems.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
 
             ItemsListView = new CarouselView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                ItemTemplate = new DataTemplate(CreateItemTemplate)
+                ItemTemplate = CreateMessageTemplate()
             };
             ItemsListView.SetBinding(ItemsView.ItemsSourceProperty, "Items");
             ItemsListView.CurrentItemChanged += OnCurrentItemChanged;
@@ -234,7 +234,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.End
             };
             frmReply.SetBinding(View.MarginProperty, "FontOpcX10X");
-            frmReply.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            frmReply.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             StackLayout stkReply = new StackLayout
             {
@@ -250,7 +250,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             frmReplyIn.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            frmReplyIn.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            frmReplyIn.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             frmReplyIn.SetDynamicResource(VisualElement.BackgroundColorProperty, "ntXbClr");
 
             StackLayout stkReplyIn = new StackLayout
@@ -259,7 +259,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             stkReplyIn.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
-            stkReplyIn.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            stkReplyIn.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             // send button, shown only when the message is marked as seen
             Frame frmSend = new Frame
@@ -272,7 +272,7 @@ namespace QuraanWordsAna.Views
             frmSend.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsChecked", source: MsgShw));
             frmSend.SetBinding(VisualElement.WidthRequestProperty, "FontOpcX100X");
             frmSend.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            frmSend.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            frmSend.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             frmSend.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
 
             StackLayout stkSendOut = new StackLayout
@@ -282,7 +282,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             stkSendOut.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-            stkSendOut.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            stkSendOut.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             StackLayout stkSend = new StackLayout
             {
@@ -291,7 +291,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             stkSend.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            stkSend.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            stkSend.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             arrSav = new ImageButton
             {
@@ -381,7 +381,7 @@ namespace QuraanWordsAna.Views
             };
             frmMltyMsg.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             frmMltyMsg.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
-            frmMltyMsg.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+            frmMltyMsg.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
             StackLayout stkMltyMsg = new StackLayout
             {

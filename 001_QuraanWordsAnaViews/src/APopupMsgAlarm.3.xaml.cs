@@ -2,22 +2,17 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Animations;
 
 using System.Threading;
-using static QuraanWordsAna.Converters.FontIcon2Conv;
 using MvvmHelpers;
 using Rg.Plugins.Popup.Extensions;
 using QuraanWordsAna.Views;
 using static QuraanWordsAna.App;
-using QuraanWordsAna.Views.Custome;
-using QuraanWordsAna.DataBaseMangment.Clasess;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.WordBasic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Thread = System.Threading.Thread;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class APopupMsgAlarm : PopupPage
     {
         private DataTemplate CreateMessageTemplate()
@@ -65,7 +60,7 @@ namespace QuraanWordsAna.Views
                 Grid.SetRow(captionFrame, 0);
                 captionFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_CapBgClr");
                 captionFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-                captionFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+                captionFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
                 // Picture
                 var imgX = new ImageButton
@@ -111,7 +106,7 @@ namespace QuraanWordsAna.Views
                 imageFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
                 imageFrame.SetDynamicResource(Frame.BorderColorProperty, "PhotoBorder");
                 imageFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-                imageFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                imageFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
                 // Message
                 var messageLabel = new Label
@@ -146,7 +141,7 @@ namespace QuraanWordsAna.Views
                     Content = messageScroll
                 };
                 Grid.SetRow(messageFrame, 2);
-                messageFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+                messageFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
                 messageFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXbClr");
                 messageFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
                 messageFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
@@ -183,7 +178,7 @@ namespace QuraanWordsAna.Views
                     Content = noteStack
                 };
                 Grid.SetRow(noteFrame, 3);
-                noteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+                noteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
                 noteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_CapBgClr");
                 noteFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_MsgBgClr");
                 noteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
@@ -223,7 +218,7 @@ namespace QuraanWordsAna.Views
                 // collapses with it.
                 linkFrame.SetBinding(VisualElement.IsVisibleProperty, "INTX_F");
                 linkFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-                linkFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+                linkFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
                 // Layout grid
                 var grid = new Grid
@@ -267,7 +262,7 @@ namespace QuraanWordsAna.Views
                 innerFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_MsgBgClr");
                 innerFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
                 innerFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-                innerFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                innerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
                 var innerStack = new StackLayout
                 {
@@ -289,7 +284,7 @@ namespace QuraanWordsAna.Views
                 // so the two borders stay concentric when the bound sizes change.
                 outerFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
                 outerFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-                outerFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
                 // The template returns a plain StackLayout as its root; the framed layout is its
                 // only child.

@@ -1010,6 +1010,7 @@ namespace QuraanWordsAna.Views
                 ImgXzoom.Source = null;
                 ImgXzoom.IsVisible = false;
                 ImZom = false;
+                shwImgZoom = false;
             }
             catch (Exception)
             {

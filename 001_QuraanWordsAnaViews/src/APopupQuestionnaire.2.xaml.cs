@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using QuraanWordsAna.Converters;
-using QuraanWordsAna.Cls;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using Rg.Plugins.Popup.Pages;
 using System.Net.Http;
 using Xamarin.CommunityToolkit.Effects;
@@ -11,7 +9,6 @@ using Xamarin.Forms.Xaml;
 using static Plugin.Settings.CrossSettings;
 
 namespace QuraanWordsAna.Views {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class APopupQuestionnaire : PopupPage {
 
         private ResourceDictionary ResourceFile;
@@ -97,10 +94,7 @@ namespace QuraanWordsAna.Views {
             ItemsListView.SetBinding(CarouselView.PositionProperty, new Binding("Position", BindingMode.TwoWay));
             ItemsListView.IndicatorView = indicatorView;
 
-            var itemTemplateLoader = new ItemTemplateLoader { root = this };
-            var itemTemplate = new DataTemplate(itemTemplateLoader.LoadDataTemplate);
-            itemTemplateLoader.parentValues = new object[] { itemTemplate, ItemsListView, carouselStack, contentGrid, rootGrid, this };
-            ItemsListView.ItemTemplate = itemTemplate;
+            ItemsListView.ItemTemplate = new DataTemplate(CreateQuestionCard);
 
             carouselStack.Children.Add(ItemsListView);
             carouselStack.Children.Add(indicatorView);
@@ -115,7 +109,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.EndAndExpand
             };
-            saveOuterFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            saveOuterFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var saveOuterStack = new StackLayout {
                 Orientation = StackOrientation.Vertical
@@ -129,7 +123,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             saveFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            saveFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            saveFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             saveFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "ntXbClr");
 
             var saveStack = new StackLayout {
@@ -137,7 +131,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             saveStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
-            saveStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            saveStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var sendFrame = new Frame {
                 Opacity = 0.95,
@@ -146,7 +140,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             sendFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            sendFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            sendFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             sendFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "UnDrkMinClr");
 
             var sendOuterStack = new StackLayout {
@@ -155,7 +149,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             sendOuterStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-            sendOuterStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            sendOuterStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var sendStack = new StackLayout {
                 Orientation = StackOrientation.Horizontal,
@@ -163,7 +157,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             sendStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            sendStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            sendStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             Send = new ImageButton {
                 Source = "Send.png",
@@ -224,7 +218,7 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.Center
             };
             titleFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            titleFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            titleFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             titleFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "ntXbClr");
 
             var titleOuterStack = new StackLayout {
@@ -232,14 +226,14 @@ namespace QuraanWordsAna.Views {
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             titleOuterStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            titleOuterStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            titleOuterStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var titleStack = new StackLayout {
                 Orientation = StackOrientation.Vertical,
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             titleStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            titleStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            titleStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var titleLabel = new Label {
                 Text = "استبيان",
@@ -257,6 +251,18 @@ namespace QuraanWordsAna.Views {
             titleOuterStack.Children.Add(titleStack);
             titleFrame.Content = titleOuterStack;
             rootGrid.Children.Add(titleFrame);
+
+            // Close button
+            var closeButton = new ImageButton {
+                Source = "xPtn.png",
+                BackgroundColor = Color.Transparent,
+                WidthRequest = 55d,
+                HeightRequest = 55d,
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Start
+            };
+            closeButton.Clicked += ImageButton_Clicked;
+            rootGrid.Children.Add(closeButton);
 
             // Hidden entries
             agNox = new Entry {
@@ -336,7 +342,7 @@ namespace QuraanWordsAna.Views {
             lblConnct.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             lblConnct.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
             lblConnct.SetBinding(View.MarginProperty, "FontOpcX5X");
-            lblConnct.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            lblConnct.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var offlineImage = new Image {
                 Source = "Offline.png",
@@ -365,6 +371,55 @@ namespace QuraanWordsAna.Views {
             rootGrid.Children.Add(busyStack);
 
             Content = rootGrid;
+        }
+
+        /// <summary>
+        /// One question: STRX_A, the options STRX_B..STRX_F ("-" hides one) checked into
+        /// poll_a_b1..5, and a free answer in STRX_N. Sizes come from the page.
+        /// </summary>
+        private View CreateQuestionCard() {
+            var cardStack = new StackLayout();
+            cardStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX5X", source: this));
+
+            var question = new Label {
+                FontAttributes = FontAttributes.Bold,
+                HorizontalTextAlignment = TextAlignment.Center
+            };
+            question.SetBinding(Label.TextProperty, "STRX_A");
+            question.SetBinding(Label.FontSizeProperty, new Binding("FontOpcLarge", source: this));
+            question.SetDynamicResource(Label.TextColorProperty, "ntXcClr");
+            cardStack.Children.Add(question);
+
+            var options = new[] { "STRX_B", "STRX_C", "STRX_D", "STRX_E", "STRX_F" };
+            for (int i = 0; i < options.Length; i++) {
+                var optionStack = new StackLayout { Orientation = StackOrientation.Horizontal };
+                optionStack.SetBinding(VisualElement.IsVisibleProperty, new Binding(options[i], converter: (IValueConverter)ResourceFile["DashToFalseConverter"]));
+                var check = new CheckBox();
+                check.SetBinding(CheckBox.IsCheckedProperty, "poll_a_b" + (i + 1), BindingMode.TwoWay);
+                check.CheckedChanged += ChkSCla_CheckedChanged;
+                var caption = new Label { VerticalTextAlignment = TextAlignment.Center };
+                caption.SetBinding(Label.TextProperty, options[i]);
+                caption.SetBinding(Label.FontSizeProperty, new Binding("FontOpcMedium", source: this));
+                caption.SetDynamicResource(Label.TextColorProperty, "ntXcClr");
+                optionStack.Children.Add(check);
+                optionStack.Children.Add(caption);
+                cardStack.Children.Add(optionStack);
+            }
+
+            var answer = new Entry {
+                Placeholder = "اكتب رد أو ملاحظة",
+                HorizontalTextAlignment = TextAlignment.Center
+            };
+            answer.SetBinding(Entry.TextProperty, "STRX_N", BindingMode.TwoWay);
+            answer.SetBinding(Entry.FontSizeProperty, new Binding("FontOpcSmall", source: this));
+            answer.SetDynamicResource(Entry.PlaceholderColorProperty, "PlcHldClr");
+            answer.SetDynamicResource(Entry.TextColorProperty, "DrkFntMinClr");
+            cardStack.Children.Add(answer);
+
+            var card = new Frame { Opacity = 0.95, BorderColor = Color.Red, Content = cardStack };
+            card.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX10X", source: this));
+            card.SetDynamicResource(VisualElement.BackgroundColorProperty, "ntXbClr");
+            return card;
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using QuraanWordsAna.Services;
 using Newtonsoft.Json;
 using QuraanWordsAna.Models;
 

@@ -1,6 +1,5 @@
 using System.Net.Http;
 using Xamarin.Essentials;
-using QuraanWordsAna.Services;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,13 +9,11 @@ using QuraanWordsAna.Models;
 using QuraanWordsAna.Converters;
 using Rg.Plugins.Popup.Services;
 using System.Xml.Serialization;
-using QuraanWordsAna.ViewModels;
 using Plugin.Settings.Abstractions;
 using Plugin.Settings;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_0 : ContentPage
     {
         /// <summary>
@@ -89,7 +86,7 @@ namespace QuraanWordsAna.Views
             Animi_dtl.SetDynamicResource(BackgroundColorProperty, "Drk17thClr");
             Animi_dtl.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
             Animi_dtl.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
-            Animi_dtl.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            Animi_dtl.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var panelStack = new StackLayout
             {
@@ -110,7 +107,7 @@ namespace QuraanWordsAna.Views
             Animi_lblCap.SetDynamicResource(BackgroundColorProperty, "Drk17thClr");
             Animi_lblCap.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             Animi_lblCap.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            Animi_lblCap.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            Animi_lblCap.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var captionStack = new StackLayout
             {
@@ -151,8 +148,8 @@ namespace QuraanWordsAna.Views
             titleFrame.SetDynamicResource(BackgroundColorProperty, "Drk17thClr");
             titleFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             titleFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            titleFrame.SetBinding(MarginProperty, "FontOpcX3X");
-            titleFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            titleFrame.SetBinding(View.MarginProperty, "FontOpcX3X");
+            titleFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             var titleStack = new StackLayout { Orientation = StackOrientation.Horizontal };
             titleStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
             lblCap = new Label
@@ -203,7 +200,7 @@ namespace QuraanWordsAna.Views
             contentFrame.SetDynamicResource(BackgroundColorProperty, "DrkMinClr");
             contentFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
             contentFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
-            contentFrame.SetBinding(MarginProperty, "FontOpcX5X");
+            contentFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
 
             var contentStack = new StackLayout
             {
@@ -234,8 +231,8 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             var innerStack = new StackLayout();
-            innerStack.SetBinding(MarginProperty, "FontOpcX5X");
-            innerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            innerStack.SetBinding(View.MarginProperty, "FontOpcX5X");
+            innerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             var innerGrid = new Grid
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -256,8 +253,8 @@ namespace QuraanWordsAna.Views
             toolsFrame.SetDynamicResource(BackgroundColorProperty, "Drk17thClr");
             toolsFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
             toolsFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
-            toolsFrame.SetBinding(MarginProperty, "FontOpcX5X");
-            toolsFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            toolsFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
+            toolsFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             var toolsOuterStack = new StackLayout
             {
                 Margin = new Thickness(0),
@@ -272,7 +269,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             toolsStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            toolsStack.SetBinding(MarginProperty, "FontOpcX5X");
+            toolsStack.SetBinding(View.MarginProperty, "FontOpcX5X");
 
             refxSp = CreateToolButton("SpWOxRefCnt", "ic_refsp.png", LayoutOptions.FillAndExpand);
             refxSp.Clicked += refxSp_Clicked;
@@ -309,7 +306,7 @@ namespace QuraanWordsAna.Views
             listFrame.SetDynamicResource(BackgroundColorProperty, "Drk9thClr");
             listFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             listFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            listFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            listFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             var listStack = new StackLayout
             {
                 BackgroundColor = Color.Transparent,
@@ -326,7 +323,7 @@ namespace QuraanWordsAna.Views
             ItemsListView.SetBinding(ListView.ItemsSourceProperty, ".");
             ItemsListView.SetBinding(ListView.RefreshCommandProperty, "LoadItemsCommand");
             ItemsListView.ItemSelected += OnItemSelected;
-            ItemsListView.ItemTemplate = new DataTemplate(new ItemTemplateLoader { root = this }.LoadDataTemplate);
+            ItemsListView.ItemTemplate = new DataTemplate(CreateItemCell);
             listStack.Children.Add(ItemsListView);
             listFrame.Content = listStack;
             rowsGrid.Children.Add(listFrame);
@@ -352,7 +349,7 @@ namespace QuraanWordsAna.Views
             userFrame.SetDynamicResource(BackgroundColorProperty, "Drk17thClr");
             userFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             userFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
-            userFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            userFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             var userStack = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
@@ -415,8 +412,8 @@ namespace QuraanWordsAna.Views
             };
             lblConnct.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             lblConnct.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            lblConnct.SetBinding(MarginProperty, "FontOpcX5X");
-            lblConnct.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            lblConnct.SetBinding(View.MarginProperty, "FontOpcX5X");
+            lblConnct.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             var offlineImage = new Image
             {
                 Source = "Offline.png",
@@ -426,7 +423,7 @@ namespace QuraanWordsAna.Views
             };
             offlineImage.SetBinding(WidthRequestProperty, "FontOpcX30X");
             offlineImage.SetBinding(HeightRequestProperty, "FontOpcX30X");
-            offlineImage.SetBinding(MarginProperty, "FontOpcX2X");
+            offlineImage.SetBinding(View.MarginProperty, "FontOpcX2X");
             lblConnct.Content = offlineImage;
             rootGrid.Children.Add(lblConnct);
 

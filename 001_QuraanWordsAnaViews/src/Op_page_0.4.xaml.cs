@@ -1,19 +1,10 @@
-using QuraanWordsAna.Localization;
-using QuraanWordsAna.Localization.Internal;
-using QuraanWordsAna.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_0 : ContentPage
     {
-		public Op_page_0()
-		{
-			InitializeComponent();
-		}
-
 		/// <summary>
 		/// Looks in the page's own resources first, then in the application's, so a page entry
 		/// shadows an app entry with the same key. Returns null when neither holds the key, and
@@ -51,14 +42,14 @@ namespace QuraanWordsAna.Views {
 			// Corner radius, padding and margins all come from the item's FontOpc* values, so
 			// every frame scales together when those values change.
 			outerFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX10X"));
-			outerFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+			outerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
 			var outerStack = new StackLayout
 			{
 				Orientation = StackOrientation.Vertical,
 				HorizontalOptions = LayoutOptions.FillAndExpand
 			};
-			outerStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX3X"));
+			outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX3X"));
 
 			var rowStack = new StackLayout
 			{
@@ -141,7 +132,7 @@ namespace QuraanWordsAna.Views {
 			Grid.SetColumn(imageOuterFrame, 1);
 			imageOuterFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk10thClr");
 			imageOuterFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX10X"));
-			imageOuterFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX3X"));
+			imageOuterFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX3X"));
 			imageOuterFrame.SetDynamicResource(Frame.BorderColorProperty, "Drk8thClr");
 
 			var imageInnerFrame = new Frame
@@ -153,7 +144,7 @@ namespace QuraanWordsAna.Views {
 			imageInnerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk8thClr");
 			imageInnerFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX10X"));
 			imageInnerFrame.SetBinding(View.MarginProperty, new Binding("FontOpcX2X"));
-			imageInnerFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+			imageInnerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 			imageInnerFrame.SetDynamicResource(Frame.BorderColorProperty, "Drk7thClr");
 
 			var imageOuterStack = new StackLayout
@@ -164,7 +155,7 @@ namespace QuraanWordsAna.Views {
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.CenterAndExpand
 			};
-			imageOuterStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+			imageOuterStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
 			var imageStack = new StackLayout
 			{

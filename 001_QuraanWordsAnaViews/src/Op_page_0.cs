@@ -15,7 +15,6 @@ using Rg.Plugins.Popup.Animations;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 
     public partial class Op_page_0 : ContentPage
     {

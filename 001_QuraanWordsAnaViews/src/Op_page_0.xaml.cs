@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuraanWordsAna.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using QuraanWordsAna.Models;
@@ -11,7 +10,6 @@ using System.Threading.Tasks;
 using QuraanWordsAna.Helpers;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Extensions;
-using QuraanWordsAna.Popups;
 using Rg.Plugins.Popup;
 
 namespace QuraanWordsAna.Views
@@ -588,9 +586,8 @@ namespace QuraanWordsAna.Views
         }
 
         /// <summary>
-        /// Despite the button name, this loads the public comparative searches into slcSrchNoPub
-        /// instead of opening a page. It warns on PubSrchCnt over 1000, just as the public
-        /// references button does.
+        /// Loads the user's own comparative searches (op 64) into slcSrchNoPub instead of opening
+        /// a page. It warns on SpSrchCnt over 1000, as the public searches button does on its count.
         /// </summary>
         async void srchxSp_Clicked(object sender, System.EventArgs e)
         {
@@ -600,10 +597,10 @@ namespace QuraanWordsAna.Views
             await Task.Delay(150);
             await animtinButton.ScaleTo(1, 100, Easing.CubicIn);
 
-            if (PubSrchCnt > 1000)
+            if (SpSrchCnt > 1000)
             {
                 var logoutpopyesno =
-                        await DisplayAlert("تنبيه", "عدد الأبحاث المقارنة العامة كبير جدا .. ( ~ " + PubSrchCnt.ToString() + " ) قد يستغرق وقتا طويلا ... هل تريد عرضها على اية حال ..؟", "نعم", "لا");
+                        await DisplayAlert("تنبيه", "عدد الأبحاث المقارنة كبير جدا .. ( ~ " + SpSrchCnt.ToString() + " ) قد يستغرق وقتا طويلا ... هل تريد عرضها على اية حال ..؟", "نعم", "لا");
                 if (logoutpopyesno == false)
                 { return; }
             }

@@ -1,0 +1,8 @@
+// Stand-in for the Xamarin.CommunityToolkit package (not served here): keeps the Xamarin.CommunityToolkit.ObjectModel namespace that the app imports.
+namespace Xamarin.CommunityToolkit.ObjectModel
+{
+    /// <summary>The app imports this namespace but uses none of its types.</summary>
+    public static class ObjectModelNamespace
+    {
+    }
+}
