@@ -1,12 +1,7 @@
-using QuraanWordsAna.Model;
-using QuraanWordsAna.Services;
-using QuraanWordsAna.ViewModels;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using QuraanWordsAna.Ser_BakAnd;
-using static QuraanWordsAna.Models.ItmSetna;
 
 namespace QuraanWordsAna.Views
 {

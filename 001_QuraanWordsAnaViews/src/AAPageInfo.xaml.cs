@@ -9,9 +9,11 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 
 using QuraanWordsAna.Models;
+using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AAPageInfo : ContentPage
     {
 

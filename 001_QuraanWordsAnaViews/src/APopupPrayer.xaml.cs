@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using QuraanWordsAna.Views;
-using QuraanWordsAna.I18N;
 using System.Net.Http;
 using System.Net;
 using System.Web;
@@ -520,7 +519,7 @@ namespace QuraanWordsAna.Views
                 // The request carries the saved city, country and method, and asks for the whole
                 // month of the selected date; the service answers with one entry per day of that
                 // month, and only one of those entries is read below.
-                Rootobject rt = JsonConvert.DeserializeObject<Rootobject>(dataTransFinal.DownloadString("http://api.aladhan.com/v1/calendarByCity" + "?" + "city" + "=" + PrayerCity + "&" + "country" + "=" + PrayerCountry + "&" + "method" + "=" + this.PrayerMethod.ToString() + "&" + "month" + "=" + tempM.ToString() + "&" + "year" + "=" + tempY.ToString()));
+                Rootobject rt = JsonConvert.DeserializeObject<Rootobject>(dataTransFinal.DownloadString(App.PrayerWAPI + "?" + "city" + "=" + PrayerCity + "&" + "country" + "=" + PrayerCountry + "&" + "method" + "=" + this.PrayerMethod.ToString() + "&" + "month" + "=" + tempM.ToString() + "&" + "year" + "=" + tempY.ToString()));
 
                 // Substring(0, 5) keeps just the leading "HH:mm" part of each time string, so
                 // "04:51 (EET)" is shown as "04:51".
@@ -580,6 +579,7 @@ namespace QuraanWordsAna.Views
         }
 
         private void slcDat_DateSelected(object sender, DateChangedEventArgs e) {
+            Helpers.Settings.svSYS_DatSlct = e.NewDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             // The weekday is formatted with the en-US culture so that the names match the English
             // cases in DwXnaM and DayXnaM whatever the device language is.
             string dayN = Convert.ToDateTime(Helpers.Settings.svSYS_DatSlct).Date.ToString("dddd", new CultureInfo("en-US"));

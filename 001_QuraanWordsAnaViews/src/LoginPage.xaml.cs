@@ -147,8 +147,7 @@ namespace QuraanWordsAna.Views
                 Settings.svSYS_FontOpcDisplyWidth = (int)ScreenWidth;
 
                 // FontOpcDifBy grows with width by integer division; for example 600 / 70 gives 8
-                // and 1000 / 50 gives 20. A width of exactly 700 or 900 matches no branch, so the
-                // value from the previous call, or the initial 50, stays in effect.
+                // and 1000 / 50 gives 20.
                 if (width <= 450)
                 {
                     FontOpcDifBy = 0;
@@ -157,13 +156,13 @@ namespace QuraanWordsAna.Views
                 {
                     FontOpcDifBy = (int)(width / 70);
                 }
-                else if (width > 700 && width < 900)
+                else if (width >= 700 && width < 900)
                 {
                     FontOpcDifBy = (int)(width / 60);
                 }
-                else if (width > 900)
+                else if (width >= 900)
                 {
-                    // Only widths above 900 also get the larger padding and margins; narrower
+                    // Only widths of 900 and above also get the larger padding and margins; narrower
                     // sizes never reset them, so they stay once a wide size has been seen.
                     FontOpcDifBy = (int)(width / 50);
                     btnAnaStep.Padding = new Thickness(20, 20, 20, 20);
@@ -205,7 +204,7 @@ namespace QuraanWordsAna.Views
                 }
                 else if (ScreenWidth > 500)
                 {
-                    FontOpcX2X = (int)(ScreenWidth / 100);
+                    FontOpcX2X = (int)(ScreenWidth / 250);
                 }
                 else
                 {

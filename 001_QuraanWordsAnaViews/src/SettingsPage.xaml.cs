@@ -1,11 +1,11 @@
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.ViewModels;
 using QuraanWordsAna.Views;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -473,7 +473,7 @@ namespace QuraanWordsAna.Views
             // values.
             Op43vs1op0vt1 = Settings.svSYS_op43vs1op0vt1;
             UsrAllowAnimiBegin = Convert.ToBoolean(Settings.svSYS_UsrAllowAnimiBegin);
-            slcTheme.SelectedItem = Settings.svDF_Theme;
+            slcTheme.SelectedItem = Themex.FirstOrDefault(x => x.CIx == Settings.svDF_Theme);
             DrewShowPath = Settings.svSYS_DrewShowPath;
             // The switch is set from the stored value here and read back in OnDisappearing, so the
             // screen always opens with the last saved state.
@@ -578,11 +578,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
@@ -766,8 +766,8 @@ namespace QuraanWordsAna.Views
 
                 // Width greater than height is treated as landscape. The size is stored under the
                 // H settings, and the user's added font degree comes from
-                // svSYS_DeviceUsrFntSzDegAdd. Portrait stores under the V settings and takes
-                // svSYS_DeviceUsrFntSzDegAddLndW instead.
+                // svSYS_DeviceUsrFntSzDegAddLndW. Portrait stores under the V settings and takes
+                // svSYS_DeviceUsrFntSzDegAdd instead.
                 if (width > height)
                 {
                     Settings.svSYS_DeviceWidthH = (int)width;
@@ -778,7 +778,7 @@ namespace QuraanWordsAna.Views
                     // This overwrites the stored user font offset for the current orientation. The
                     // sizes below are recomputed with it, because the pass above used whatever
                     // offset was stored before this call.
-                    Settings.svSYS_FontOpcDisplyUsrFSz = Settings.svSYS_DeviceUsrFntSzDegAdd;
+                    Settings.svSYS_FontOpcDisplyUsrFSz = Settings.svSYS_DeviceUsrFntSzDegAddLndW;
 
                     if (width <= 450)
                     {
@@ -788,11 +788,11 @@ namespace QuraanWordsAna.Views
                     {
                         FontOpcDifBy = (int)(width / 70);
                     }
-                    else if (width > 700 && width < 900)
+                    else if (width >= 700 && width < 900)
                     {
                         FontOpcDifBy = (int)(width / 60);
                     }
-                    else if (width > 900)
+                    else if (width >= 900)
                     {
                         FontOpcDifBy = (int)(width / 50);
                     }
@@ -820,7 +820,7 @@ namespace QuraanWordsAna.Views
                     Settings.svSYS_DeviceHeightV = (int)height;
                     DeviceHeightV = Settings.svSYS_DeviceHeightV;
 
-                    Settings.svSYS_FontOpcDisplyUsrFSz = Settings.svSYS_DeviceUsrFntSzDegAddLndW;
+                    Settings.svSYS_FontOpcDisplyUsrFSz = Settings.svSYS_DeviceUsrFntSzDegAdd;
 
                     if (width <= 450)
                     {
@@ -830,11 +830,11 @@ namespace QuraanWordsAna.Views
                     {
                         FontOpcDifBy = (int)(width / 70);
                     }
-                    else if (width > 700 && width < 900)
+                    else if (width >= 700 && width < 900)
                     {
                         FontOpcDifBy = (int)(width / 60);
                     }
-                    else if (width > 900)
+                    else if (width >= 900)
                     {
                         FontOpcDifBy = (int)(width / 50);
                     }
