@@ -1,8 +1,5 @@
 using Rg.Plugins.Popup.Pages;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Data;
-using QuraanWordsAna.Controls;
-using QuraanWordsAna.Localization;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
@@ -79,7 +76,7 @@ namespace QuraanWordsAna.Views
                 // dictionaries restyles existing cards without rebuilding the template.
                 mainFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk6thClr");
                 mainFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-                mainFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                mainFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 mainFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 // The margin reuses the same item value as the padding, so changing FontOpcX5X
                 // changes both at once.
@@ -97,7 +94,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                headerRow.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                headerRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 headerRow.Children.Add(titleLabel);
                 headerRow.Children.Add(mainFrame);
                 headerRow.Children.Add(noteLabel);
@@ -126,7 +123,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                publishRow.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                publishRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 publishRow.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 publishRow.Children.Add(publishDateLabel);
                 publishRow.Children.Add(publishCaptionLabel);
@@ -140,7 +137,7 @@ namespace QuraanWordsAna.Views
                 };
                 publishFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
                 publishFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-                publishFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                publishFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 publishFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 publishFrame.Content = publishRow;
 
@@ -155,7 +152,7 @@ namespace QuraanWordsAna.Views
                 // The whole publication block, frame included, is shown or hidden by the item's
                 // INTX_G value, while the note date beside it stays visible.
                 publishContainer.SetBinding(VisualElement.IsVisibleProperty, "INTX_G");
-                publishContainer.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                publishContainer.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 publishContainer.Children.Add(publishFrame);
 
                 var noteDateLabel = CreateDetailLabel("DrkFnt3thClr", "FontOpcMicro");
@@ -170,7 +167,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                datesRow.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                datesRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 datesRow.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
                 datesRow.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk7thClr");
                 // Children are added in this order, which sets their left-to-right order in the
@@ -224,7 +221,7 @@ namespace QuraanWordsAna.Views
                     VerticalOptions = LayoutOptions.CenterAndExpand
                 };
                 hintRow.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
-                hintRow.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                hintRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 hintRow.Children.Add(openLinkLabel);
                 hintRow.Children.Add(openLinkImage);
                 hintRow.Children.Add(swipeLeftLabel);
@@ -238,7 +235,7 @@ namespace QuraanWordsAna.Views
                     VerticalOptions = LayoutOptions.CenterAndExpand
                 };
                 hintStack.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXfClr");
-                hintStack.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                hintStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 hintStack.Children.Add(topHintLine);
                 hintStack.Children.Add(hintRow);
                 hintStack.Children.Add(bottomHintLine);
@@ -254,7 +251,7 @@ namespace QuraanWordsAna.Views
                 hintFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
                 hintFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
                 hintFrame.SetBinding(View.MarginProperty, "FontOpcX2X");
-                hintFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                hintFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 hintFrame.Content = hintStack;
 
                 // Card body
@@ -264,7 +261,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                cardStack.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+                cardStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
                 cardStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 // The order of these children is the top-to-bottom order on the card: header,
                 // rule, description, rule, dates, optional remark, hint.
@@ -284,7 +281,7 @@ namespace QuraanWordsAna.Views
                 };
                 cardFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk11thClr");
                 cardFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-                cardFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                cardFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 cardFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 cardFrame.Content = cardStack;
 
@@ -308,7 +305,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(0d, 0d, 0d, 10d)
                 };
-                outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outerStack.Children.Add(innerStack);
 

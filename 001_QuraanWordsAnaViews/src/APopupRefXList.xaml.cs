@@ -81,6 +81,7 @@ namespace QuraanWordsAna.Views
             // InitializeComponent must run before BindingContext is set and before the named
             // pickers are touched, because those controls don't exist until the XAML is loaded.
             InitializeComponent();
+            ItemsListView.ItemTemplate = CreateRefItemTemplate();
             BindingContext = this;
 
             xUsrNam.Text = Settings.svSYS_CurAnaStepNam;
@@ -142,7 +143,6 @@ namespace QuraanWordsAna.Views
                             .ThenBy(x => x.INTX_A)
                             .ToList();
                 slChngTyp.SelectedIndex = 0;
-                EntChngTyp.Text = "0";
             }
             catch (Exception ex)
             {

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using QuraanWordsAna.Models;
 using Xamarin.Essentials;
-using QuraanWordsAna.ViewModels;
 using System.Net.NetworkInformation;
 
 namespace QuraanWordsAna.Views
@@ -57,7 +56,7 @@ namespace QuraanWordsAna.Views
             };
             frame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk17thClr");
             frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            frame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             frame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var grid = new Grid

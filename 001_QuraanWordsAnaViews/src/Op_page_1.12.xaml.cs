@@ -1,5 +1,3 @@
-using QuraanWordsAna.StatsPagesViewModel;
-using QuraanWordsAna.ViewModels;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
@@ -9,17 +7,8 @@ using QuraanWordsAna.Models;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
-        public Op_page_1()
-        {
-            InitializeComponent();
-            // Every binding path used by the cells and these sizes resolves against this view
-            // model or the row items.
-            BindingContext = new Op_page_Vm();
-        }
-
         // Row cell: label | value coloured by its value | label, inside a framed card.
         private ViewCell CreateStatsRowCell()
         {
@@ -46,7 +35,7 @@ namespace QuraanWordsAna.Views
             // Margin, padding and spacing all read the one FontOpcX2X value, so changing it
             // rescales every gap in the row together.
             rowLayout.SetBinding(View.MarginProperty, "FontOpcX2X");
-            rowLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            rowLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             rowLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
             rowLayout.Children.Add(leftLabel);
             rowLayout.Children.Add(CreateDivider());
@@ -65,7 +54,7 @@ namespace QuraanWordsAna.Views
             };
             card.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
             card.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            card.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            card.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             card.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var grid = new Grid

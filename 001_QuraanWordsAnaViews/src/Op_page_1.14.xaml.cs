@@ -1,18 +1,10 @@
-using QuraanWordsAna.DataModals;
-using QuraanWordsAna.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
-        public Op_page_1()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the item template for the card list. Each row shows two value-and-caption cells,
         /// a title-and-value block between them, and then a second value-and-caption pair.
@@ -100,7 +92,7 @@ namespace QuraanWordsAna.Views
                 // CornerRadius is a float, so the bound value must convert to a number or the
                 // binding fails.
                 frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                frame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 frame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var grid = new Grid
@@ -125,7 +117,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outer.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outer.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outer.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outer.Children.Add(inner);
 

@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
-        public Op_page_1()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds one card cell: a caption above a bordered frame holding the bold value. All
         /// bindings resolve against the cell's BindingContext, so each item must expose STRX_A,
@@ -63,7 +57,7 @@ namespace QuraanWordsAna.Views
             // CornerRadius is a float, so the bound property must supply a value convertible to
             // float or the binding will not apply.
             valueFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-            valueFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            valueFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             valueFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var contentStack = new StackLayout
@@ -74,7 +68,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             contentStack.SetBinding(View.MarginProperty, "FontOpcX5X");
-            contentStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            contentStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             contentStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
             contentStack.Children.Add(captionLabel);
             contentStack.Children.Add(valueFrame);
@@ -101,7 +95,7 @@ namespace QuraanWordsAna.Views
             cardFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk18thClr");
             cardFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
             cardFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-            cardFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            cardFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             cardFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var cardGrid = new Grid

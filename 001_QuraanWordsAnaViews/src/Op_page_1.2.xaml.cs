@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Services;
 using System;

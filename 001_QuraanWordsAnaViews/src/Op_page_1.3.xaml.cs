@@ -11,12 +11,10 @@ using Xamarin.Essentials;
 using QuraanWordsAna.Helpers;
 using Plugin.Settings;
 using System.Runtime.CompilerServices;
-using QuraanWordsAna.Views.PUPages;
 using Rg.Plugins.Popup.Services;
 using System.Net.Http.Headers;
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
         /// <summary>

@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
         #region asyncTask - Get_32_ABC - Task - Search all

@@ -37,12 +37,11 @@ namespace QuraanWordsAna.Views
                 var collection = ItemsPgInfoListView.ItemsSource;
                 // Items sources are untyped, so a JSON round trip turns whatever the list view
                 // holds into a typed list of sp_MobApp_ABC_Get. If ItemsSource is null, this
-                // yields null and the Count call below throws outside the try, so the list must be
-                // filled before copying.
+                // yields null, and an empty list is copied instead.
                 var outputString = Newtonsoft.Json.JsonConvert.SerializeObject(collection);
 
                 var listprodWWJJ = Newtonsoft.Json.JsonConvert.
-                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString);
+                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString) ?? new System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>();
 
                 // CpylistCntJ holds the number of rows still to be written. It counts down once
                 // per row and is set back to 0 after the loop.
@@ -92,7 +91,7 @@ namespace QuraanWordsAna.Views
                 var outputString = Newtonsoft.Json.JsonConvert.SerializeObject(collection);
 
                 var listprodWWJJ = Newtonsoft.Json.JsonConvert.
-                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString);
+                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString) ?? new System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = listprodWWJJ.Count();
                 // Rows with INTX_H equal to 1 are counted as inside and rows equal to 2 as
@@ -134,7 +133,7 @@ namespace QuraanWordsAna.Views
                         cnvStr6 = "";
 
 
-                        cnvStrX = itemNow.INTX_B.ToString() ?? "";
+                        cnvStrX = itemNow.STRX_B ?? "";
 
                         cnvStr2 = itemNow.INTX_D.ToString() ?? "";
 
@@ -181,13 +180,12 @@ namespace QuraanWordsAna.Views
                 var outputString = Newtonsoft.Json.JsonConvert.SerializeObject(collection);
 
                 var listprodWWJJ = Newtonsoft.Json.JsonConvert.
-                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString);
+                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString) ?? new System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = listprodWWJJ.Count();
 
-                // Only rows with INTX_F equal to 1 are counted for the repetition total in the
-                // footer.
-                int cntout = listprodWWJJ.Where(x => x.INTX_F == 1).Count();
+                // The repetition total in the footer is the sum of INTX_F, as shown on screen.
+                int cntout = listprodWWJJ.Sum(x => x.INTX_F);
 
 
                 Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine + " =  تكرار الكلمة  = " + XSTRX_B + " في السور " + Environment.NewLine;
@@ -267,7 +265,7 @@ namespace QuraanWordsAna.Views
                 var outputString = Newtonsoft.Json.JsonConvert.SerializeObject(collection);
 
                 var listprodWWJJ = Newtonsoft.Json.JsonConvert.
-                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString);
+                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString) ?? new System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = listprodWWJJ.Count();
 
@@ -354,7 +352,7 @@ namespace QuraanWordsAna.Views
                 var outputString = Newtonsoft.Json.JsonConvert.SerializeObject(collection);
 
                 var listprodWWJJ = Newtonsoft.Json.JsonConvert.
-                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString);
+                    DeserializeObject<System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>>(outputString) ?? new System.Collections.Generic.List<Models.sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = listprodWWJJ.Count();
                 // For verse letters the inside and outside split is read from INTX_A, not INTX_H

@@ -1,5 +1,3 @@
-using QuraanWordsAna.Classes;
-using QuraanWordsAna.ViewModels;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;

@@ -1,14 +1,10 @@
 using Newtonsoft.Json;
-using QuraanWordsAna.Class;
-using QuraanWordsAna.Services;
-using QuraanWordsAna.ViewModels;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
         /// <summary>
@@ -28,7 +24,7 @@ namespace QuraanWordsAna.Views
             // cells already on screen; sizes instead come from the bound item, so each item must
             // expose the FontOpc* properties or the defaults stay in place.
             header.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk8thClr");
-            header.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+            header.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
 
             var countD = CreateCellLabel("INTX_D", "FontOpcSmall", LayoutOptions.FillAndExpand);
             // The two counts and the label pair get fixed width requests, so the columns line up
@@ -96,7 +92,7 @@ namespace QuraanWordsAna.Views
             textFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk6thClr");
             textFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
             textFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-            textFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            textFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             textFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var cardContent = new StackLayout
@@ -105,7 +101,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            cardContent.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            cardContent.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             cardContent.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
             cardContent.Children.Add(header);
             cardContent.Children.Add(textFrame);
@@ -119,7 +115,7 @@ namespace QuraanWordsAna.Views
             };
             card.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk8thClr");
             card.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            card.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            card.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             card.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var grid = new Grid
@@ -145,7 +141,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Margin = new Thickness(0, 0, 0, 5)
             };
-            root.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            root.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             root.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
             root.Children.Add(middle);
 

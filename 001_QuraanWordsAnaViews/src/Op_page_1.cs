@@ -11,7 +11,6 @@ using QuraanWordsAna.Helpers;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1 : ContentPage
     {
         /// <summary>
@@ -19,21 +18,6 @@ namespace QuraanWordsAna.Views
         /// before a request goes out.
         /// </summary>
         int xOpX, intA, intB, intC, intD, intE, ShareNotCpy;
-        public bool ShwLtrsFrm { get; set; }
-        public bool IsBusy { get; set; }
-        public int PgMorInfSlcSectSlct { get; set; }
-        public string PgMorInfSlcSectNam { get; set; }
-        public int CurWOxR { get; set; }
-        public bool AyaTextShw { get; set; }
-        public bool ShwListV { get; set; }
-        public bool ShwLtrV { get; set; }
-        public bool ShwPgMoreInfoShose { get; set; }
-        public bool ShwPgMoreInfo { get; set; }
-        public bool ShwPgInfo2List { get; set; }
-        public bool ShwListWSura { get; set; }
-        readonly HttpClient httpClient;
-        int anaStep;
-        string strA, strB, strC, strD, strE, datA, datB;
 
         /// <summary>
         /// Animates the button, then asks the backend for the general reference list of the current
@@ -57,7 +41,7 @@ namespace QuraanWordsAna.Views
 
                     IsBusy = true;
                     // Every field is placed in the path in a fixed order, even ones this handler
-                    // never sets; unset ints go out as 0 and null strings as empty segments, so
+                    // never sets; unset ints go out as 0 and unset strings as "-", so
                     // the server has to read each slot by position.
                     string updateUrl2 = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno + "/" + xOpX + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/" + intE + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/"
                        + datA + "/" + datB + "/" + anaStep;

@@ -75,13 +75,6 @@ namespace QuraanWordsAna.Views
 
         string _msgX = " =-= ";
         bool _shwCpyB4Cpy = Settings.svSYS_ShwCpyB4Cpy;
-        /// <summary>
-        /// These public properties raise no change notification, so a binding reads them once when
-        /// BindingContext is set; values assigned after that do not refresh the view.
-        /// </summary>
-        public bool UsrAllowAnimiBegin { get; set; }
-        public string MsgX { get; set; }
-        public bool ShwCpyB4Cpy { get; set; }
 
         string _sTRX_B_INTX = "";
         string _sTRX_A = "";
@@ -101,11 +94,8 @@ namespace QuraanWordsAna.Views
         string _sTRX_O = "";
         string _sTRX_P = "";
         string _sTRX_Q = "";
-        public string XSTRX_N { get; set; }
 
         string _pgShwNam = Settings.svDF_OpraTYPNamShW;
-        public bool ShwLtrsFrm { get; set; }
-        public string PgShwNam { get; set; }
 
         string _pgMorInfSlcSectNam = "";
         string _curPWord = "";
@@ -115,19 +105,15 @@ namespace QuraanWordsAna.Views
         int _opshwLTRsAna = Settings.svSYS_shwLTRsAna;
         int _curWOxR = Settings.svSYS_CurWOxR;
 
-        public int Op43vs1op1vt2 { get; set; }
-        public int Op43vs1op0vt2 { get; set; }
-        public int OpshwLTRsAna { get; set; }
-        public int CurWOxR { get; set; }
-        public int CurRefSp { get; set; }
-        public int CurRefPub { get;  set; }
-
-        public bool AyaTextShw { get; set; }
-        public bool ShwListV { get; set; }
-        public bool ShwPgMoreInfoShose { get; set; }
-        public bool ShwPgMoreInfo { get; set; }
-        public bool ShwPgInfo2List { get; set; }
-        public bool ShwListWSura { get; set; }
+        int _INTX_A, _INTX_B, _INTX_C, _INTX_D, _INTX_E, _INTX_F, _INTX_G, _INTX_H, _INTX_I;
+        int _N10, _N11, _N12, _N13, _N14, _N15, _N16, _N17, _N18, _N19, _N20, _N21, _N22, _N23, _N24, _N25, _N26, _N27, _N28, _N29, _N30,
+            _N31, _N32, _N33, _N34, _N35, _N36, _N37, _N38, _N39, _N40, _N41, _N42, _N43, _N44, _N45, _N46, _N47, _N48, _N49, _N50,
+            _N51, _N52, _N53, _N54, _N55, _N56, _N57, _N58, _N59, _N60, _N61, _N62, _N63, _N64, _N65, _N66, _N67, _N68, _N69, _N70;
+        int _NXN10, _NXN11, _NXN14, _NXN17, _NXN20, _NXN44M14, _pgMorInfSlcSectSlct, _curWOxRUpDn, _curRefSp, _curRefPub,
+            _afwNm, _b4wNm, _afwNs, _b4wNs, _afwNa, _b4wNa, cpylistCntJ;
+        bool shwLtrsFrm, isBusy, _n28_SAME_N33, _xINTX_G_SAME_XINTX_I, _ayaTextShw, _shwListV, _shwLtrV, _shwLtrVSura, _shwLtrVAya,
+            _shwPgMoreInfoShose, _shwPgMoreInfo, _shwPgInfo2List, _shwListWSura;
+        double _screenWidth, _screenHeight, SWidth, SHeight;
 
         public Command TouchCommandXSTRXN { get; set; }
         public Command TouchCommandThwrFaselCap { get; set; }
@@ -158,6 +144,11 @@ namespace QuraanWordsAna.Views
             // InitializeComponent must come first: named elements such as xUsrNam are null until
             // the XAML is loaded.
             InitializeComponent();
+            ItemsListView.ItemTemplate = new DataTemplate(CreateWordItemCell);
+            ItemsListWSuraView.ItemTemplate = CreateWordRowTemplate();
+            ItemsLtrView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            ItemsLtrViewAyaLtrNO.ItemTemplate = new DataTemplate(CreateStatsRowCell);
+            ItemsPgInfoListView.ItemTemplate = new DataTemplate(CreateItemCell);
 
             // Commands are created before BindingContext is set, because without change
             // notification a binding that reads a command still null keeps it null.

@@ -14,7 +14,6 @@ using QuraanWordsAna.Helpers;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_1_addRef : PopupPage
     {
         private ResourceDictionary ResourceFile;
@@ -88,7 +87,7 @@ namespace QuraanWordsAna.Views
             wordInnerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXbClr");
             wordInnerFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             wordInnerFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            wordInnerFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+            wordInnerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
             var wordInnerStack = new StackLayout { Orientation = StackOrientation.Vertical };
             wordInnerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
@@ -240,7 +239,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             changePickerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-            changePickerStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            changePickerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             slChngTyp = new Picker
             {
@@ -281,7 +280,7 @@ namespace QuraanWordsAna.Views
             };
             descNoticeFrame.SetBinding(VisualElement.IsVisibleProperty, "IsDescOk");
             descNoticeFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            descNoticeFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            descNoticeFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             Grid.SetRow(descNoticeFrame, 3);
 
             var descNoticeStack = new StackLayout
@@ -290,7 +289,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             descNoticeStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-            descNoticeStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            descNoticeStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var descNoticeLabel = new Label
             {
@@ -375,7 +374,7 @@ namespace QuraanWordsAna.Views
             };
             publishedStack.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsPublishedDn", converter: trueToFalseConverter));
             publishedStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-            publishedStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            publishedStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var publishedLabel = new Label
             {
@@ -401,7 +400,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
             backFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX15X");
-            backFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            backFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
             Grid.SetRow(backFrame, 5);
 
             var backStack = new StackLayout
@@ -465,289 +464,9 @@ namespace QuraanWordsAna.Views
             frame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             frame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frame.SetBinding(Layout.PaddingProperty, paddingPath);
+            frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, paddingPath);
         }
 
-        private void ImageButton_Clicked(object sender, EventArgs e)
-        {
-            OpSheetClose(sender, e);
-        }
-
-        private void slChngTyp_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            // SelectedIndex is -1 when the selection is cleared, and indexing Items with it
-            // throws.
-            string _chngType = slChngTyp.Items[slChngTyp.SelectedIndex].ToString();
-
-            switch (_chngType)
-            {
-                case "تغيير الوجه":
-                    lblwOxR.IsVisible = false;
-                    entwOxR.IsVisible = false;
-
-                    lblwOxR.IsEnabled = false;
-                    entwOxR.IsEnabled = false;
-
-                    // Switching to a word change clears the word shown above, so a verse entered
-                    // earlier is not sent as a word.
-                    entwWord.Text = "";
-                    break;
-
-                case "تغيير الآية":
-                    lblwOxR.IsVisible = true;
-                    entwOxR.IsVisible = true;
-
-                    lblwOxR.IsEnabled = true;
-                    entwOxR.IsEnabled = true;
-
-                    // A page number of "0" is replaced by "5", so a verse note never carries page
-                    // zero.
-                    if (Current.Setting.PgNo == "0")
-                    {
-                        entAccNo.Text = "5";
-                    }
-                    else
-                    {
-                        entAccNo.Text = Current.Setting.PgNo;
-                    }
-                    break;
-            }
-        }
-
-        private void slcDescTyp_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            string _curDescType = slcDescTyp.Items[slcDescTyp.SelectedIndex].ToString();
-
-            // Choosing "رابط" ticks the link box and "تصنيف" unticks it; any other type leaves the
-            // box as the user set it.
-            if (_curDescType == "رابط")
-            {
-                chkIsLnk.IsChecked = true;
-            }
-
-
-            if (_curDescType == "تصنيف")
-            {
-                chkIsLnk.IsChecked = false;
-            }
-
-
-        }
-
-        private void SendIcn_Clicked(object sender, EventArgs e)
-        {
-            SendNoteByAPI(sender, e);
-        }
-
-
-        private async void SendNoteByAPI(object sender, EventArgs e)
-        {
-            string _curDescType = slcDescTyp.SelectedIndex < 0 ? null : slcDescTyp.Items[slcDescTyp.SelectedIndex].ToString();
-
-            string _chngType = slChngTyp.SelectedIndex < 0 ? null : slChngTyp.Items[slChngTyp.SelectedIndex].ToString();
-
-
-            // Nothing is sent without a note type, and no message is shown in that case.
-            if (_curDescType == null)
-            {
-                return;
-            }
-
-            // A verse change needs the verse text, a page number and the note text; any other
-            // change type, including none, is checked as a single word and its form instead.
-            if (_chngType == "تغيير الآية")
-            {
-                if (string.IsNullOrEmpty(entwWord.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال الآية لهذه الملاحظة");
-                    return;
-                }
-
-                if (string.IsNullOrEmpty(entAccNo.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال رقم الصفحة لهذه الملاحظة");
-                    return;
-                }
-
-                if (string.IsNullOrEmpty(EntChngTyp.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال الملاحظة");
-                    return;
-                }
-
-            }
-            else
-            {
-                if (string.IsNullOrEmpty(entwWord.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال الكلمة باشكالها المتعددة");
-                    return;
-                }
-                else if (entwWord.Text.Contains(" "))
-                {
-                    showLblMsg(true, false, "يجب ادخال الكلمة بشكلها المفرد");
-                    return;
-                }
-
-                if (string.IsNullOrEmpty(entwOxR.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال شكل الكلمة");
-                    return;
-                }
-                else if (entwOxR.Text.Contains(" "))
-                {
-                    showLblMsg(true, false, "يجب ادخال شكل الكلمة بشكلها المفرد");
-                    return;
-                }
-
-
-                if (string.IsNullOrEmpty(entAccNo.Text))
-                {
-                    showLblMsg(true, false, "يجب ادخال رقم الصفحة لهذا البحث");
-                    return;
-                }
-            }
-
-            if (string.IsNullOrEmpty(EntDescTyp.Text))
-            {
-                showLblMsg(true, false, "يجب ادخال التصنيف الصحيح لهذا البحث");
-                return;
-            }
-
-            // The user name must have at least two characters.
-            if (entUserName.Text.Length < 2)
-            {
-                showLblMsg(true, false, "يجب ادخال اسم المستخدم");
-                return;
-            }
-            // The sending button is disabled for the whole request so repeated taps cannot post
-            // the same note twice; the finally re-enables it on every path that reaches the try.
-            var btn = sender as ImageButton;
-
-            if (btn != null)
-            {
-                btn.IsEnabled = false;
-            }
-
-            var _classSetting = new WordsApiManager();
-
-            API_Data _API_Data = new API_Data();
-            API_DataReturn returnedResults;
-
-            // Only the verse path sends Act_PubNo01 "5" and an empty Act_IsLink; the word path
-            // sends "2", adds wordOxord and sends the checkbox as "1" or "0".
-            if (_chngType == "تغيير الآية")
-            {
-                _API_Data = new API_Data
-                {
-                    wordArabic = entwWord.Text,
-                    Act_PubNo01 = "5",
-                    Act_PlcB_PubNo01 = "1",
-                    Act_SubjNote = "ملاحظة مكتوبة",
-                    Act_DescNote = EntChngTyp.Text,
-                    Act_AccNo = entAccNo.Text,
-                    Act_IsLink = "",
-                    Act_Lang = "عربي",
-                    Act_Published_By = entUserName.Text
-                };
-            }
-            else
-            {
-                _API_Data = new API_Data
-                {
-                    wordArabic = entwWord.Text,
-                    wordOxord = entwOxR.Text,
-
-                    Act_PubNo01 = "2",
-                    Act_PlcB_PubNo01 = "1",
-                    Act_SubjNote = "ملاحظة مكتوبة",
-                    Act_DescNote = EntChngTyp.Text,
-                    Act_AccNo = entAccNo.Text,
-                    Act_IsLink = chkIsLnk.IsChecked ? "1" : "0",
-                    Act_Lang = "عربي",
-                    Act_Published_By = entUserName.Text
-                };
-            }
-
-            // PublishNoteToDB is awaited outside the try block, so an exception it throws skips
-            // the finally and leaves the send button disabled.
-            returnedResults = await _classSetting.PublishNoteToDB(_API_Data);
-
-            try
-            {
-                // A null returnedResults throws here and the empty catch swallows it, so no
-                // message is shown and only the finally runs.
-                if (returnedResults.Result == "Success")
-                {
-                    showLblMsg(
-                        true, false,
-                        "تم حفظ رقم الملاحظة سيتم عرضها بعد مراجعتها والموافقة عليها " + Environment.NewLine +
-                        returnedResults.PubID);
-
-                    // The success message stays up for 2.8 seconds so the returned PubID can be
-                    // read before the popup closes.
-                    await Task.Delay(2800);
-
-                    OpSheetClose(sender, e);
-                }
-                else
-                {
-                    showLblMsg(true, false, returnedResults.Msg);
-                }
-
-            }
-            catch (Exception)
-            {
-
-            }
-            finally
-            {
-                if (btn != null)
-                {
-                    btn.IsEnabled = true;
-                }
-            }
-        }
-
-
-
-        ////////   VIEWS  SHOWING CODE ###
-        public void showLblMsg(bool ExecShow, bool IsAH, string mssage)
-        {
-            lblMsg.Text = mssage;
-
-            if (ExecShow)
-            {
-                entCrdMsgAlert.IsVisible = true;
-
-                // IsAH animates the footer height by the message height plus 50 over 500 ms; when
-                // showing, the footer grows from its current height.
-                if (IsAH)
-                {
-                    this.LinearHeightRequestVC(FooterLoadingIndicator, 0, lblMsg.Height + 50, 500);
-                    this.LinearHeightRequestVC(FooterLayout, FooterLayout.Height, FooterLayout.Height + lblMsg.Height + 50, 500);
-                }
-
-
-                // Focus is queued on the main thread so it runs after the visibility change has
-                // taken effect.
-                Device.BeginInvokeOnMainThread(() => { lblMsg.Focus(); });
-            }
-            else
-            {
-
-                entCrdMsgAlert.IsVisible = false;
-
-                if (IsAH)
-                {
-                    this.LinearHeightRequestVC(FooterLoadingIndicator, 0, lblMsg.Height + 50, 500);
-                    this.LinearHeightRequestVC(FooterLayout, FooterLayout.Height + lblMsg.Height + 50, FooterLayout.Height, 500);
-
-                }
-            }
-
-
-        }
         // END VIEWS  SHOWING CODE  ###
 
 

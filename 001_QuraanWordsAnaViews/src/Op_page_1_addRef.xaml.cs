@@ -189,7 +189,7 @@ namespace QuraanWordsAna.Views
                         // built in the constructor.
                         slcDescTyp.SelectedIndex = Convert.ToInt32(lstLCarUsrSETx[0].INTX_B); 
                         EntDescTyp.Text = lstLCarUsrSETx[0].INTX_B.ToString();
-                        slChngTyp.SelectedIndex = Convert.ToInt32(lstLCarUsrSETx[0].INTX_D);
+                        slChngTyp.SelectedItem = (slChngTyp.ItemsSource as List<sp_MobApp_ABC_Get>)?.FirstOrDefault(x => x.INTX_A == lstLCarUsrSETx[0].INTX_D);
                         EntChngTyp.Text = lstLCarUsrSETx[0].INTX_D.ToString();
 
                         // :هل الملاحظة الحالية تعتبر ممكن النشر

@@ -13,5 +13,7 @@ namespace Xamarin.CommunityToolkit.UI.Views.Options
         public string Text { get; set; } = string.Empty;
 
         public Color ForegroundColor { get; set; } = Color.Default;
+
+        public Color BackgroundColor { get; set; } = Color.Default;
     }
 }
