@@ -126,7 +126,7 @@ namespace QuraanWordsAna.Views
             catch (Exception) { IsBusy = false; }
             // With no saved search selected, every range and position field is reset and each
             // chapter picker goes back to its first entry.
-            if (SrchFilNo == 0) { SrchFilNo = 0; Settings.svDF_SrchFilNo = 0; entTWOxR.Text = ""; entFWOxR.Text = ""; entXWOxR.Text = ""; TWOxRT = 0; FWOxRF = 0; XWOxRX = 0;
+            if (SrchFilNo == 0) { SrchFilNo = 0; Settings.svDF_Srch3No = 0; entTWOxR.Text = ""; entFWOxR.Text = ""; entXWOxR.Text = ""; TWOxRT = 0; FWOxRF = 0; XWOxRX = 0;
                 entSuraXAya.Text = ""; entSuraXW.Text = ""; EntslcSuraX.Text = ""; slcSuraX.SelectedIndex = 0; entSuraTAya.Text = ""; entSuraTW.Text = ""; EntslcSuraT.Text = ""; slcSuraT.SelectedIndex = 0; entSuraFAya.Text = ""; entSuraFW.Text = "";
                 EntslcSuraF.Text = ""; slcSuraF.SelectedIndex = 0; slcAZtyp.SelectedIndex = 0; }
         }
@@ -174,7 +174,7 @@ namespace QuraanWordsAna.Views
         {
             try
             {
-                ShwListV = false; FindShwX = true; SrthTyp = 0; SrchFilNam = ""; Settings.svDF_Srch3Nam = ""; SrchFilNo = 0; Settings.svDF_SrchFilNo = 0; entFind.Text = ""; slcFindX.SelectedIndex = -1; ShwXpik = false;
+                ShwListV = false; FindShwX = true; SrthTyp = 0; SrchFilNam = ""; Settings.svDF_Srch3Nam = ""; SrchFilNo = 0; Settings.svDF_Srch3No = 0; entFind.Text = ""; slcFindX.SelectedIndex = -1; ShwXpik = false;
                 EntslcFindX.Text = ""; entSuraXW.Text = ""; entSuraXAya.Text = ""; entFindPoz.Text = ""; entFWOxR.Text = ""; entSuraFW.Text = ""; entSuraFAya.Text = ""; EntslcSuraF.Text = "";
                 entSuraTW.Text = ""; entSuraTAya.Text = ""; EntslcSuraT.Text = ""; entTWOxR.Text = ""; entXWOxR.Text = ""; slcSuraX.SelectedIndex = -1; slcSuraF.SelectedIndex = -1; slcSuraT.SelectedIndex = -1;
                 XWOxRX = 0; XWOxRZ = 0; TWOxRT = 0; FWOxRF = 0; ShwPoz = false;

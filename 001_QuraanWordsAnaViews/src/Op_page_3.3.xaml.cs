@@ -6,7 +6,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using QuraanWordsAna.timer;
 using QuraanWordsAna.Models;
 using System.Linq;
 using System.Data;

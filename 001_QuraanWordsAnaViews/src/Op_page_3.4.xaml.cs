@@ -34,6 +34,11 @@ namespace QuraanWordsAna.Views
             {
                 var filter = slcSrch3No.SelectedItem as sp_MobApp_ABC_Get;
 
+                // STRX_P picks the branch below: 1 fills the from/to fields, 2 fills the
+                // single-position fields, any other value stops after the range is stored. It is
+                // set first, because its handler clears the form that the lines below fill.
+                slcAZtyp.SelectedIndex = Convert.ToInt32(filter.STRX_P); // نوع البحث (نطاق او مرسوم)
+
                 SrchFilNo = Convert.ToInt32(filter.INTX_A);
 
                 Settings.svDF_Srch3No = Convert.ToInt32(filter.INTX_A);
@@ -62,10 +67,6 @@ namespace QuraanWordsAna.Views
 
                 SrchFWOxR = Settings.svSYS_FWOxRFGB;
                 SrchTWOxR = Settings.svSYS_TWOxRTGB;
-
-                // STRX_P picks the branch below: 1 fills the from/to fields, 2 fills the
-                // single-position fields, any other value stops after the range is stored.
-                slcAZtyp.SelectedIndex = Convert.ToInt32(filter.STRX_P); // نوع البحث (نطاق او مرسوم)
 
                 if (slcAZtyp.SelectedIndex == 1)
                 {
@@ -118,6 +119,11 @@ namespace QuraanWordsAna.Views
                     entFWOxR.Text = SrchFWOxR.ToString();
                     entTWOxR.Text = SrchTWOxR.ToString();
 
+                    // Marks the from and to fields as already filled from a saved search, before
+                    // the pickers are set, so their handlers keep the restored values.
+                    IsSavedGAF = true;
+                    IsSavedGAT = true;
+
                     // STRX_H holds a 1-based number and the picker index is 0-based, so a stored 1
                     // selects index 0.
                     slcSuraF.SelectedIndex = Convert.ToInt32(filter.STRX_H) - 1;
@@ -130,10 +136,6 @@ namespace QuraanWordsAna.Views
 
                     slcSuraF.IsVisible = true;
                     slcSuraT.IsVisible = true;
-
-                    // Marks the from and to fields as already filled from a saved search.
-                    IsSavedGAF = true;
-                    IsSavedGAT = true;
 
                     try
                     {

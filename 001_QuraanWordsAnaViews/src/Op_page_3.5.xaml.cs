@@ -2,18 +2,46 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.ViewModels;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_3 : ContentPage
     {
         public Op_page_3()
         {
             InitializeComponent();
+            BindingContext = this;
+            PgShwNam = Settings.svDF_OpraTYPNamShW;
+            datA = Settings.svSYS_DatSlct;
+            datB = Settings.svSYS_DatSlct;
+            Op43vs1op0vt2 = Settings.svSYS_op43vs1op0vt2;
+            UsrAllowAnimiBegin = Convert.ToBoolean(Settings.svSYS_UsrAllowAnimiBegin);
+            EntAccID.Text = Settings.svSYS_AccNo.ToString();
+            ItemsListView.ItemTemplate = new DataTemplate(CreateWordCell);
+
+            // The index is the search type that every handler reads back from EntslcAZtyp.
+            slcAZtyp.ItemsSource = new List<string> { "جزء من كلمة", "من موضع الى موضع", "اضافة او طرح الموضع", "الكلمة رقم", "الحرف رقم" };
+            slcAZtyp.SelectedIndex = 0;
+            try
+            {
+                // Picker index = sura - 1, as the saved-search restore assumes.
+                var suras = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_SuraNamS_Streem).OrderBy(x => x.INTX_A).ToList();
+                slcSuraF.ItemsSource = suras; slcSuraT.ItemsSource = suras; slcSuraX.ItemsSource = suras;
+            }
+            catch (Exception) { }
+
+            LoadItemsCommand();
+            ShdAnaRef();
+            AnimiStartX();
+
+            // The save popup sends this when it closes; the saved list is reloaded.
+            MessagingCenter.Subscribe<App>(this, "OnFileCreated", sender => { LoadItemsCommand(); });
         }
 
         // Builds one list row: a header strip of numbers and the word, the
@@ -32,7 +60,7 @@ namespace QuraanWordsAna.Views
             // Every binding path here, including the FontOpc size paths, is resolved against the
             // row's BindingContext, so each item must expose these size properties as well as its
             // data.
-            header.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            header.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             // The three numbers use different width paths; the third is wider and uses the minor
             // colour, so a changed width property shifts the column alignment of every row.
@@ -79,7 +107,7 @@ namespace QuraanWordsAna.Views
             explanationFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk6thClr");
             explanationFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
             explanationFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-            explanationFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            explanationFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             explanationFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var noteLabel = new Label
@@ -101,7 +129,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
             noteRow.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
-            noteRow.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            noteRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             noteRow.Children.Add(noteLabel);
 
             var noteStack = new StackLayout
@@ -111,7 +139,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
             noteStack.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXfClr");
-            noteStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            noteStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             // The red lines are added before and after the note row, framing the note text above
             // and below.
             noteStack.Children.Add(CreateRedLine());
@@ -131,7 +159,7 @@ namespace QuraanWordsAna.Views
             noteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
             noteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
             noteFrame.SetBinding(View.MarginProperty, "FontOpcX2X");
-            noteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            noteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var cardStack = new StackLayout
             {
@@ -139,7 +167,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            cardStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            cardStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             cardStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
             cardStack.Children.Add(header);
             cardStack.Children.Add(explanationFrame);
@@ -155,7 +183,7 @@ namespace QuraanWordsAna.Views
             };
             card.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk17thClr");
             card.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            card.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            card.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             card.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
             var grid = new Grid
@@ -179,7 +207,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Margin = new Thickness(0, 0, 0, 5)
             };
-            outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
             outerStack.Children.Add(innerStack);
 

@@ -1,10 +1,10 @@
 using Newtonsoft.Json;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Essentials;
@@ -18,6 +18,26 @@ namespace QuraanWordsAna.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_3 : ContentPage
     {
+        public string PGnAM = "Op_page_3";
+
+        readonly HttpClient httpClient = new HttpClient();
+        public int UsrTypX = Settings.svSYS_UsrTyp;
+        private int xOpX;
+        private int intA;
+        private int intB;
+        private int intC;
+        private int intD;
+        private int intE;
+        private readonly int anaStep = Settings.svSYS_CurAnaStep;
+        private string strA = "-";
+        private string strB = "-";
+        private string strC = "-";
+        private string strD = "-";
+        private string strE = "-";
+        private string datA = "";
+        private string datB = "";
+        private double SWidth;
+        private double SHeight;
 
         protected override void OnSizeAllocated(double width, double height)
         {

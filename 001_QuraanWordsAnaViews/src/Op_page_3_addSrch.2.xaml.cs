@@ -3,10 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using QuraanWordsAna.Models.BaseModels.Ext;
-using QuraanWordsAna.Services.Ext;
-using QuraanWordsAna.Helpers.Settings;
-using QuraanWordsAna.Models.BaseModels;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Converters;
 using System.Net.Http;
@@ -14,10 +10,8 @@ using Xamarin.Essentials;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_3_addSrch : PopupPage
     {
-        private int KeyCode = 0;
 
         private ResourceDictionary ResourceFile;
         private Entry EntWrdSav;
@@ -32,41 +26,6 @@ namespace QuraanWordsAna.Views
         private ImageButton SendDel;
         private Entry EntDescTyp;
         private Entry EntSrchTyp;
-
-        public Op_page_3_addSrch()
-        {
-            InitializeComponent();
-
-            // Four-digit value from 1000 to 9998, drawn once per popup and sent with both save and
-            // delete calls so they share the same key.
-            KeyCode = new Random().Next(1000,9999);
-
-            if (AppSettings.SwtBgTeh == "D")
-            {
-                EntWrdSav.Placeholder = "مثال: كلمة ( الحق واليقين ) في سورة الواقعة، كلمة ( نار ) في سورة النبأ";
-
-                Resources["ResourceFile"] = ResourceFileHelper.GetResources(OA: this);
-            }
-           
-
-            // Fills the account and ID fields from stored settings; a successful save refreshes
-            // them again.
-            entAccNo.Text = AppSettings.AccNo.ToString();
-            entFilNo.Text = AppSettings.UsrFilNo.ToString();
-
-            date_dist_wrd_imp.Text = "";
-            date_dist_wrd_imp.IsVisible = !AppSettings.HideCanSrch;
-
-
-            foreach (ArryDescTypModel item in AppVariables.ArryDescTyp)
-            {
-                slcDescTyp.Items.Add(item.D);
-            }
-
-            // Index -1 leaves the picker with no choice, so the save check on a missing note type
-            // applies until the user picks one.
-            slcDescTyp.SelectedIndex = -1;
-        }
 
         private void InitializeComponent()
         {
@@ -100,7 +59,7 @@ namespace QuraanWordsAna.Views
             frmHead.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             frmHead.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             frmHead.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frmHead.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frmHead.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var stkHead = new StackLayout { Orientation = StackOrientation.Vertical };
             stkHead.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
@@ -124,7 +83,7 @@ namespace QuraanWordsAna.Views
             frmWrd.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXbClr");
             frmWrd.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             frmWrd.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frmWrd.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+            frmWrd.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
             var stkWrd = new StackLayout { Orientation = StackOrientation.Vertical };
             stkWrd.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
@@ -187,7 +146,7 @@ namespace QuraanWordsAna.Views
             frmText.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             frmText.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             frmText.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frmText.SetBinding(Layout.PaddingProperty, "FontOpcX15X");
+            frmText.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX15X");
 
             var stkText = new StackLayout { Orientation = StackOrientation.Vertical };
             stkText.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
@@ -234,7 +193,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             stkBy.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
-            stkBy.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+            stkBy.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
             TPgNotXBy = new Entry
             {
@@ -270,7 +229,7 @@ namespace QuraanWordsAna.Views
             Grid.SetRow(frmNote, 2);
             frmNote.SetBinding(VisualElement.IsVisibleProperty, "IsDescOk");
             frmNote.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            frmNote.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frmNote.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var stkNote = new StackLayout
             {
@@ -278,7 +237,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             stkNote.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-            stkNote.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            stkNote.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var lblNote = new Label
             {
@@ -310,7 +269,7 @@ namespace QuraanWordsAna.Views
             frmSave.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             frmSave.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             frmSave.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frmSave.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frmSave.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var stkSave = new StackLayout
             {
@@ -372,7 +331,7 @@ namespace QuraanWordsAna.Views
             };
             Grid.SetRow(frmBack, 4);
             frmBack.SetBinding(Frame.CornerRadiusProperty, "FontOpcX15X");
-            frmBack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            frmBack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var stkBack = new StackLayout
             {
@@ -412,7 +371,7 @@ namespace QuraanWordsAna.Views
             frmDel.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk2ndClr");
             frmDel.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             frmDel.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            frmDel.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frmDel.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var stkDel = new StackLayout
             {
@@ -500,143 +459,6 @@ namespace QuraanWordsAna.Views
             grdMain.Children.Add(stkBusy);
 
             Content = grdMain;
-        }
-
-        private void slcDescTyp_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            EntDescTyp.IsVisible = false;
-
-            // The last picker entry is the free-text type, so only that choice shows EntDescTyp
-            // for a typed description.
-            if (slcDescTyp.SelectedIndex == (slcDescTyp.Items.Count - 1))
-            {
-                EntDescTyp.IsVisible = true;
-            }
-        }
-
-        private async void SendIcn_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                MsgAlrm_Hide();
-
-                #region
-
-                if (string.IsNullOrEmpty(EntWrdSav.Text))
-                {
-                    MsgAlrm_Show(Text: "ادخل كلمة واحدة على الاقل - أو اكثر", fr: false);
-
-                    return;
-                }
-
-                if (slcDescTyp.SelectedIndex == -1)
-                {
-                    MsgAlrm_Show(Text: "اختر نوع الملاحظة");
-
-                    return;
-                }
-
-                if (entFilNo.IsVisible)
-                {
-                    // The ID entry counts only while it is visible; a zero result from
-                    // ColorEntTrim blocks the save.
-                    if (entFilNo.ColorEntTrim() == 0)
-                    {
-                        MsgAlrm_Show(Text: "ادخل رقم هوية", fr: false);
-
-                        return;
-                    }
-                }
-
-                #endregion
-
-                actIndLod.IsRunning = actIndLod.IsVisible = true;
-
-                // SendIcn.IsEnabled is passed as a flag; it is false only after a successful save
-                // in this same handler, and the handler re-enables it before returning.
-                var res = await QwaQur_SrvHlpr.ClWrd_Srh_AdEd_async(EntWrdSav.Text, 
-                    EntDescTyp.Text, 
-                    SendIcn.IsEnabled, 
-                    KeyCode);
-
-                if (res != null)
-                {
-                    if (res.Err == null)
-                    {
-                        AppVariables.CurWrd = res.CurWrd;
-
-                        if (res.InfoC != null)
-                        {
-                            await AppSettings.R_AddMsg(2, res.InfoC);
-                        }
-
-                        entAccNo.Text = AppSettings.AccNo.ToString();
-                        entFilNo.Text = AppSettings.UsrFilNo.ToString();
-
-                        // The delete button appears only when one of these two account modes is
-                        // on, and only after a successful save.
-                        SendDel.IsVisible = AppSettings.MdlTchr || AppSettings.MdlQryScr;
-
-                        AppVariables.Get_Prs_Rdy();
-
-                        SendIcn.IsEnabled = false;
-
-                        AppSettings.R_UsrBlg(NotReset: true, HideBlg: false, DateHistry: res.DateHistry);
-                    }
-                    else
-                    {
-                        MsgAlrm_Show(Text: res.Err, fr: false);
-                    }
-                }
-
-                actIndLod.IsRunning = actIndLod.IsVisible = false;
-                // Runs after every completed call, success or server error, so the save button
-                // ends up enabled again.
-                SendIcn.IsEnabled = true;
-
-                AppSettings.R_IsJstSnt();
-            }
-            catch (Exception er)
-            {
-                // After an exception the save button stays disabled until the popup is reopened.
-                SendIcn.IsEnabled = actIndLod.IsRunning = actIndLod.IsVisible = false;
-
-                MsgAlrm_Show(er.ToString());
-            }
-        }
-
-        private async void ImageButton_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                // Closes every popup on the stack, not just this one.
-                await PopupNavigation.Instance.PopAllAsync();
-            }
-            catch (Exception er)
-            {
-                MsgAlrm_Show(er.ToString());
-            }
-        }
-
-        private async void SendDel_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                // The value 2 matches the message category used with R_AddMsg on success.
-                var res = await QwaQur_SrvHlpr.ClWrd_Srh_Dl_async(EntWrdSav.Text, 2, KeyCode);
-
-                if (res != null)
-                {
-                    if (res.Err == null)
-                        AppSettings.R_AddMsg(2, res.InfoC);
-                    else
-                        MsgAlrm_Show(Text: res.Err, fr: false);
-                }
-            }
-            catch (Exception er)
-            {
-                MsgAlrm_Show(er.ToString());
-            }
         }
     }
 }

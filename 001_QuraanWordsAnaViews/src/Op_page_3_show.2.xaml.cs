@@ -13,7 +13,6 @@ using Xamarin.CommunityToolkit.Extensions;
 
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Resources;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 

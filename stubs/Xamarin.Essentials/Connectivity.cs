@@ -11,7 +11,15 @@ namespace Xamarin.Essentials
     {
         private static EventHandler<ConnectivityChangedEventArgs> connectivityChanged;
 
-        public static NetworkAccess NetworkAccess => NetworkAccess.Internet;
+        /// <summary>The stand-in device is online unless a test takes it offline (SetNetworkAccess).</summary>
+        public static NetworkAccess NetworkAccess { get; private set; } = NetworkAccess.Internet;
+
+        /// <summary>For tests: changes the device's network access and raises ConnectivityChanged, as a device would.</summary>
+        public static void SetNetworkAccess(NetworkAccess access)
+        {
+            NetworkAccess = access;
+            connectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(access));
+        }
 
         public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged
         {
