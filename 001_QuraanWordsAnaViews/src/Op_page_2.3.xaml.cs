@@ -1,6 +1,5 @@
 using System;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Views;
 using Rg.Plugins.Popup.Services;
 using System.Net.Http;

@@ -1,12 +1,10 @@
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using static QuraanWordsAna.Models.Clss;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using Rg.Plugins.Popup.Services;

@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_2 : ContentPage
     {
         /// <summary>
@@ -466,12 +465,12 @@ namespace QuraanWordsAna.Views
             try
             {
                 ItemsListView.ItemsSource = null;
+                PgCurStreem = "";
 
                 slcAZtyp.SelectedIndex = 0;
                 // Setting the index to -1 raises the chapter handler with no selected item. That
                 // handler throws and stops at its outer catch, so no fetch happens.
                 slcSuraID.SelectedIndex = -1;
-                PgCurStreem = "";
                 ListCnt.Text = "";
                 ListRCcnt = 0;
 

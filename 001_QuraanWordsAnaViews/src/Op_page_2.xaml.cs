@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using QuraanWordsAna.Business;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
 using Rg.Plugins.Popup.Extensions;
@@ -183,6 +182,13 @@ namespace QuraanWordsAna.Views
                                                    select x).ToList<sp_MobApp_ABC_Get>();
                 this.ShwListPikrCNTs = list2.Count;
                 this.EntslcXtypX.Text = "0";
+                // OnAppearing runs again when a modal above closes; the type's heading and
+                // options go back to type "0" with it.
+                this.SlcXtypXCAP = "الســـور";
+                this.ShwSuraID = false;
+                this.ShwOrdWay = false;
+                this.XtypPkrHasInfo = 0;
+                this.XtypPkrInfoShw = 0;
                 // If the list is empty, indexing [0] throws here. The catch below then leaves the
                 // captions unchanged and AZOrdRun is not called. ItemsSource and the count have
                 // already been set by this point.
