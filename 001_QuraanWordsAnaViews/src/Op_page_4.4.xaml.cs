@@ -7,12 +7,9 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 
 
-using QuraanWordsAna.DataStores;
 using QuraanWordsAna.Models;
 
-using QuraanWordsAna.Criptography;
 
-using QuraanWordsAna.SyaremDatabase;
 
 using System.Net.NetworkInformation;
 
@@ -22,9 +19,6 @@ using System.Dynamic;
 using Xamarin.Essentials;
 
 using QuraanWordsAna.Views;
-using QuraanWordsAna.Abstractions;
-using QuraanWordsAna.Behaviors;
-using QuraanWordsAna.View_Helper;
 
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Services;
@@ -507,10 +501,14 @@ namespace QuraanWordsAna.Views
                 try
                 {
                     IsBusy = true;
-                    // Passes 38 and 1 as fixed arguments, along with the resolved range texts for
-                    // both groups.
+                    // Op 38 for this row (owner, number, bounds) refreshes the results that
+                    // Op_page_5_show reads, as the public path does.
+                    xOpX = 38; intA = Convert.ToInt32(item.INTX_C); intB = Convert.ToInt32(item.INTX_A); intC = FWOxRFGA; intD = TWOxRTGA; intE = FWOxRFGB; strB = TWOxRTGB.ToString();
+                    Helpers.Settings.svDF_OpVS_Streem = await httpClient.GetStringAsync(App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno + "/" + xOpX + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/" + intE + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep);
+                    // Passes this row's search number, 38 and 1, along with the resolved range
+                    // texts for both groups.
                     await Navigation.PushModalAsync(new Op_page_5_show(item.STRX_A, item.STRX_B, item.STRX_C, Convert.ToInt32(item.INTX_E), Convert.ToInt32(item.INTX_B), false,
-                        SrchFilNo, FWOxRFGA, TWOxRTGA, FWOxRFGB, TWOxRTGB, 38, Convert.ToInt32(item.INTX_C), 1, FilSpAtxt, FilSpBtxt));
+                        Convert.ToInt32(item.INTX_A), FWOxRFGA, TWOxRTGA, FWOxRFGB, TWOxRTGB, 38, Convert.ToInt32(item.INTX_C), 1, FilSpAtxt, FilSpBtxt));
                     IsBusy = false;
                 }
                 catch (Exception )

@@ -31,7 +31,6 @@ using Xamarin.Forms;                              // All the Xamarin.Forms
 using Xamarin.Forms.Xaml;                         // [XamlCompilation(XamlCompilationOptions.Compile)]
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Models;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.ViewModels;
@@ -46,7 +45,6 @@ using Rg.Plugins.Popup.Extensions;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_4: ContentPage
     {
         /*********************************************** Change B-AYAH ***********************************************/

@@ -11,7 +11,6 @@ using System.Net.Http;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_4 : ContentPage
     {
 
@@ -560,10 +559,11 @@ namespace QuraanWordsAna.Views
         {
             try
             {
-                // On iOS leaving the field also applies the value. On other platforms only
-                // Completed does. Null text throws and is swallowed by the catch.
+                // On Android leaving the field also applies the value, as for the other range
+                // fields. On other platforms only Completed does. Null text throws and is
+                // swallowed by the catch.
                 if (GBentSuraTW.Text.Length > 0
-                     && Device.OS == TargetPlatform.iOS)
+                     && Device.OS == TargetPlatform.Android)
                 {
                     GetWOxRbyTGB();
                 }
@@ -611,7 +611,7 @@ namespace QuraanWordsAna.Views
             try
             {
                 if (GBentSuraTAya.Text.Length > 0
-                     && Device.OS == TargetPlatform.iOS)
+                     && Device.OS == TargetPlatform.Android)
                 {
                     GBsuraTaya();
                 }
@@ -648,7 +648,7 @@ namespace QuraanWordsAna.Views
             try
             {
                 if (EntGBslcSuraT.Text.Length > 0
-                     && Device.OS == TargetPlatform.iOS)
+                     && Device.OS == TargetPlatform.Android)
                 {
                     DoGBslcSuraT();
 

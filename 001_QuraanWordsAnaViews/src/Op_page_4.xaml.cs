@@ -1,8 +1,6 @@
 #pragma warning disable
-using QuraanWordsAna.Data;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Serv;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -12,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
-using QuraanWordsAna.wcfServiceX34;
 using System.Xml.Serialization;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Helpers;
 using Xamarin.Forms;
 using Xamarin.Essentials;
@@ -129,8 +128,7 @@ namespace QuraanWordsAna.Views
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
             // The step grows with width: 600 gives 600/70 = 8, 800 gives 800/60 = 13, 1000 gives
-            // 1000/50 = 20. Exactly 700 or 900 matches no branch, so the previous value is kept,
-            // which starts at 50 on first layout.
+            // 1000/50 = 20.
             if (width <= 450)
             {               
                 FontOpcDifBy = 1;
@@ -139,11 +137,11 @@ namespace QuraanWordsAna.Views
             {               
                 FontOpcDifBy = (int)width / 70;
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {               
                 FontOpcDifBy = (int)width / 60;
             }
-            else if (width > 900)
+            else if (width >= 900)
             {               
                 FontOpcDifBy = (int)width / 50;
             }
