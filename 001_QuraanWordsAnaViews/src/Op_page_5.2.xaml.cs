@@ -634,7 +634,7 @@ namespace QuraanWordsAna.Views
                     // Public searches are listed with the highest INTX_A first.
                     slcSrchNoPub.ItemsSource = YrData.OrderByDescending(x => x.INTX_A).ToList();
                     IsBusy = false;
-                    ((VisualElement)slcSrchNoPub).Focus(); ;
+                    ((Xamarin.Forms.VisualElement)slcSrchNoPub).Focus(); ;
                 }
                 catch (Exception)
                 {
@@ -659,17 +659,17 @@ namespace QuraanWordsAna.Views
                 SrchFilNam = myisa.STRX_A;
                 Settings.svDF_SrchFilNam = SrchFilNam;
                 SrchPublshd = Convert.ToInt32(myisa.INTX_B);
+                SrchFilNotX = myisa.STRX_B; SrchFilNotXBy = myisa.STRX_C; SrchFilLinkTyp = Convert.ToInt32(myisa.INTX_E);
 
 
                 // A published search opened under these conditions goes straight to Op_page_5_show
-                // and is not loaded into the comparison lists. INTX_C supplies the account passed
-                // to that page.
+                // (ShowDataDO fetches its results first) and is not loaded into the comparison lists.
                 if (UsrTypX != 2 && SrchPublshd == 1 && Op43vs1op0vt2 == 1)
                 {
                     try
                     {
                         IsBusy = true;
-                        await Navigation.PushModalAsync(new Op_page_5_show(myisa.STRX_A, myisa.STRX_B, myisa.STRX_C, Convert.ToInt32(myisa.INTX_E), Convert.ToInt32(myisa.INTX_B), false, SrchFilNo, 0, 0, 0, 0, 37, Convert.ToInt32(myisa.INTX_C), 0, FilSpAtxt, FilSpBtxt));
+                        ShowDataDO();
                         IsBusy = false;
                         return;
 

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Views;
 using QuraanWordsAna.Converters;
 
@@ -19,7 +18,6 @@ using System.Net.Sockets;
 namespace QuraanWordsAna.Views
 
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_5 : ContentPage
     {
         
@@ -103,7 +101,7 @@ namespace QuraanWordsAna.Views
             };
             // Padding and spacing both bind to one item property, FontOpcX3X. A single number such
             // as 6 gives a uniform 6-unit Thickness and 6 units of spacing.
-            innerStack.SetBinding(Layout.PaddingProperty, "FontOpcX3X");
+            innerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX3X");
             innerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
             innerStack.Children.Add(recordLabel);
 
@@ -118,7 +116,7 @@ namespace QuraanWordsAna.Views
             // Frame.CornerRadius is a float, and it shares FontOpcX3X with the inner padding, so
             // the rounding grows in step with the inner gap.
             card.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            card.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            card.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             card.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             card.Content = innerStack;
 
@@ -145,7 +143,7 @@ namespace QuraanWordsAna.Views
             };
             // The outer padding uses FontOpcX2X, the same source as the card's padding, and it
             // sets the gap between neighbouring cards in the list.
-            outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
             outerStack.Children.Add(middleStack);
 

@@ -26,7 +26,7 @@ namespace QuraanWordsAna.Views
                 };
                 // The same FontOpcX2X value pads every layer, so padding stacks up from the outer
                 // stack to the label; a value of 4 gives 4 on each of five nested layers.
-                outerStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+                outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
                 var innerStack = new StackLayout
                 {
@@ -52,7 +52,7 @@ namespace QuraanWordsAna.Views
                 };
                 outerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
                 outerFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX3X"));
-                outerFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+                outerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
                 outerFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var rowStack = new StackLayout
@@ -64,7 +64,7 @@ namespace QuraanWordsAna.Views
                 // The row strip takes cpXfClr while the cards around and inside it take cpXtClr,
                 // so the strip stands apart from both frames.
                 rowStack.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXfClr");
-                rowStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+                rowStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
                 rowStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX2X"));
 
                 var chkA = new CheckBox
@@ -93,7 +93,7 @@ namespace QuraanWordsAna.Views
                 };
                 textFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
                 textFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX3X"));
-                textFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+                textFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
                 textFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var textStack = new StackLayout
@@ -103,7 +103,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                textStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+                textStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
                 var label = new Label
                 {

@@ -10,7 +10,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static Xamarin.Essentials.Permissions;
-using QuraanWordsAna.ViewModels;
 using QuraanWordsAna.Views;
 using Xamarin.CommunityToolkit.Extensions;
 
@@ -138,6 +137,8 @@ namespace QuraanWordsAna.Views
                 // The page is its own binding source. The XAML bindings resolve against the public
                 // properties below, so renaming one of them silently breaks its binding.
                 BindingContext = this;
+                ItemsListViewA.ItemTemplate = new DataTemplate(CreateRecordCell);
+                ItemsListViewWFnd.ItemTemplate = new DataTemplate(new oe().LoadDataTemplate);
                 xUsrNam.Text = QuraanWordsAna.Helpers.Settings.svSYS_CurAnaStepNam;
                 PgShwNam = (QuraanWordsAna.Helpers.Settings.svDF_OpraTYPNamShW);
                 datA = (QuraanWordsAna.Helpers.Settings.svSYS_DatSlct);

@@ -168,7 +168,7 @@ namespace QuraanWordsAna.Views
                     Items.Clear();
                     IsBusy = true;
 
-                    foreach (var groupedItems in stCapA.OrderBy(i => i.STRX_I).ThenBy(i => i.INTX_N).GroupBy(i => i.STRX_A).Select(item => new Grouping<string, sp_MobApp_ABC_Get>(item.Key, item)))
+                    foreach (var groupedItems in stCapA.OrderBy(i => i.STRX_I).GroupBy(i => i.STRX_A).Select(item => new Grouping<string, sp_MobApp_ABC_Get>(item.Key, item)))
 
                     {
                         {

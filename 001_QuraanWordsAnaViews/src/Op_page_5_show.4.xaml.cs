@@ -28,7 +28,7 @@ namespace QuraanWordsAna.Views {
             };
             // Padding and margin both bind to FontOpcX2X, so changing that one setting spaces the
             // inner stack on both sides at once.
-            stack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            stack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             stack.SetBinding(View.MarginProperty, "FontOpcX2X");
             stack.Children.Add(label);
 
@@ -42,7 +42,7 @@ namespace QuraanWordsAna.Views {
             // CornerRadius binds like the sizes, so corners follow the display settings rather
             // than the theme.
             frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
-            frame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             frame.Content = stack;
 
             return new ViewCell { View = frame };

@@ -8,19 +8,14 @@ using QuraanWordsAna.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using QuraanWordsAna.Reusable_Pages;
 using QuraanWordsAna.Helpers;
-using QuraanWordsAna.Services;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
-using QuraanWordsAna.CustomRenderer;
 using Xamarin.Forms.Internals;
 
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Rg.Plugins.Popup.Services;
-using QuraanWordsAna.Services.Actions;
-using QuraanWordsAna.Services.APIs;
 
 namespace QuraanWordsAna.Views
 {
@@ -185,6 +180,7 @@ namespace QuraanWordsAna.Views
             // OnPropertyChanged, so assigning through a property (not the field) is what updates
             // the UI.
             this.BindingContext = this;
+            ItemsListView.GroupHeaderTemplate = CreateResultTemplate();
 
             this.Ccap1.Text = "موضع";
             this.Ccap2.Text = "كلمة";

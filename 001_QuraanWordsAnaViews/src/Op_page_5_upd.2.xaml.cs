@@ -1,19 +1,19 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
-using QuraanWordsAna.Data;
-using QuraanWordsAna.DB;
 using QuraanWordsAna.Helpers;
-using QuraanWordsAna.Service;
-using QuraanWordsAna.Services;
-using QuraanWordsAna.Views.Popups;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_5_upd : Rg.Plugins.Popup.Pages.PopupPage
     {
+        private ResourceDictionary ResourceFile;
+        private Entry entAccNo, entFilNo, TPgNotXBy, entFilBy, EntDescTyp;
+        private Editor TPgNotX;
+        private Picker slcDescTyp;
+        private ImageButton SendIcn, arr2back, SendDel;
+
         /// <summary>
         /// Builds the popup in code. The hidden EntDescTyp lands in row 0, and the busy indicator
         /// overlays the content grid.
@@ -45,7 +45,7 @@ namespace QuraanWordsAna.Views
             headerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             headerFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             headerFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX20X"));
-            headerFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+            headerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
             var headerStack = new StackLayout { Orientation = StackOrientation.Vertical };
             headerStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX5X"));
@@ -98,7 +98,7 @@ namespace QuraanWordsAna.Views
             editFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             editFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             editFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX20X"));
-            editFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX15X"));
+            editFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX15X"));
 
             var editStack = new StackLayout { Orientation = StackOrientation.Vertical };
             editStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX2X"));
@@ -143,7 +143,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             sourceStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX2X"));
-            sourceStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+            sourceStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
             entFilBy = new Entry
             {
@@ -175,7 +175,7 @@ namespace QuraanWordsAna.Views
             Grid.SetRow(warningFrame, 2);
             warningFrame.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsDescOk"));
             warningFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX3X"));
-            warningFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+            warningFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
             var warningStack = new StackLayout
             {
@@ -183,7 +183,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             warningStack.SetBinding(StackLayout.SpacingProperty, new Binding("FontOpcX5X"));
-            warningStack.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX5X"));
+            warningStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX5X"));
 
             var warningLabel = new Label
             {
@@ -212,7 +212,7 @@ namespace QuraanWordsAna.Views
             saveFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
             saveFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             saveFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX20X"));
-            saveFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+            saveFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
             var saveOuterStack = new StackLayout
             {
@@ -277,7 +277,7 @@ namespace QuraanWordsAna.Views
             };
             Grid.SetRow(backFrame, 4);
             backFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX15X"));
-            backFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX5X"));
+            backFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX5X"));
 
             var backStack = new StackLayout
             {
@@ -313,7 +313,7 @@ namespace QuraanWordsAna.Views
             deleteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk2ndClr");
             deleteFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             deleteFrame.SetBinding(Frame.CornerRadiusProperty, new Binding("FontOpcX20X"));
-            deleteFrame.SetBinding(Layout.PaddingProperty, new Binding("FontOpcX2X"));
+            deleteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("FontOpcX2X"));
 
             var deleteStack = new StackLayout
             {
