@@ -3,15 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views\\Op_page_6.xaml")]
 	public partial class Op_page_6 : ContentPage
 	{
-		public Op_page_6 ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Page resources are checked first so a page-level converter overrides the application
 		/// one. If neither holds the key, the indexer on Application.Current.Resources throws
@@ -40,7 +33,7 @@ namespace QuraanWordsAna.Views
 			};
 			// One size value sets both padding and margin, so the gap around a card is twice that
 			// value and grows with the user's font setting.
-			outerStack.SetBinding (Layout.PaddingProperty, "FontOpcX2X");
+			outerStack.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 			outerStack.SetBinding (View.MarginProperty, "FontOpcX2X");
 
 			var innerStack = new StackLayout {
@@ -61,7 +54,7 @@ namespace QuraanWordsAna.Views
 			outerFrame.SetDynamicResource (VisualElement.BackgroundColorProperty, "cpXtClr");
 			outerFrame.HasShadow = true;
 			outerFrame.SetBinding (Frame.CornerRadiusProperty, "FontOpcX10X");
-			outerFrame.SetBinding (Layout.PaddingProperty, "FontOpcX5X");
+			outerFrame.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 			outerFrame.SetDynamicResource (Frame.BorderColorProperty, "BordClr");
 			outerFrame.HorizontalOptions = LayoutOptions.FillAndExpand;
 			outerFrame.VerticalOptions = LayoutOptions.FillAndExpand;
@@ -70,7 +63,7 @@ namespace QuraanWordsAna.Views
 			innerFrame.SetDynamicResource (VisualElement.BackgroundColorProperty, "Drk8thClr");
 			innerFrame.HasShadow = true;
 			innerFrame.SetBinding (Frame.CornerRadiusProperty, "FontOpcX10X");
-			innerFrame.SetBinding (Layout.PaddingProperty, "FontOpcX2X");
+			innerFrame.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 			innerFrame.SetDynamicResource (Frame.BorderColorProperty, "BordClr");
 			innerFrame.HorizontalOptions = LayoutOptions.FillAndExpand;
 			innerFrame.VerticalOptions = LayoutOptions.FillAndExpand;
@@ -127,7 +120,7 @@ namespace QuraanWordsAna.Views
 				Orientation = StackOrientation.Vertical,
 				BackgroundColor = Color.Transparent
 			};
-			textStack.SetBinding (Layout.PaddingProperty, "FontOpcX2X");
+			textStack.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 			textStack.HorizontalOptions = LayoutOptions.FillAndExpand;
 			textStack.VerticalOptions = LayoutOptions.FillAndExpand;
 
@@ -135,7 +128,7 @@ namespace QuraanWordsAna.Views
 			textFrame.SetDynamicResource (VisualElement.BackgroundColorProperty, "cpXtClr");
 			textFrame.HasShadow = true;
 			textFrame.SetBinding (Frame.CornerRadiusProperty, "FontOpcX10X");
-			textFrame.SetBinding (Layout.PaddingProperty, "FontOpcX2X");
+			textFrame.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 			textFrame.SetDynamicResource (Frame.BorderColorProperty, "BordClr");
 			textFrame.HorizontalOptions = LayoutOptions.FillAndExpand;
 			textFrame.VerticalOptions = LayoutOptions.FillAndExpand;
@@ -143,7 +136,7 @@ namespace QuraanWordsAna.Views
 			var mainTextStack = new StackLayout {
 				Orientation = StackOrientation.Horizontal
 			};
-			mainTextStack.SetBinding (Layout.PaddingProperty, "FontOpcX2X");
+			mainTextStack.SetBinding (Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 			mainTextStack.SetBinding (StackLayout.SpacingProperty, "FontOpcX3X");
 			mainTextStack.HorizontalOptions = LayoutOptions.FillAndExpand;
 			mainTextStack.VerticalOptions = LayoutOptions.FillAndExpand;

@@ -9,7 +9,6 @@ using QuraanWordsAna.Models;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_6 : ContentPage
     {
         protected override void OnSizeAllocated(double width, double height)
@@ -109,12 +108,10 @@ namespace QuraanWordsAna.Views
                 ScreenWidth = width;
                 ScreenHeight = height;
 
-                if (ShwDataList)
+                if (ShwDataList && PgCurStreem != "")
                 {
                     // The current JSON string is parsed again on every resize rather than reusing
-                    // the bound list. If PgCurStreem is null this throws, because Json.NET rejects
-                    // a null string, so ShwDataList should only be true once a result has been
-                    // stored.
+                    // the bound list, only while a result is stored (a new pick empties it).
                     List<sp_MobApp_ABC_Get> TXjsonres = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(PgCurStreem);
 
                     // The source is set to null first so the list view drops its old items and
@@ -143,9 +140,9 @@ namespace QuraanWordsAna.Views
                     ListCntX_o.Text = itemHS1X.ToString();
                 }
 
-                // The query-form list is refreshed only in form mode 1 and only when at least one
-                // caption field has been selected.
-                if ((ShwFormWay == 1) && (FLDCapcntSlcd > 0))
+                // The query-form list is refreshed only in form mode 1, only when at least one
+                // caption field has been selected and a result is stored.
+                if ((ShwFormWay == 1) && (FLDCapcntSlcd > 0) && PgCurStreem != "")
                 {
                     List<sp_MobApp_ABC_Get> TXjsonres = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(PgCurStreem);
 
@@ -317,7 +314,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        bool hidLndScp;
         public bool HidLndScp
         {
             get { return hidLndScp; }
@@ -431,7 +427,6 @@ namespace QuraanWordsAna.Views
         public bool ShwListSlcFldX
         { get { return shwListSlcFldX; } set { shwListSlcFldX = value; OnPropertyChanged(nameof(ShwListSlcFldX)); } }
 
-        bool _usrAllowAnimiBegin;
         public bool UsrAllowAnimiBegin
         {
             get { return this._usrAllowAnimiBegin; }
@@ -470,7 +465,6 @@ namespace QuraanWordsAna.Views
         public bool ShwDataList
         { get { return shwDataList; } set { shwDataList = value; OnPropertyChanged(nameof(ShwDataList)); } }
 
-        private string _capF1cap;
         public string CapF1cap
         {
             get { return this._capF1cap; }
@@ -481,7 +475,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        private string _capF2cap;
         public string CapF2cap
         {
             get { return this._capF2cap; }
@@ -492,7 +485,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string xtypPkrXInfo;
         public string XtypPkrXInfo
         { get { return xtypPkrXInfo; } set { xtypPkrXInfo = value; OnPropertyChanged(nameof(XtypPkrXInfo)); } }
 
@@ -512,7 +504,6 @@ namespace QuraanWordsAna.Views
         public int ShwOrDeL
         { get { return shwOrDeL; } set { shwOrDeL = value; OnPropertyChanged(nameof(ShwOrDeL)); } }
 
-        string _xtpCap_1;
         public string XtpCap_1
         {
             get { return this._xtpCap_1; }
@@ -523,7 +514,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _xtpCap_2;
         public string XtpCap_2
         {
             get { return this._xtpCap_2; }
@@ -534,7 +524,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _xtpCap_3;
         public string XtpCap_3
         {
             get { return this._xtpCap_3; }
@@ -545,7 +534,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _xtpCap_4;
         public string XtpCap_4
         {
             get { return this._xtpCap_4; }
@@ -556,7 +544,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _xtpCap_5;
         public string XtpCap_5
         {
             get { return this._xtpCap_5; }
@@ -567,7 +554,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _xtpCap_6;
         public string XtpCap_6
         {
             get { return this._xtpCap_6; }
@@ -577,7 +563,6 @@ namespace QuraanWordsAna.Views
                 OnPropertyChanged(nameof(XtpCap_6));
             }
         }
-        string _xtpCap_7;
         public string XtpCap_7
         {
             get { return this._xtpCap_7; }
@@ -599,7 +584,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _savedFrmCap;
         public string SavedFrmCap
         {
             get { return this._savedFrmCap; }
@@ -634,7 +618,6 @@ namespace QuraanWordsAna.Views
         public int ListTotF
         { get { return listTotF; } set { listTotF = value; OnPropertyChanged(nameof(ListTotF)); } }
 
-        string _CurXtypXSlcd;
         public string CurXtypXSlcd
         {
             get { return this._CurXtypXSlcd; }
@@ -645,7 +628,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _pgCurStreem;
         public string PgCurStreem
         {
             get { return this._pgCurStreem; }
@@ -656,7 +638,6 @@ namespace QuraanWordsAna.Views
             }
         }
 
-        string _pgShwNam;
         public string PgShwNam
         {
             get { return this._pgShwNam; }
@@ -761,10 +742,10 @@ namespace QuraanWordsAna.Views
                     slcXTypWRA.SelectedIndex = 0; btnXTypWRA.Text = "ان يكون";
                     slcXTypWRS.SelectedIndex = 0;
 
-                    // Both extra field fragments go back to the same default column fragment used
-                    // when nothing is chosen.
+                    // The sum fragment goes back to the filler used when nothing is chosen, and
+                    // the last one to W_OxR, the word id a row tap opens.
                     sQslcXTypF = " , anaStep ";
-                    sQslcXTypG = " , anaStep ";
+                    sQslcXTypG = " , W_OxR";
 
                     XtpCap_6 = "-"; XtpCap_7 = "-";
                 }

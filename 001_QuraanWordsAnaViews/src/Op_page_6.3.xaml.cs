@@ -1,6 +1,5 @@
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Resources;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;

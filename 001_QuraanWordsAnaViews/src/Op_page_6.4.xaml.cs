@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_6 : ContentPage
     {
         public async void AZOrdRun()

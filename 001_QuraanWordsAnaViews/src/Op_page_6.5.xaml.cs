@@ -9,8 +9,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using QuraanWordsAna.Constants;
-using QuraanWordsAna.CustomElements;
 
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -373,11 +371,11 @@ namespace QuraanWordsAna.Views
                         SQLstrD = selectedItem.STRX_B;
                         SQLstrE = selectedItem.STRX_C;
 
-                        slcXTypA.SelectedItem = Convert.ToInt32(selectedItem.INTX_B);
-                        slcXTypB.SelectedItem = Convert.ToInt32(selectedItem.INTX_C);
-                        slcXTypC.SelectedItem = Convert.ToInt32(selectedItem.INTX_D);
-                        slcXTypD.SelectedItem = Convert.ToInt32(selectedItem.INTX_E);
-                        slcXTypE.SelectedItem = Convert.ToInt32(selectedItem.INTX_F);
+                        slcXTypA.SelectedIndex = ((System.Collections.Generic.List<sp_MobApp_ABC_Get>)slcXTypA.ItemsSource).FindIndex(x => x.INTX_A == selectedItem.INTX_B);
+                        slcXTypB.SelectedIndex = ((System.Collections.Generic.List<sp_MobApp_ABC_Get>)slcXTypB.ItemsSource).FindIndex(x => x.INTX_A == selectedItem.INTX_C);
+                        slcXTypC.SelectedIndex = ((System.Collections.Generic.List<sp_MobApp_ABC_Get>)slcXTypC.ItemsSource).FindIndex(x => x.INTX_A == selectedItem.INTX_D);
+                        slcXTypD.SelectedIndex = ((System.Collections.Generic.List<sp_MobApp_ABC_Get>)slcXTypD.ItemsSource).FindIndex(x => x.INTX_A == selectedItem.INTX_E);
+                        slcXTypE.SelectedIndex = ((System.Collections.Generic.List<sp_MobApp_ABC_Get>)slcXTypE.ItemsSource).FindIndex(x => x.INTX_A == selectedItem.INTX_F);
 
                         XtpCap_6 = selectedItem.STRX_I;     // XtpCap_6  Hide    currentily SUMfield
                         ListSUMcap.Text = "اجمالي " + selectedItem.STRX_I + " : ";

@@ -7,6 +7,8 @@ namespace QuraanWordsAna.Views
     {
         private sealed partial class qd
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 // Both converters are resolved once per template load and shared by every binding
@@ -30,7 +32,7 @@ namespace QuraanWordsAna.Views
                 valuesFrame.SetValue(Frame.HasShadowProperty, false);
                 valuesFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
                 valuesFrame.SetBinding(View.MarginProperty, "FontOpcX2X");
-                valuesFrame.SetValue(Layout.PaddingProperty, new Thickness(0.0));
+                valuesFrame.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0.0));
                 valuesFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 valuesFrame.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
                 valuesFrame.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
@@ -39,7 +41,7 @@ namespace QuraanWordsAna.Views
                 valuesLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
                 valuesLayout.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk18thClr");
                 valuesLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-                valuesLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                valuesLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 valuesLayout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
                 valuesLayout.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
 
@@ -69,7 +71,7 @@ namespace QuraanWordsAna.Views
                 markerLayout.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk8thClr");
                 markerLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
                 markerLayout.SetValue(StackLayout.SpacingProperty, 0.0);
-                markerLayout.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                markerLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 markerLayout.SetValue(View.MarginProperty, new Thickness(0.0));
                 // End keeps the marker at its own size against the right edge, while the labels
                 // before it expand to fill the rest.
@@ -96,7 +98,7 @@ namespace QuraanWordsAna.Views
                 noteFrame.SetValue(Frame.HasShadowProperty, false);
                 noteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
                 noteFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-                noteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                noteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 noteFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 noteFrame.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
                 noteFrame.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
@@ -104,7 +106,7 @@ namespace QuraanWordsAna.Views
                 StackLayout noteLayout = new StackLayout();
                 noteLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
                 noteLayout.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk6thClr");
-                noteLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                noteLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 noteLayout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
                 noteLayout.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
 

@@ -24,7 +24,7 @@ namespace QuraanWordsAna.Views
                 wordsRow.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk8thClr");
                 // The same FontOpcX2X padding is applied to the strip, the frame and the outer
                 // stack, so a larger font setting widens all three margins together.
-                wordsRow.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                wordsRow.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
                 // Entries are added right to left from E down to B, each followed by its divider.
                 // Background keys alternate between Drk10thClr and Drk11thClr to stripe
@@ -62,7 +62,7 @@ namespace QuraanWordsAna.Views
                 };
                 rowFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk17thClr");
                 rowFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                rowFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                rowFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 rowFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var rowGrid = new Grid
@@ -83,7 +83,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outerStack.Children.Add(innerStack);
 

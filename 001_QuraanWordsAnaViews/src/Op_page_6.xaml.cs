@@ -8,6 +8,7 @@ using Plugin.Settings.Abstractions;
 using Newtonsoft.Json;
 
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
@@ -16,10 +17,15 @@ using QuraanWordsAna.Helpers;
 
 namespace QuraanWordsAna.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_6 : ContentPage
     {
         public string PGnAM = "Op_page_6";
         readonly HttpClient httpClient = new HttpClient();
+        int xOpX, intA, intB, intC, intD, intE, intF, intG;
+        int StopSlcBox, FLDCapcntSlcd, APIspOrd;
+        double SWidth, SHeight, _screenWidth, _screenHeight;
+        int sQslcXTypAnm, sQslcXTypBnm, sQslcXTypCnm, sQslcXTypDnm, sQslcXTypEnm, sQslcXTypORDnm, sQslcXTypSUMnm;
         public int UsrTypX = QuraanWordsAna.Helpers.Settings.svSYS_UsrTyp;
         private readonly int anaStep = QuraanWordsAna.Helpers.Settings.svSYS_CurAnaStep;
 
@@ -117,6 +123,9 @@ namespace QuraanWordsAna.Views
         {
             InitializeComponent();
             this.BindingContext = this;
+            ItemsListView.ItemTemplate = new DataTemplate(new qd().LoadDataTemplate);
+            ItemsListViewSQLqu.ItemTemplate = new DataTemplate(new qe().LoadDataTemplate);
+            ItemsListVPikr.ItemTemplate = new DataTemplate(CreateItemCell);
             xUsrNam.Text = QuraanWordsAna.Helpers.Settings.svSYS_CurAnaStepNam;
 
             PgShwNam = QuraanWordsAna.Helpers.Settings.svDF_OpraTYPNamShW;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_7 : ContentPage
     {
         private sealed partial class ro
@@ -25,7 +24,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
                 var cardStack = new StackLayout
                 {
@@ -44,7 +43,7 @@ namespace QuraanWordsAna.Views
                 };
                 frame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
                 frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
-                frame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 frame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var rowStack = new StackLayout
@@ -53,7 +52,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                rowStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                rowStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 rowStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
 
                 var markedLabel = new Label

@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_7 : ContentPage
     {
         public async void GetAnaSetX()
@@ -212,6 +211,7 @@ namespace QuraanWordsAna.Views
                         int WRSltNo = Convert.ToInt32(response);
                         SrchFilNo = WRSltNo;
                         SrchFilNam = Qresult;
+                        Settings.svDF_SrchFilNo = WRSltNo; Settings.svDF_SrchFilNam = Qresult;
                         IsBusy = false;
                         if (WRSltNo > 0) { await DisplayAlert("إشعار", "  تم الحفظ  " + WRSltNo.ToString(), "موافق"); }
                         else { await DisplayAlert("إشعار", "لم يتم الحفظ ", "موافق"); }

@@ -36,6 +36,7 @@ namespace QuraanWordsAna.Views
 
                 // منشور ام بحث خاص
                 SrchPublshd = Convert.ToInt32(DevAct.INTX_B);
+                SrchFilNotX = DevAct.STRX_B; SrchFilNotXBy = DevAct.STRX_C; SrchFilLinkTyp = Convert.ToInt32(DevAct.INTX_E);
 
 
                 // هنا الحقول اوضع ف خيوط اتنين عشان في سيطر اخرى يتم عرضها
@@ -389,8 +390,8 @@ namespace QuraanWordsAna.Views
         // فتح رابط البحث الاصلي لاي سورة في الحقل المحدد
         async void btnLinkOpn_Clicked(object sender, System.EventArgs e)
         {
-            // فتح رابط البحث
-            await Xamarin.Essentials.Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred);
+            // فتح رابط البحث ("-" when the file has no link: not a web address)
+            try { await Xamarin.Essentials.Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred); } catch (Exception) { }
         }
 
         // شجرة الايات المحددة
@@ -549,7 +550,7 @@ namespace QuraanWordsAna.Views
 
             var json = JsonConvert.SerializeObject(ItemsListViewWFnd.ItemsSource);
             var prodWWJJ = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(json);
-            var olmLMOAA = prodWWJJ?.Count() ?? 0;
+            ListCNT = prodWWJJ?.Count() ?? 0;
 
             if (prodWWJJ == null)
             {

@@ -19,7 +19,7 @@ namespace QuraanWordsAna.Views
                 Orientation = StackOrientation.Vertical,
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
 
             var middleStack = new StackLayout
@@ -41,7 +41,7 @@ namespace QuraanWordsAna.Views
             // The same bound value serves as corner radius here and as inner spacing below, so
             // changing it affects both.
             frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            frame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             frame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             frame.VerticalOptions = LayoutOptions.FillAndExpand;
 
@@ -49,7 +49,7 @@ namespace QuraanWordsAna.Views
             {
                 Orientation = StackOrientation.Vertical
             };
-            innerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            innerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             innerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
             innerStack.HorizontalOptions = LayoutOptions.FillAndExpand;
             innerStack.VerticalOptions = LayoutOptions.FillAndExpand;

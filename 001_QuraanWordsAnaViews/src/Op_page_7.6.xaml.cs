@@ -9,14 +9,8 @@ using QuraanWordsAna.Views;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_7 : ContentPage
     {
-        public Op_page_7()
-        {
-            InitializeComponent();
-        }
-
         private static DataTemplate CreateEntryTemplate()
         {
             // Each ViewCell gets its own fresh set of views; sizes come from bindings on the row's
@@ -46,7 +40,7 @@ namespace QuraanWordsAna.Views
                 };
                 // Padding and spacing are bound to the same size property as everything else, so
                 // all gaps grow and shrink with the adjustable sizes rather than staying fixed.
-                numbersLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                numbersLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 numbersLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
                 // Children of a horizontal stack are laid out left to right, so the segment number
                 // and its caption come first and the verse pair last; changing this order changes
@@ -68,7 +62,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                headerLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                headerLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 headerLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 headerLayout.Children.Add(numbersLayout);
                 // The separators sit between the numbers and the two texts, so the header reads
@@ -97,7 +91,7 @@ namespace QuraanWordsAna.Views
                 thirdTextFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 thirdTextFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
                 thirdTextFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-                thirdTextFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                thirdTextFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
                 var cardLayout = new StackLayout
                 {
@@ -105,7 +99,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                cardLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                cardLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 cardLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 cardLayout.Children.Add(headerLayout);
                 cardLayout.Children.Add(thirdTextFrame);
@@ -119,7 +113,7 @@ namespace QuraanWordsAna.Views
                 cardFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk9thClr");
                 cardFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 cardFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                cardFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                cardFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
                 // The card frame sits alone inside a grid, which is kept as its single child
                 // container within the row.
@@ -141,7 +135,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outerLayout.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outerLayout.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outerLayout.Children.Add(innerLayout);
 

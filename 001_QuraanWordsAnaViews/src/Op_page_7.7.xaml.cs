@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_7 : ContentPage
     {
         /// <summary>
@@ -63,7 +62,7 @@ namespace QuraanWordsAna.Views
             // already shown.
             counts.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk3thClr");
             counts.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-            counts.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            counts.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             // Each text path is paired with its own visibility flag, shifted by one letter (STRX_F
             // with INTX_E, down to STRX_B with INTX_A). Keep these pairs together when reordering.
             // A column whose flag is false takes no space, and the rest close up.
@@ -86,7 +85,7 @@ namespace QuraanWordsAna.Views
             // padded by FontOpcX2X, show as stacked coloured borders. If FontOpcX2X is 2, each
             // edge shows 2 units of each outer colour.
             middle.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk2ndClr");
-            middle.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            middle.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             middle.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
             middle.Children.Add(counts);
 
@@ -98,7 +97,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             band.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
-            band.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            band.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             band.Children.Add(middle);
 
             var content = new StackLayout
@@ -143,7 +142,7 @@ namespace QuraanWordsAna.Views
                 Orientation = StackOrientation.Vertical,
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            root.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            root.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             root.Children.Add(inner);
 
             return new ViewCell { View = root };

@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_7 : ContentPage
     {
-        public Op_page_7()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// The factory runs once per realised cell, so every cell gets its own control tree;
         /// sharing one instance between rows would move a view between parents.
@@ -54,7 +48,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                labelStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                labelStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 labelStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 labelStack.Children.Add(optionLabel);
 
@@ -68,7 +62,7 @@ namespace QuraanWordsAna.Views
                 // The card shares the "FontOpcX3X" value with spacing, so rounding and gaps change
                 // together.
                 labelFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                labelFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                labelFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 labelFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 labelFrame.Content = labelStack;
 
@@ -79,7 +73,7 @@ namespace QuraanWordsAna.Views
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
                 rowStack.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXfClr");
-                rowStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                rowStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 rowStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 rowStack.Children.Add(optionCheck);
                 rowStack.Children.Add(labelFrame);
@@ -92,7 +86,7 @@ namespace QuraanWordsAna.Views
                 };
                 rowFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
                 rowFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                rowFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                rowFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 rowFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
                 rowFrame.Content = rowStack;
 
@@ -120,7 +114,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outerStack.Children.Add(innerStack);
 

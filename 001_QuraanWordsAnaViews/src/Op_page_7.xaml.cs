@@ -15,21 +15,63 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
-using QuraanWordsAna.Modal9;
-using QuraanWordsAna.Modal8;
-using QuraanWordsAna.Modal7;
-using QuraanWordsAna.Modal6;
-using QuraanWordsAna.Modal5;
-using QuraanWordsAna.Modal4;
-using QuraanWordsAna.Modal3;
-using QuraanWordsAna.Modal2;
-using QuraanWordsAna.Modal;
 
 namespace QuraanWordsAna.Views
 { 
+        [XamlCompilation(XamlCompilationOptions.Compile)]
         public partial class Op_page_7 : ContentPage
 
     {
+        public string PGnAM = "Op_page_7";
+        readonly int anaStep = Settings.svSYS_CurAnaStep;
+        int xOpX, intA, intB, intC, intD, intE, intF, intG;
+        string strA = "-", strB = "-", strC = "-", strD = "-", strE = "-", strF = "-", strG = "-", strNotX = "-";
+        string datA = "", datB = "";
+        double SWidth, SHeight;
+        int StopSlcBox, FLDCapcntSlcd;
+        string SQLstrE = "", StreemListViewWFnd, FilSpAtxt = "-", FilSpBtxt = "-";
+        string sQslcXTypA = "", sQslcXTypB = "", sQslcXTypC = "", sQslcXTypD = "", sQslcXTypE = "", sQslcXTypF = "", sQslcXTypG = "";
+        int sQslcXTypAnm, sQslcXTypBnm, sQslcXTypCnm, sQslcXTypDnm, sQslcXTypEnm;
+
+        public Op_page_7()
+        {
+            InitializeComponent();
+            BindingContext = this;
+            ItemsListView.ItemTemplate = new DataTemplate(CreateCountRowCell);
+            ItemsListViewA.ItemTemplate = new DataTemplate(CreateRecordCell);
+            ItemsListViewOUT.ItemTemplate = CreateEntryTemplate();
+            ItemsListViewWFnd.ItemTemplate = CreatePollOptionTemplate();
+            ItemsListViewSlcFldX.ItemTemplate = new DataTemplate(new ro().LoadDataTemplate);
+            xUsrNam.Text = Settings.svSYS_CurAnaStepNam;
+            PgShwNam = Settings.svDF_OpraTYPNamShW;
+            datA = Settings.svSYS_DatSlct;
+            datB = Settings.svSYS_DatSlct;
+            tmpAccNo = Settings.svSYS_AccNo;
+            UsrAllowAnimiBegin = Convert.ToBoolean(Settings.svSYS_UsrAllowAnimiBegin);
+
+            // The own search files come from the op 148 rows Op_page_0 fetched before opening
+            // this page; the field list takes the 10/8 rows tagged "OP7", as OnSizeAllocated does.
+            try { slcSrchNo.ItemsSource = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_ABC_148_Streem).OrderByDescending(x => x.INTX_A).ToList(); } catch (Exception) { }
+            try { ItemsListViewSlcFldX.ItemsSource = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_XTyp10x8_Streem).Where(x => x.INTX_B < 900 && x.INTX_B > 0 && x.STRX_B == "OP7").OrderBy(x => x.STRX_D).ThenBy(x => x.INTX_D).ThenBy(x => x.INTX_A).ToList(); } catch (Exception) { }
+
+            ShdAnaRef();
+            AnimiStartX();
+
+            // Op_page_7_upd sends these on every close and after it deletes the file.
+            MessagingCenter.Subscribe<App>(Application.Current, "OnFileCreated", sender => {
+                SrchFilNo = Settings.svDF_SrchFilNo;
+                SrchFilNam = Settings.svDF_SrchFilNam;
+            });
+            MessagingCenter.Subscribe<App>(Application.Current, "OnFileDeleted", sender => {
+                if (Settings.svDF_SrchFilNo == 0)
+                {
+                    SrchCntFindA = "0"; SrchCntFindB = "0";
+                    SrchFilNam = "- - - "; SrchFilNotX = "-"; SrchFilNotXBy = "-";
+                    ShwAnaList = false;
+                    ItemsListViewA.ItemsSource = null; ItemsListViewOUT.ItemsSource = null;
+                }
+            });
+        }
 
         public double ScreenWidth
         {
@@ -804,7 +846,7 @@ namespace QuraanWordsAna.Views
         int _tmpCtmp;
 
         // Declariung HttpClient for rest services >>
-        HttpClient httpClient;
+        HttpClient httpClient = new HttpClient();
 
         /// <summary>
         /// Xamarin.Forms calls this again every time the page is laid out. The font values are
@@ -831,10 +873,10 @@ namespace QuraanWordsAna.Views
             else if (width > 450 && width < 700)
             { FontOpcDifBy = (int)(width / 70); }
 
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             { FontOpcDifBy = (int)(width / 60); }
 
-            else if (width > 900)
+            else if (width >= 900)
             { FontOpcDifBy = (int)(width / 50); }
 
             // Each size is a fixed base, plus the user's own size setting, plus the width-based

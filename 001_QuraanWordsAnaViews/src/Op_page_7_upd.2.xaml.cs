@@ -6,9 +6,14 @@ using QuraanWordsAna.Helpers;
 
 namespace QuraanWordsAna.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Op_page_7_upd : PopupPage
 	{
+		private ResourceDictionary ResourceFile;
+		private Entry entAccNo, entFilNo, TPgNotXBy, entFilBy, EntDescTyp;
+		private Editor TPgNotX;
+		private Picker slcDescTyp;
+		private ImageButton SendIcn, arr2back, SendDel;
+
 		/// <summary>
 		/// Builds the popup in code; bindings resolve against the BindingContext's font and spacing
 		/// properties.
@@ -40,7 +45,7 @@ namespace QuraanWordsAna.Views
 			headerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
 			headerFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
 			headerFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-			headerFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+			headerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
 			var headerStack = new StackLayout { Orientation = StackOrientation.Vertical };
 			headerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
@@ -93,7 +98,7 @@ namespace QuraanWordsAna.Views
 			inputFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
 			inputFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
 			inputFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-			inputFrame.SetBinding(Layout.PaddingProperty, "FontOpcX15X");
+			inputFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX15X");
 
 			var inputStack = new StackLayout { Orientation = StackOrientation.Vertical };
 			inputStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
@@ -139,7 +144,7 @@ namespace QuraanWordsAna.Views
 				HorizontalOptions = LayoutOptions.FillAndExpand
 			};
 			sourceStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-			sourceStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+			sourceStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
 			entFilBy = new Entry
 			{
@@ -171,7 +176,7 @@ namespace QuraanWordsAna.Views
 			Grid.SetRow(noticeFrame, 2);
 			noticeFrame.SetBinding(VisualElement.IsVisibleProperty, "IsDescOk");
 			noticeFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-			noticeFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+			noticeFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
 			var noticeStack = new StackLayout
 			{
@@ -179,7 +184,7 @@ namespace QuraanWordsAna.Views
 				HorizontalOptions = LayoutOptions.CenterAndExpand
 			};
 			noticeStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-			noticeStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+			noticeStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
 			var noticeLabel = new Label
 			{
@@ -208,7 +213,7 @@ namespace QuraanWordsAna.Views
 			saveFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
 			saveFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
 			saveFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-			saveFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+			saveFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
 			var saveOuterStack = new StackLayout
 			{
@@ -273,7 +278,7 @@ namespace QuraanWordsAna.Views
 			};
 			Grid.SetRow(backFrame, 4);
 			backFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX15X");
-			backFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+			backFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
 			var backStack = new StackLayout
 			{
@@ -309,7 +314,7 @@ namespace QuraanWordsAna.Views
 			deleteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk2ndClr");
 			deleteFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
 			deleteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-			deleteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+			deleteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
 			var deleteStack = new StackLayout
 			{

@@ -199,11 +199,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
@@ -644,7 +644,6 @@ namespace QuraanWordsAna.Views
                 else if (entFilBy.Text == "" || entFilBy.Text == null)
                 {
                     entFilBy.Text = "-";
-                    return;
                 }
 
                 try
