@@ -3,21 +3,14 @@ using Xamarin;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.Behaviors;
 using QuraanWordsAna;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_16 : ContentPage
     {
-        public Op_page_16()
-        {
-            InitializeComponent();
-		}
-
         /// <summary>
         /// Builds one row template: the entry's text in a framed box with its number on the right.
         /// Every binding path resolves against the cell's BindingContext, so each list item must
@@ -49,7 +42,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            textStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            textStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             textStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
             textStack.Children.Add(textLabel);
 
@@ -63,7 +56,7 @@ namespace QuraanWordsAna.Views
             // The corner radius and the stack spacing share FontOpcX3X, so changing that one
             // property changes both together.
             textFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            textFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            textFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             textFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             textFrame.Content = textStack;
 
@@ -89,7 +82,7 @@ namespace QuraanWordsAna.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             rowStack.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXfClr");
-            rowStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            rowStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             rowStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
             // The order children are added sets left-to-right placement: text frame first, count
             // second.
@@ -104,7 +97,7 @@ namespace QuraanWordsAna.Views
             };
             rowFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXtClr");
             rowFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            rowFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            rowFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             rowFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             rowFrame.Content = rowStack;
 
@@ -132,7 +125,7 @@ namespace QuraanWordsAna.Views
                 Orientation = StackOrientation.Vertical,
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            outerStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            outerStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
             outerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
             outerStack.Children.Add(innerStack);
 

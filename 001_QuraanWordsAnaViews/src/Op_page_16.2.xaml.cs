@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using QuraanWordsAna.Models;
-using static QuraanWordsAna.Models.AddModel;
-using static QuraanWordsAna.Models.Themes.Manager;
 using Rg.Plugins.Popup.Services;
 using QuraanWordsAna.Helpers;
 using Xamarin.Essentials;
@@ -21,7 +19,6 @@ using Rg.Plugins.Popup.Interfaces.Animations;
 
 namespace QuraanWordsAna.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 
 
 	public partial class Op_page_16 : ContentPage

@@ -8,14 +8,12 @@ using System.Net.Http;
 using QuraanWordsAna.Helpers;
 using Rg.Plugins.Popup.Services;
 using QuraanWordsAna.Views;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Models;
 using Newtonsoft.Json;
 using System.Linq;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_16 : ContentPage
     {
         /// <summary>
@@ -404,6 +402,10 @@ namespace QuraanWordsAna.Views
         /// </summary>
         private async void slcSrchNo_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // With tmpCtmp equal to 0, the saved search loads without asking. Otherwise the user
+            // must first confirm replacing what is on screen; "لا" leaves the screen as it was.
+            if (tmpCtmp != 0 && await DisplayAlert("تنبيه", "هل تريد جلب بيانات البحث المحدد واستبداله بأي بيانات قد تكون موجودة في شاشة البحث الحالية..؟", "نعم", "لا") == false)
+                return;
             SrchFilNam = "";
 
             try
@@ -608,17 +610,7 @@ namespace QuraanWordsAna.Views
                 {
                     ChkB.IsChecked = true;
                 }
-                // With tmpCtmp equal to 0, the archived data is fetched without asking. Otherwise
-                // the user must confirm replacing what is on screen.
-                if (tmpCtmp == 0)
-                    GetArchFilBack();
-                else
-                {
-                    if (await DisplayAlert("تنبيه", "هل تريد جلب بيانات البحث المحدد واستبداله بأي بيانات قد تكون موجودة في شاشة البحث الحالية..؟", "نعم", "لا") == true)
-                    {
-                        GetArchFilBack();
-                    }
-                }
+                GetArchFilBack();
             }
             catch (Exception)
             {

@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using QuraanWordsAna.Popups;
 using System.Threading.Tasks;
 
 namespace QuraanWordsAna.Views
@@ -180,9 +179,9 @@ namespace QuraanWordsAna.Views
 
         private async void btnLinkOpn_Clicked(object sender, EventArgs e)
         {
-            // SrchFilNotXBy must already hold a valid absolute URI. Browser.OpenAsync throws on an
-            // invalid one, and this handler has no catch.
-            await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred);
+            // SrchFilNotXBy is opened only when it holds a valid absolute URI; Browser.OpenAsync
+            // throws on anything else ("-" when no source is loaded), and the catch ignores it.
+            try { await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred); } catch (Exception) { }
         }
 
         /// <summary>
@@ -952,9 +951,6 @@ namespace QuraanWordsAna.Views
             {
                 IsBusy = false;
             }
-            // This runs after every path through the method, so on success Get242DataB is called
-            // twice: once inside the try and once here.
-            Get242DataB();
         }
     }
 }

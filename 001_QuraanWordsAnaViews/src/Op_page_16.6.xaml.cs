@@ -1,25 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using Newtonsoft.Json;
 using QuraanWordsAna.Views;
-using QuraanWordsAna.Resources;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.ViewModels.Search;
-using QuraanWordsAna.Models.Search;
 using QuraanWordsAna.Helpers;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Converters;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Op_page_16.xaml")]
     public partial class Op_page_16 : ContentPage
     {
         public Op_page_16()
         {
             InitializeComponent();
+            // The page is its own binding context; the row templates below bind to each row's item.
+            BindingContext = this;
+            datA = Settings.svSYS_DatSlct;
+            datB = Settings.svSYS_DatSlct;
+            // The rows read the stored preview flag, so the caption starts from it too.
+            ShwABList = Settings.svSYS_ShwABList;
+            ItemsListViewA.ItemTemplate = CreateRecordItemTemplate();
+            ItemsListViewB.ItemTemplate = new DataTemplate(new hw().LoadDataTemplate);
+            ItemsListViewAyaW.ItemTemplate = new DataTemplate(CreateResultCell);
+            // My saved page-16 searches, from the op-28 list Op_page_0 fetched before opening
+            // this page, newest first; with Op43vs1op0vt2 = 1 only those with INTX_D = 0.
+            try
+            {
+                var items = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_ABC_28_Streem);
+                slcSrchNo.ItemsSource = items.Where(x => x.INTX_F == 16 && (Op43vs1op0vt2 != 1 || x.INTX_D == 0)).OrderByDescending(x => x.INTX_A).ToList();
+            }
+            catch (Exception) { }
+            LoadItemsBack();
+            ShdAnaRef();
+            AnimiStartX();
+            // The popup Op_page_16_upd sends these when it closes and when it deletes the search.
+            MessagingCenter.Subscribe<App>(Application.Current, "OnFileCreated", (sender) => { LoadItemsCommand(); });
+            MessagingCenter.Subscribe<App>(Application.Current, "OnFileDeleted", (sender) => { DelItemsCommand(); });
         }
 
         /// <summary>
@@ -45,7 +65,7 @@ namespace QuraanWordsAna.Views
                 // The two optional numbers share one container, so hiding it removes both labels
                 // and the horizontal spacing around them together.
                 optionalValues.SetBinding(VisualElement.IsVisibleProperty, "ShwABList");
-                optionalValues.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                optionalValues.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 optionalValues.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 optionalValues.Children.Add(secondLabel);
                 optionalValues.Children.Add(thirdLabel);
@@ -61,7 +81,7 @@ namespace QuraanWordsAna.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
-                cardContent.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                cardContent.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 cardContent.SetBinding(StackLayout.SpacingProperty, "FontOpcX3X");
                 cardContent.Children.Add(mainLabel);
                 cardContent.Children.Add(optionalValues);
@@ -80,7 +100,7 @@ namespace QuraanWordsAna.Views
                 // The spacing value is reused as the corner radius, so changing that one property
                 // changes both the gaps and the roundness of the card.
                 card.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-                card.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                card.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 card.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 var grid = new Grid
@@ -101,7 +121,7 @@ namespace QuraanWordsAna.Views
                     Orientation = StackOrientation.Vertical,
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
-                outer.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+                outer.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
                 outer.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
                 outer.Children.Add(inner);
 

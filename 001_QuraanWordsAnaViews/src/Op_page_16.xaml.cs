@@ -5,6 +5,7 @@ using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Runtime.CompilerServices;
 using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
@@ -15,6 +16,29 @@ namespace QuraanWordsAna.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_16 : ContentPage
     {
+        // Shared request fields: every backend call sends all of them as path segments, so a
+        // string left empty would leave "//" in the path; hence "-".
+        private int xOpX, intA, intB, intC, intD, intE;
+        private string strA = "-", strB = "-", strC = "-", strD = "-", strE = "-", datA = "", datB = "";
+        private readonly int anaStep = Helpers.Settings.svSYS_CurAnaStep;
+        private readonly HttpClient httpClient = new HttpClient();
+        public string PGnAM = "Op_page_16";
+        private double SWidth, SHeight, _screenWidth, _screenHeight;
+        private string Res246Streem = "", FilSpAtxt = "-", FilSpBtxt = "-";
+        private bool ShareNotCpy;
+        private int _fontOpcHeigh = 50, _fontOpcDifBy = 50, _fontOpcUsrNamSiz = 11, _fontOpcMicroCapSz = 7, _fontOpcMicroCap = 9, _fontOpcMicro = 11, _fontOpcSmall = 14, _fontOpcMedium = 17, _fontOpcLarge = 22, _fontOpcTitle = 25;
+        private int _fontOpcX2X = 2, _fontOpcX3X = 3, _fontOpcX5X = 5, _fontOpcX10X = 10, _fontOpcX15X = 15, _fontOpcX20X = 20, _fontOpcX25X = 25, _fontOpcX30X = 30, _fontOpcX50X = 50, _fontOpcX100X = 100;
+        private bool hidLndScp = true, _usrAllowAnimiBegin = Convert.ToBoolean(Helpers.Settings.svSYS_UsrAllowAnimiBegin);
+        private int _op43vs1op0vt2 = Helpers.Settings.svSYS_op43vs1op0vt2, _tmpAccNo = Helpers.Settings.svSYS_AccNo, _tmpCtmp, cpylistCntJ;
+        private int _pubSrchCnt = Helpers.Settings.svSYS_PubSrchNo, _spSrchCnt = Helpers.Settings.svSYS_SpSrchNo;
+        private int fileAB, srchFilNo, _srchPublshd, srchFilLinkTyp;
+        private string srchFilNam = "-", srchFilNotX = "-", srchFilNotXBy = "-", srchCntFindA = "-", srchCntFindB = "-";
+        private string _listViewAStreem = "", _listViewBStreem = "", _listView37Streem = "", _pgCurStreem = "", _pgShwNam = Helpers.Settings.svDF_OpraTYPNamShW;
+        private int fWOxRFGA, tWOxRTGA, fWOxRFGB, tWOxRTGB;
+        private string fWOxRFGAWRD = "", tWOxRTGAWRD = "", fWOxRFGBWRD = "", tWOxRTGBWRD = "";
+        private int suraDataID, suraDataMinAya = 1, suraDataMaxAya, suraDataWcnt, imgtSuraFW, gASuraFW, gASuraTW, gBSuraFW, gBSuraTW;
+        private bool SHwABList, shwListAyaW, shwNotXzooM, isSavedGAF, isSavedGAT, isSavedGBF, isSavedGBT, isBusy, findAShwX, findBShwX, shwListV, shwOrdWay;
+
         public double ScreenWidth
         {
             get
@@ -1000,7 +1024,7 @@ namespace QuraanWordsAna.Views
 
             // FontOpcDifBy grows in steps with the width. Each branch uses integer division after
             // the cast, so 600 gives 600 / 70 = 8, 800 gives 800 / 60 = 13, and 1000 gives 1000 /
-            // 50 = 20. At exactly 700 or 900 no branch matches and the previous value is kept.
+            // 50 = 20.
             if (width <= 450)
             {
                 FontOpcDifBy = 1;
@@ -1009,11 +1033,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)width / 70;
             }
-            if (width > 700 && width < 900)
+            if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)width / 60;
             }
-            if (width > 900)
+            if (width >= 900)
             {
                 FontOpcDifBy = (int)width / 50;
             }

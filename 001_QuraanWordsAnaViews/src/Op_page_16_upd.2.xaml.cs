@@ -9,7 +9,6 @@ using QuraanWordsAna.ViewModels;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_16_upd : PopupPage
     {
         private ResourceDictionary ResourceFile;
@@ -65,7 +64,7 @@ namespace QuraanWordsAna.Views
             headerFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             headerFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             headerFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            headerFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            headerFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var headerStack = new StackLayout { Orientation = StackOrientation.Vertical };
             headerStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
@@ -118,7 +117,7 @@ namespace QuraanWordsAna.Views
             noteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "MsgAlrm_BgClr");
             noteFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             noteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            noteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX15X");
+            noteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX15X");
 
             var noteStack = new StackLayout { Orientation = StackOrientation.Vertical };
             noteStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
@@ -162,7 +161,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             sourceStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX2X");
-            sourceStack.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            sourceStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             entFilBy = new Entry
             {
@@ -254,7 +253,7 @@ namespace QuraanWordsAna.Views
             Grid.SetRow(publishedFrame, 2);
             publishedFrame.SetBinding(VisualElement.IsVisibleProperty, "IsDescOk");
             publishedFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX3X");
-            publishedFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            publishedFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var publishedStack = new StackLayout
             {
@@ -262,7 +261,7 @@ namespace QuraanWordsAna.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             publishedStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX5X");
-            publishedStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            publishedStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var publishedLabel = new Label
             {
@@ -291,7 +290,7 @@ namespace QuraanWordsAna.Views
             saveFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "DrkMinClr");
             saveFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             saveFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            saveFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            saveFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var saveOuterStack = new StackLayout
             {
@@ -356,7 +355,7 @@ namespace QuraanWordsAna.Views
             };
             Grid.SetRow(backFrame, 4);
             backFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX15X");
-            backFrame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            backFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             var backStack = new StackLayout
             {
@@ -392,7 +391,7 @@ namespace QuraanWordsAna.Views
             deleteFrame.SetDynamicResource(VisualElement.BackgroundColorProperty, "Drk2ndClr");
             deleteFrame.SetDynamicResource(Frame.BorderColorProperty, "MsgAlrm_BrdClr");
             deleteFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            deleteFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            deleteFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             var deleteStack = new StackLayout
             {

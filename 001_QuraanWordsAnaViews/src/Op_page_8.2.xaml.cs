@@ -1,4 +1,3 @@
-using QuraanWordsAna.Controllers;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
 using System;
@@ -15,7 +14,6 @@ using System.Threading.Tasks;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_8 : ContentPage
     {
         private async void AnimiStartX()
@@ -539,17 +537,18 @@ namespace QuraanWordsAna.Views
                                     + stralst1 + " == " + Environment.NewLine
                                     + " -------------- " + Environment.NewLine
                                     + Environment.NewLine;
-            // The shown list goes through JSON and back to get a typed list from the ItemsSource,
-            // which is only an IEnumerable here.
-            ProdWW = JsonConvert.SerializeObject(ItemsListView.ItemsSource);
-            List<sp_MobApp_ABC_Get> temp = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW);
-            CpylistCntJ = (temp.Count);
-            Settings.svDF_TMPcopyStreem = Settings.svDF_TMPcopyStreem + "ترتيب | السورة | الآية | كلمات | احرف | حروف مكونة" + Environment.NewLine + " -----  ----- ----- " + Environment.NewLine;
             this.IsBusy = true;
             int ss;
             ss = 0;
             try
             {
+            // The shown list goes through JSON and back to get a typed list from the ItemsSource,
+            // which is only an IEnumerable here. With no results it is null, and the catch below
+            // reports the copy as failed.
+            ProdWW = JsonConvert.SerializeObject(ItemsListView.ItemsSource);
+            List<sp_MobApp_ABC_Get> temp = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW);
+            CpylistCntJ = (temp.Count);
+            Settings.svDF_TMPcopyStreem = Settings.svDF_TMPcopyStreem + "ترتيب | السورة | الآية | كلمات | احرف | حروف مكونة" + Environment.NewLine + " -----  ----- ----- " + Environment.NewLine;
                 foreach (var cpB in temp)
                 {
                     string strA, strB, strC, strD, strE, strF, strX;
@@ -595,7 +594,8 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
-                // If any row fails, nothing reaches the clipboard; only the error alert is shown.
+                // With no results, or if any row fails, nothing reaches the clipboard; only the
+                // error alert is shown.
                 ss = 1;
             }
             if (ss == 1)
@@ -652,8 +652,8 @@ namespace QuraanWordsAna.Views
                 catch (Exception)
                 {
                 }
-                this.IsBusy = false;
             }
+            this.IsBusy = false;
 
         }
 

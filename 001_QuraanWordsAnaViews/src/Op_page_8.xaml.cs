@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
 using QuraanWordsAna.Helpers;
-using QuraanWordsAna.Helpers.MVVM;
-using QuraanWordsAna.Helpers.SQLdata;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using QuraanWordsAna.Views;
 using System;
 using System.Collections.Generic;
@@ -13,7 +10,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 using Xamarin.Forms.Xaml;
-using static QuraanWordsAna.Models.ClassNestedJsonJ;
 using Color = Xamarin.Forms.Color;
 using Font = Xamarin.Forms.Font;
 
@@ -205,11 +201,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
