@@ -95,6 +95,8 @@ namespace QuraanWordsAna.Tests
         public static async Task<LoginPage> Launch(params string[] answers)
         {
             Init();
+            if (StandIn.IsRunning)
+                await On(() => PopupNavigation.Instance.PopAllAsync());
             await StandIn.ShutdownAsync();
             printed.Clear();
             StandIn.Answer(answers);
