@@ -8,17 +8,8 @@ using System.Xml.XPath;
 
 namespace QuraanWordsAna.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_10 : ContentPage
     {
-        public Op_page_10()
-        {
-            InitializeComponent();
-            // Assigned after InitializeComponent so the ItemsListView field is already populated;
-            // setting it earlier would dereference null.
-            ItemsListView.ItemTemplate = CreateItemTemplate();
-        }
-
         private DataTemplate CreateItemTemplate()
         {
             // The factory runs once per realised cell, so each row gets its own label, stack and
@@ -45,7 +36,7 @@ namespace QuraanWordsAna.Views
                 {
                     Spacing = 0
                 };
-                stack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                stack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 stack.Children.Add(label);
 
                 var frame = new Frame
@@ -57,7 +48,7 @@ namespace QuraanWordsAna.Views
                 };
                 frame.SetDynamicResource(VisualElement.BackgroundColorProperty, "cpXbClr");
                 frame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX10X");
-                frame.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+                frame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
                 frame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
 
                 return new ViewCell

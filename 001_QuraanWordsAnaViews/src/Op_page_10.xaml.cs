@@ -81,6 +81,9 @@ namespace QuraanWordsAna.Views
         public Op_page_10()
         {
             InitializeComponent();
+            // Assigned after InitializeComponent so the ItemsListView field is already populated;
+            // setting it earlier would dereference null.
+            ItemsListView.ItemTemplate = CreateItemTemplate();
             this.BindingContext = this;
 
             xUsrNam.Text = Settings.svSYS_CurAnaStepNam;
@@ -579,7 +582,7 @@ namespace QuraanWordsAna.Views
                 IsBusy = true;
                 // Parameters are positional path segments; the unused ints are 0 and strings are
                 // "-" so no segment is empty. datA and datB come from the selected date setting.
-                string x10 = $"{App.AzureBackendUrl}/api/SpAdABCGet/{App.SchoXno}/{xOpX}/{intA}/{intB}/{intC}/{intD}/{intE}/{strA}/{strB}/{strC}/{strD}/{strE}/{datA}/{datB}/{anaStep}";
+                string x10 = $"{App.AzureBackendUrl}/api/SpAdABCGet/{App.SchoXno}/{xOpX}/{intA}/{intB}/{intC}/{intD}/{intE}/{EscapePathSegment(strA)}/{EscapePathSegment(strB)}/{strC}/{strD}/{strE}/{datA}/{datB}/{anaStep}";
                 Settings.svDF_ABC_30_Streem = await httpClient.GetStringAsync(x10);
                 // On a failed request this line is skipped and IsBusy stays true, because the
                 // catch below does not reset it.

@@ -3,8 +3,14 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuraanWordsAna.Views {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Op_page_11 : ContentPage {
+        private ResourceDictionary ResourceFile;
+        private Label lblCap, xAgTyp, xUsrNam;
+        private Entry entPerAcc, entPerNam, entPerAdd, entPerPass, EntAccID, EntOpTYPno, EntUsrTypXTrgt;
+        private Picker slcUsrTypXTrgt;
+        private ImageButton SendIcn, arr2back, PgInfo;
+        private Frame lblConnct;
+
         /// <summary>
         /// Builds the page in code: a background image under a form, with back/info buttons, hidden
         /// state fields, an offline frame and a busy spinner stacked on top in the same root grid
@@ -36,7 +42,7 @@ namespace QuraanWordsAna.Views {
 
             StackLayout bodyStack = new StackLayout { Margin = new Thickness(5, 70, 5, 55) };
             Grid.SetRow(bodyStack, 1);
-            bodyStack.SetBinding(Layout.PaddingProperty, "FontOpcX5X");
+            bodyStack.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX5X");
 
             Grid outerGrid = new Grid {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -59,7 +65,7 @@ namespace QuraanWordsAna.Views {
             captionFrame.SetDynamicResource(BackgroundColorProperty, "cpXbClr");
             captionFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             captionFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
-            captionFrame.SetBinding(Layout.PaddingProperty, "FontOpcX10X");
+            captionFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX10X");
 
             StackLayout captionStack = new StackLayout { Orientation = StackOrientation.Vertical };
             captionStack.SetBinding(StackLayout.SpacingProperty, "FontOpcX10X");
@@ -157,7 +163,7 @@ namespace QuraanWordsAna.Views {
             submitFrame.SetDynamicResource(BackgroundColorProperty, "DrkMinClr");
             submitFrame.SetDynamicResource(Frame.BorderColorProperty, "ntXbClr");
             submitFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX5X");
-            submitFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            submitFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             StackLayout submitStack = CreateCardStack();
             StackLayout submitRow = new StackLayout {
@@ -268,7 +274,7 @@ namespace QuraanWordsAna.Views {
             connectionFrame.SetDynamicResource(Frame.BorderColorProperty, "BordClr");
             connectionFrame.SetBinding(Frame.CornerRadiusProperty, "FontOpcX20X");
             connectionFrame.SetBinding(View.MarginProperty, "FontOpcX5X");
-            connectionFrame.SetBinding(Layout.PaddingProperty, "FontOpcX2X");
+            connectionFrame.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "FontOpcX2X");
 
             Image offlineImage = new Image {
                 Source = ImageSource.FromFile("Offline.png"),

@@ -469,12 +469,16 @@ namespace QuraanWordsAna.Views
         }
 
         /// <summary>
-        /// Jumps to the position found by GetWOxRbyF. An empty or non-numeric EntGTWNo throws here.
+        /// Jumps to the position found by GetWOxRbyF. An empty or non-numeric EntGTWNo does nothing.
         /// </summary>
         private void btnGoToXW_Clicked(object sender, EventArgs e)
         {
-            CurWOxR = Convert.ToInt32(EntGTWNo.Text);
-            GetWordData();
+            try
+            {
+                CurWOxR = Convert.ToInt32(EntGTWNo.Text);
+                GetWordData();
+            }
+            catch (Exception) { }
         }
 
         private void EntSuraNo_Completed(object sender, EventArgs e)
@@ -645,9 +649,13 @@ namespace QuraanWordsAna.Views
 
             // This check sits outside the IsChecked block, so any change to ChkAnsr1 reaches it.
             // That includes being unticked by another box in single-answer mode. It saves only
-            // when loading is finished (StopSlcBox 1) and the category is a single yes/no.
+            // when loading is finished (StopSlcBox 1) and the category is a single yes/no; an
+            // untick saves "no" (an empty answer, sent as "-").
             if (StopSlcBox == 1 && PSrchSnglYesNo == true)
+            {
+                if (ChkAnsr1.IsChecked == false) EntAnsr1.Text = "";
                 Save();
+            }
         }
     }
 }

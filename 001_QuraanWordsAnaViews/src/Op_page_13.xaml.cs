@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Rg.Plugins.Popup.Extensions;
 using QuraanWordsAna.Helpers;
 using QuraanWordsAna.Models;
-using QuraanWordsAna.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -921,9 +920,9 @@ namespace QuraanWordsAna.Views
                 // the first one stored.
                 slcXtypX.ItemsSource = xwAYA.OrderBy(x => x.INTX_A).ToList();
                 // Selecting index 0 needs at least one item; with an empty list the assignment can
-                // throw, and the catch leaves the entry text unset.
+                // throw, and the catch leaves the entry text unset. The selection handler puts the
+                // first category's id in EntslcXtypX.
                 slcXtypX.SelectedIndex = 0;
-                EntslcXtypX.Text = ("0");
             }
             catch (Exception) { }
 
