@@ -187,7 +187,11 @@ namespace QuraanWordsAna.Tests
         public static IReadOnlyList<string> Lines => printed.Snapshot();
 
         /// <summary>Asks the backend stand-in directly, to see what it stored.</summary>
-        public static Task<string> Backend(string path) => Http.GetStringAsync(Url + path);
+        public static Task<string> Backend(string path)
+        {
+            Init();
+            return Http.GetStringAsync(Url + path);
+        }
 
         sealed class PrintedLines : TextWriter
         {
