@@ -188,7 +188,7 @@ namespace QuraanWordsAna.Views
                 int cntout = listprodWWJJ.Sum(x => x.INTX_F);
 
 
-                Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine + " =  تكرار الكلمة  = " + XSTRX_B + " في السور " + Environment.NewLine;
+                Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine + " =  تكرار الكلمة  = " + WSwrdX.Text + " في السور " + Environment.NewLine;
 
                 Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine +
                                                       " نسبة % | التكرار  | السورة | ايات | كلمات  " + Environment.NewLine;
@@ -272,8 +272,7 @@ namespace QuraanWordsAna.Views
                 int cntout = listprodWWJJ.Where(x => x.INTX_F == 1).Count();
 
 
-                // This title takes the word from the VSwrdV entry, while the chapter list above
-                // uses XSTRX_B.
+                // This title takes the word from the VSwrdV label, as the sura list above takes it from WSwrdX.
                 Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine + " =  تكرار الكلمة  = " + VSwrdV.Text + " في المصحف " + Environment.NewLine;
 
                 Helpers.Settings.svDF_TMPcopyStreem = Helpers.Settings.svDF_TMPcopyStreem + Environment.NewLine +
