@@ -591,6 +591,9 @@ namespace QuraanWordsAna.Views
                 ItemsListView.ItemsSource = null;
                 await Task.Delay(150);
                 var myWps_1 = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_ABC_30_Streem);
+                // On the first opening OnAppearing had no cached stream for the operation picker,
+                // so it is filled here, as OnAppearing does, from the fresh one.
+                if (slcOpraSP.ItemsSource == null) slcOpraSP.ItemsSource = myWps_1.Where(x => x.INTX_C == 0).OrderBy(x => x.INTX_B).ThenBy(x => x.INTX_A).ToList();
                 // Keeps rows whose INTX_D equals the chosen target and INTX_C == 0. A non-numeric
                 // target text throws here and leaves the list empty.
                 ItemsListView.ItemsSource = myWps_1.Where(x => x.INTX_D == Convert.ToInt32(EntUsrTypXTrgt.Text) && x.INTX_C == 0).OrderBy(x => x.INTX_B).ThenBy(x => x.INTX_A).ToList();
