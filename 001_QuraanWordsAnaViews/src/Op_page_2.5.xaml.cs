@@ -473,6 +473,8 @@ namespace QuraanWordsAna.Views
                 slcSuraID.SelectedIndex = -1;
                 ListCnt.Text = "";
                 ListRCcnt = 0;
+                // The sums go with the rows, so a type that waits for a sura shows none of the last type's.
+                ListTotB = ListTotC = ListTotD = ListTotE = ListTotF = 0;
 
                 await Task.Delay(100);
 
@@ -538,7 +540,7 @@ namespace QuraanWordsAna.Views
                 if (picker.STRX_Q == "1") { DirRunLoad = true; } else { DirRunLoad = false; }
 
 
-                if (picker.STRX_I == "-") {  XtypPkrHasInfo = 0; }
+                if (picker.STRX_I == "-") {  XtypPkrHasInfo = 0; XtypPkrInfoShw = 0; }
                 else { XtypPkrHasInfo = 1; XtypPkrXInfo = picker.STRX_I;  }
 
                
