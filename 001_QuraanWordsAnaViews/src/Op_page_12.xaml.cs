@@ -329,7 +329,7 @@ namespace QuraanWordsAna.Views
                     + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/"
                     + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
                     IsBusy = true; string stream = await httpClient.GetStringAsync(formContent); IsBusy = false;
-                    if (Convert.ToInt32(stream) > 0) { await DisplayAlert("إشعار", "تم الحفظ", "موافق");}
+                    if (Convert.ToInt32(stream) > 0) { Helpers.Settings.svDF_usrPass = entPerPassNew.Text; await DisplayAlert("إشعار", "تم الحفظ", "موافق");}
                     else { await DisplayAlert("إشعار", "لم يتم الحفظ ", "موافق"); }
                 } catch (Exception) { IsBusy = false; }
             }

@@ -658,9 +658,9 @@ namespace QuraanWordsAna.Views
                 bool answer1 = await DisplayAlert("تنبيه", "هل تريد بالتاكيد حذف الكلمة من البحث ..؟", "نعم", "لا");
                 if (answer1)
                 {
-                    // The list is cleared before the delete request. If any step below throws, the
-                    // list stays empty until the group is reloaded elsewhere.
-                    ItemsListViewA.ItemsSource = null;
+                    // The list and its count are cleared before the delete request. If any step
+                    // below throws, or the group is left empty, the list stays empty (count 0).
+                    ItemsListViewA.ItemsSource = null; SrchCntFindA = "0";
                     try
                     {
                         xOpX = 18;

@@ -69,9 +69,9 @@ namespace QuraanWordsAna.Views
                     bool answer = await DisplayAlert("تنبيه","هل تريد بالتاكيد حذف الكلمة من البحث ..؟", "نعم", "لا");     // Delete record
                     if (answer)
                     {
-                    // The list is emptied before the server call. If either call throws, the catch
-                    // below leaves it empty until the next successful reload.
-                    ItemsListViewB.ItemsSource = null;
+                    // The list and its count are emptied before the server call. If either call
+                    // throws, or the group is left empty, it stays empty (count 0).
+                    ItemsListViewB.ItemsSource = null; SrchCntFindB = "0";
                     try
                     {
                         /*********************************************************/

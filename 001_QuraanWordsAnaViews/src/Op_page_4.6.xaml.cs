@@ -319,10 +319,10 @@ namespace QuraanWordsAna.Views
 
             }
 
-            // Both lists are cleared first, so a failed or empty reload leaves them empty instead
-            // of showing old rows.
-            ItemsListViewA.ItemsSource = null;
-            ItemsListViewB.ItemsSource = null;
+            // Both lists and their counts are cleared first, so a failed or empty reload leaves
+            // them empty (count 0) instead of showing old rows.
+            ItemsListViewA.ItemsSource = null; SrchCntFindA = "0";
+            ItemsListViewB.ItemsSource = null; SrchCntFindB = "0";
 
             try
             {
@@ -376,8 +376,8 @@ namespace QuraanWordsAna.Views
                 IsBusy = false;
 
                 ListViewBStreem = result;
-                // On an empty reply the list stays cleared, and SrchCntFindB keeps its previous
-                // count.
+                // On an empty reply the list stays cleared, and SrchCntFindB stays at the 0 set
+                // above.
                 if (result != null && result != "" && result != "[]")
                 {
                     var item = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>
@@ -468,8 +468,8 @@ namespace QuraanWordsAna.Views
 
             }
 
-            ItemsListViewA.ItemsSource = null;
-            ItemsListViewB.ItemsSource = null;
+            ItemsListViewA.ItemsSource = null; SrchCntFindA = "0";
+            ItemsListViewB.ItemsSource = null; SrchCntFindB = "0";
 
             try
             {
