@@ -49,8 +49,8 @@ namespace QuraanWordsAna.Views
                 // default, null for text and 0 for numbers.
                 ProdWW = JsonConvert.SerializeObject(ItemsListView.ItemsSource);
                 // From here on the rows are detached copies, so nothing below changes what the
-                // list view shows.
-                List<sp_MobApp_ABC_Get> wold = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW);
+                // list view shows. A list emptied by a new pick reads back as null: no rows.
+                List<sp_MobApp_ABC_Get> wold = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW) ?? new List<sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = wold.Count();
 
@@ -228,7 +228,7 @@ namespace QuraanWordsAna.Views
 
                 ProdWW = JsonConvert.SerializeObject(ItemsListViewSQLqu.ItemsSource);
 
-                List<sp_MobApp_ABC_Get> wold = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW);
+                List<sp_MobApp_ABC_Get> wold = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(ProdWW) ?? new List<sp_MobApp_ABC_Get>();
 
                 CpylistCntJ = wold.Count();
 

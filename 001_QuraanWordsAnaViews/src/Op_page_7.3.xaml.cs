@@ -308,6 +308,9 @@ namespace QuraanWordsAna.Views
                 xOpX = 147;
                 GetAnaSetX();
 
+                // The captions set above open the field list (EntCap*_TextChanged); hide it, as slcSrchNo does.
+                ShwListSlcFldX = false;
+
             }
             catch (Exception DevErr)
             {
