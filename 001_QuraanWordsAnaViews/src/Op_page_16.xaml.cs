@@ -1384,7 +1384,9 @@ namespace QuraanWordsAna.Views
                 GBSuraFW = 0;
                 GBSuraTW = 0;
                 // Both group A pickers are set back to their first entry, and their entry boxes
-                // are cleared.
+                // are cleared. As in refx_Clicked, the IsSaved flags keep the picker handlers from
+                // setting new bounds for sura 1 and searching them again.
+                IsSavedGAF = IsSavedGAT = IsSavedGBF = IsSavedGBT = true;
                 GAentSuraFAya.Text = "";
                 GAentSuraFW.Text = "";
                 EntGAslcSuraF.Text = "";
@@ -1403,6 +1405,7 @@ namespace QuraanWordsAna.Views
                 GBentSuraTW.Text = "";
                 EntGBslcSuraT.Text = "";
                 GBslcSuraT.SelectedIndex = 0;
+                IsSavedGAF = IsSavedGAT = IsSavedGBF = IsSavedGBT = false;
             }
         }
     }
