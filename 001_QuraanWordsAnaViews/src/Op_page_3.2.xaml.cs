@@ -177,7 +177,7 @@ namespace QuraanWordsAna.Views
                 ShwListV = false; FindShwX = true; SrthTyp = 0; SrchFilNam = ""; Settings.svDF_Srch3Nam = ""; SrchFilNo = 0; Settings.svDF_Srch3No = 0; entFind.Text = ""; slcFindX.SelectedIndex = -1; ShwXpik = false;
                 EntslcFindX.Text = ""; entSuraXW.Text = ""; entSuraXAya.Text = ""; entFindPoz.Text = ""; entFWOxR.Text = ""; entSuraFW.Text = ""; entSuraFAya.Text = ""; EntslcSuraF.Text = "";
                 entSuraTW.Text = ""; entSuraTAya.Text = ""; EntslcSuraT.Text = ""; entTWOxR.Text = ""; entXWOxR.Text = ""; slcSuraX.SelectedIndex = -1; slcSuraF.SelectedIndex = -1; slcSuraT.SelectedIndex = -1;
-                XWOxRX = 0; XWOxRZ = 0; TWOxRT = 0; FWOxRF = 0; ShwPoz = false;
+                XWOxRX = 0; XWOxRZ = 0; TWOxRT = 0; FWOxRF = 0; ShwPoz = false; IsSavedGAF = false; IsSavedGAT = false; IsSavedXWOxRX = false;
                 // The selected index is kept as text in EntslcAZtyp, and every other method
                 // branches on that text.
                 EntslcAZtyp.Text = (slcAZtyp.SelectedIndex).ToString(); entFind.Keyboard = Keyboard.Plain;

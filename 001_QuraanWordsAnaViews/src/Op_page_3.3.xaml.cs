@@ -497,7 +497,7 @@ namespace QuraanWordsAna.Views
             {
                 SrchFilNo = Helpers.Settings.svDF_Srch3No = 0;
                 SrchFilNam = Helpers.Settings.svDF_Srch3Nam = "";
-                SrchFilNo = Helpers.Settings.svDF_SrchFilNo = 0;
+                SrchFilNo = Helpers.Settings.svDF_Srch3No = 0;
                 entTWOxR.Text = "";
                 entFWOxR.Text = "";
                 entXWOxR.Text = "";

@@ -568,7 +568,7 @@ namespace QuraanWordsAna.Views
             CpylistCntJ = 0;
             // The JSON round trip makes a typed, separate copy of whatever the list shows, in the
             // order shown. After a resize that is sorted by STRX_A.
-            List<sp_MobApp_ABC_Get> lPgCurStreem = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(JsonConvert.SerializeObject(ItemsListView.ItemsSource));
+            List<sp_MobApp_ABC_Get> lPgCurStreem = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(JsonConvert.SerializeObject(ItemsListView.ItemsSource)) ?? new List<sp_MobApp_ABC_Get>();
 
             CpylistCntJ = lPgCurStreem.Count();
 

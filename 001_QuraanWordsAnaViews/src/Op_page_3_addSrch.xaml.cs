@@ -929,13 +929,14 @@ namespace QuraanWordsAna.Views
                         var uri = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
                         var content = await httpClient.GetStringAsync(uri);
                         // The service replies with a bare integer. A positive value counts as
-                        // success, and on save it is the stored search's number. A non-numeric
+                        // success, and on a new save it is the stored search's number (an update
+                        // keeps the number it was opened with). A non-numeric
                         // body throws, and the catch below clears IsBusy without showing any
                         // message.
                         var xx = Convert.ToInt32(content);
                         if (xx > 0)
                         {
-                            Settings.svDF_Srch3No = xx;
+                            Settings.svDF_Srch3No = CurFilNo == 0 ? xx : CurFilNo;
                             Settings.svDF_Srch3Nam = TPgCap.Text;
                             await DisplayAlert("إشعار", "تم الحفظ", "موافق");
                             await PopupNavigation.Instance.PopAsync(true);

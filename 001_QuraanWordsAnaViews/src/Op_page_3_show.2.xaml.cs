@@ -39,7 +39,7 @@ namespace QuraanWordsAna.Views
             // Round-tripping through JSON turns whatever the list view is bound to into typed
             // rows, so the copy is built from exactly the rows on screen.
             var dataSource = JsonConvert.DeserializeObject<List<QuraanWordsAna.Models.sp_MobApp_ABC_Get>>
-                                    (JsonConvert.SerializeObject(ItemsListView.ItemsSource));
+                                    (JsonConvert.SerializeObject(ItemsListView.ItemsSource)) ?? new List<QuraanWordsAna.Models.sp_MobApp_ABC_Get>();
             CpylistCntJ = dataSource.Count();
 
             // The letter total is summed over all rows before the loop, so it does not depend on

@@ -416,8 +416,10 @@ namespace QuraanWordsAna.Views
             await Task.Delay(100);
             await btnOpnLink.ScaleTo(1, 100, Easing.CubicIn);
             await btnOpnLinkS.ScaleTo(1, 100, Easing.CubicIn);
-            // SrchFilNotXBy, passed to the constructor, is opened as a link in the system browser.
-            await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred);
+            // SrchFilNotXBy, passed to the constructor, is opened as a link in the system browser;
+            // a source that is not a valid address opens nothing.
+            try { await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred); }
+            catch (Exception) { }
         }
         private async void arrHid_Clicked(object sender, EventArgs e)
         {
