@@ -15,10 +15,7 @@ namespace QuraanWordsAna.Tests
         internal static async Task<T> OpenFromMenu<T>(int op) where T : Page
         {
             Op_page_0 menu = await LogIn(1, 1);
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == op));
-            await On(() => TapRow(list, row));
-            return await WaitFor(() => StandIn.CurrentPage as T);
+            return await TapOp<T>(menu, op);
         }
 
         internal static async Task<List<sp_MobApp_ABC_Get>> Get(int op, int a = 0, int b = 0, int c = 0) =>

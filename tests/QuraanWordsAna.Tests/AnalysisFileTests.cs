@@ -48,10 +48,7 @@ namespace QuraanWordsAna.Tests
         /// <summary>Taps op 7 on the menu, as a person does; Op_page_0 prefetches 28, 10/8 and 148 (the own files).</summary>
         static async Task<Op_page_7> OpenFromMenu(Op_page_0 menu)
         {
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 7));
-            await On(() => TapRow(list, row));
-            return await WaitFor(() => StandIn.CurrentPage as Op_page_7);
+            return await TapOp<Op_page_7>(menu, 7);
         }
 
         static T N<T>(Op_page_7 page, string name) where T : class => Named<T>(page, name);

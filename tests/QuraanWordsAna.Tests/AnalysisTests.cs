@@ -191,10 +191,7 @@ namespace QuraanWordsAna.Tests
             Op_page_0 menu = await MenuTests.Enter(login, "1", "1");
             await WaitFor(() => PopupNavigation.Instance.PopupStack.Count == popups);
             await StandIn.RunOnMainAsync((Func<Task>)(() => PopupNavigation.Instance.PopAllAsync(false)));
-            var ops = Named<ListView>(menu, "ItemsListView");
-            var op = await WaitFor(() => ops.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 2));
-            await On(() => TapRow(ops, op));
-            var page = await WaitFor(() => StandIn.CurrentPage as Op_page_2);
+            var page = await TapOp<Op_page_2>(menu, 2);
             await WaitFor(() => page.ListRCcnt == 114);
             return page;
         }

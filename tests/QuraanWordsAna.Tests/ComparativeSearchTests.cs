@@ -42,10 +42,7 @@ namespace QuraanWordsAna.Tests
         static async Task<Op_page_5> OpenPage5(int account = 1)
         {
             Op_page_0 menu = await LogIn(account, account);
-            var ops = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => ops.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 5));
-            await On(() => TapRow(ops, row));
-            var page = await WaitFor(() => StandIn.CurrentPage as Op_page_5);
+            var page = await TapOp<Op_page_5>(menu, 5);
             await WaitFor(() => Named<Picker>(page, "slcSrchNo").IsVisible && page.tmpCtmp == 1);
             return page;
         }

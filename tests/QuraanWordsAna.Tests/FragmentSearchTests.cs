@@ -16,10 +16,7 @@ namespace QuraanWordsAna.Tests
         static async Task<Op_page_16> Open(Op_page_0 menu = null)
         {
             menu ??= await LogIn(1, 1);
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 16));
-            await On(() => TapRow(list, row));
-            return await WaitFor(() => StandIn.CurrentPage as Op_page_16);
+            return await TapOp<Op_page_16>(menu, 16);
         }
 
         static string Date => Settings.svSYS_DatSlct;

@@ -118,6 +118,15 @@ namespace QuraanWordsAna.Tests
             return await WaitFor(() => StandIn.CurrentPage as Op_page_0);
         }
 
+        /// <summary>Taps the operation's row on the operations menu, as a person does, and waits for its page.</summary>
+        public static async Task<T> TapOp<T>(Op_page_0 menu, int op) where T : Page
+        {
+            var list = Named<ListView>(menu, "ItemsListView");
+            var row = await WaitFor(() => list.ItemsSource?.Cast<QuraanWordsAna.Models.sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == op));
+            await On(() => TapRow(list, row));
+            return await WaitFor(() => StandIn.CurrentPage as T);
+        }
+
         public static Task On(Action action) => StandIn.RunOnMainAsync(action);
 
         public static Task<T> On<T>(Func<T> func) => StandIn.RunOnMainAsync(func);

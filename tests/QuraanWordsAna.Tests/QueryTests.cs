@@ -21,10 +21,7 @@ namespace QuraanWordsAna.Tests
         static async Task<Op_page_6> OpenFromMenu(Op_page_0 menu = null)
         {
             menu ??= await LogIn(1, 1);
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 6));
-            await On(() => TapRow(list, row));
-            return await WaitFor(() => StandIn.CurrentPage as Op_page_6);
+            return await TapOp<Op_page_6>(menu, 6);
         }
 
         static T N<T>(Op_page_6 page, string name) where T : class => Named<T>(page, name);

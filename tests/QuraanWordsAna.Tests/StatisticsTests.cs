@@ -133,10 +133,7 @@ namespace QuraanWordsAna.Tests
             Op_page_0 menu = await MenuTests.Enter(login, "1", "1");
             await WaitFor(() => PopupNavigation.Instance.PopupStack.Count == popups);
             await StandIn.RunOnMainAsync((Func<Task>)(() => PopupNavigation.Instance.PopAllAsync(false)));
-            var ops = Named<ListView>(menu, "ItemsListView");
-            var op = await WaitFor(() => ops.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 9));
-            await On(() => TapRow(ops, op));
-            return await WaitFor(() => StandIn.CurrentPage as Op_page_9);
+            return await TapOp<Op_page_9>(menu, 9);
         }
 
         /// <summary>Opens the page over the menu as Op_page_0 does, after its prefetch of op 10/9, and waits for the letters.</summary>

@@ -18,10 +18,7 @@ namespace QuraanWordsAna.Tests
         static async Task<Op_page_8> Open()
         {
             Op_page_0 menu = await LogIn(1, 1);
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 8));
-            await On(() => TapRow(list, row));
-            return await WaitFor(() => StandIn.CurrentPage as Op_page_8);
+            return await TapOp<Op_page_8>(menu, 8);
         }
 
         /// <summary>Types a fragment, completes it (op 31) and picks the word whose key is given; returns the picker's rows.</summary>

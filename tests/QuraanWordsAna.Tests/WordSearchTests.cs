@@ -16,10 +16,7 @@ namespace QuraanWordsAna.Tests
             Op_page_0 menu = await LogIn(account, password);
             if (beforeOpen != null)
                 await beforeOpen();
-            var ops = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => ops.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 3));
-            await On(() => TapRow(ops, row));
-            var page = await WaitFor(() => StandIn.CurrentPage as Op_page_3);
+            var page = await TapOp<Op_page_3>(menu, 3);
             await WaitFor(() => Named<Picker>(page, "slcSrch3No").ItemsSource != null && Named<Entry>(page, "entTWOxR").Text == "29");
             return page;
         }

@@ -18,10 +18,7 @@ namespace QuraanWordsAna.Tests
         {
             Settings.svSYS_CurWOxR = pos;
             Op_page_0 menu = await LogIn(1, 1);
-            var list = Named<ListView>(menu, "ItemsListView");
-            var row = await WaitFor(() => list.ItemsSource?.Cast<sp_MobApp_ABC_Get>().FirstOrDefault(r => r.INTX_B == 1));
-            await On(() => TapRow(list, row));
-            return await Loaded(await WaitFor(() => StandIn.CurrentPage as Op_page_1), pos);
+            return await Loaded(await TapOp<Op_page_1>(menu, 1), pos);
         }
 
         /// <summary>Opens the word page over the menu as Op_page_0 does for its type-1 op.</summary>
