@@ -931,6 +931,7 @@ namespace QuraanWordsAna.Views
                     // The account number comes from Settings here, not from the number passed to
                     // the constructor.
                     this.intA = Settings.svSYS_AccNo;
+                    this.intB = MsgNo;
                     this.strNotX = (this.EntNotX.Text);
 
 

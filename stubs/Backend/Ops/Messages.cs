@@ -25,12 +25,12 @@ static class MessageOps
         };
     }).ToList();
 
-    /// No message id is sent: every message A has not yet seen becomes seen, with the reply.
+    /// B is the message (0: every message A has not yet seen); it becomes seen, with the reply.
     [Set(48)]
     static int MarkSeen(SetArgs a)
     {
         var now = DateTime.Now; var reply = Dash(Store.AppDecode(a.NotX));
-        foreach (var m in Unread(a.A).ToList()) St.MessageSeen.Add(new MessageSeen { MessageId = m.Id, Account = a.A, Reply = reply, At = now });
+        foreach (var m in Unread(a.A).Where(m => a.B == 0 || m.Id == a.B).ToList()) St.MessageSeen.Add(new MessageSeen { MessageId = m.Id, Account = a.A, Reply = reply, At = now });
         return 1;
     }
 
