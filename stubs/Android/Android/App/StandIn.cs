@@ -127,6 +127,8 @@ namespace Android.App
                 {
                     AndroidPlatform.Current?.Dispose();
                     Application.ClearCurrent();
+                    // The process ends on a device: no page of this run keeps its MessagingCenter subscriptions.
+                    typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, null);
                 });
                 looper.Quit();
                 await looper.Ended;
