@@ -138,10 +138,7 @@ namespace QuraanWordsAna.Tests
             {
                 Page page = op == 10 ? await OpenFromMenu<Op_page_10>(op) : op == 11 ? await OpenFromMenu<Op_page_11>(op) : await OpenFromMenu<Op_page_13>(op);
 
-                await On(() => Tap(Named<ImageButton>(page, "PgInfo")));
-                await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
-                await On(() => page.Navigation.PopModalAsync());
-                await WaitFor(() => StandIn.CurrentPage == page);
+                await HelpAndBack(page);
 
                 await On(() => Tap(Named<ImageButton>(page, "arr2back")));
                 await WaitFor(() => StandIn.CurrentPage as Op_page_0);

@@ -401,10 +401,7 @@ namespace QuraanWordsAna.Tests
             await On(() => TapRow(ops, ops.ItemsSource.Cast<sp_MobApp_ABC_Get>().First(r => r.INTX_B == 17)));
             var page = await WaitFor(() => StandIn.CurrentPage as Op_page_17);
 
-            await On(() => Tap(Named<ImageButton>(page, "PgInfo")));
-            var info = await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
-            await On(() => info.Navigation.PopModalAsync());
-            await WaitFor(() => StandIn.CurrentPage == page);
+            await HelpAndBack(page);
 
             var list = await On(() => Find<ListView>(page));
             Assert.Null(list.ItemsSource);
@@ -432,10 +429,7 @@ namespace QuraanWordsAna.Tests
             await On(() => Tap(Find<ImageButton>(page, b => b.IsVisible && b.Source is FileImageSource f && f.File == "OpnLnkW.png")));
             await WaitFor(() => Lines.Contains("browser: https://example.org/s"));
 
-            await On(() => Tap(Named<ImageButton>(page, "PgInfo")));
-            var info = await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
-            await On(() => info.Navigation.PopModalAsync());
-            await WaitFor(() => StandIn.CurrentPage == page);
+            await HelpAndBack(page);
 
             Op_page_5_show show = await ShowResults(page, "btnShowStatus");
             Assert.True(await On(() => Shows(show, "note")));
@@ -446,10 +440,7 @@ namespace QuraanWordsAna.Tests
             await On(() => Tap(Named<ImageButton>(show, "arrHid")));
             await WaitFor(() => !show.ShwNotXzooM);
 
-            await On(() => Tap(Named<ImageButton>(show, "PgInfo")));
-            info = await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
-            await On(() => info.Navigation.PopModalAsync());
-            await WaitFor(() => StandIn.CurrentPage == show);
+            await HelpAndBack(show);
             await On(() => Tap(Named<ImageButton>(show, "arr2back")));
             await WaitFor(() => StandIn.CurrentPage == page);
 

@@ -127,6 +127,16 @@ namespace QuraanWordsAna.Tests
             return await WaitFor(() => StandIn.CurrentPage as T);
         }
 
+        /// <summary>Taps the page's help button, waits for the help page, goes back from it and waits for the page again.</summary>
+        public static async Task<AAPageInfo> HelpAndBack(Page page)
+        {
+            await On(() => Tap(Named<ImageButton>(page, "PgInfo")));
+            var help = await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
+            await On(() => help.Navigation.PopModalAsync());
+            await WaitFor(() => StandIn.CurrentPage == page);
+            return help;
+        }
+
         public static Task On(Action action) => StandIn.RunOnMainAsync(action);
 
         public static Task<T> On<T>(Func<T> func) => StandIn.RunOnMainAsync(func);

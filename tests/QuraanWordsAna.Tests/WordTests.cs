@@ -397,10 +397,7 @@ namespace QuraanWordsAna.Tests
             await On(() => page.TouchCommandXSTRXN.Execute(null));
             await WaitFor(() => Lines.Any(l => l.StartsWith("alert: تنبيه | الكلمات المكونة للآية")));
 
-            await On(() => Tap(Named<ImageButton>(page, "PgInfo")));
-            var help = await WaitFor(() => StandIn.CurrentPage as AAPageInfo);
-            await On(() => help.Navigation.PopModalAsync());
-            await WaitFor(() => StandIn.CurrentPage == page);
+            await HelpAndBack(page);
 
             await On(() => Tap(Named<ImageButton>(page, "arr2back")));
             await WaitFor(() => StandIn.CurrentPage as Op_page_0);
