@@ -1,4 +1,4 @@
-// Quran text tables and indexes (BACKEND.md §2.1), all computed at start-up from quran-json's dist/quran.json.
+// Stand-in for the app's web API: Quran text tables and indexes (BACKEND.md §2.1), all computed at start-up from quran-json's dist/quran.json.
 using System.Globalization;
 using System.Text;
 using System.Text.Json;

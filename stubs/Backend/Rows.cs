@@ -1,4 +1,4 @@
-// Row shapes sent to the app (BACKEND.md §1.3, rule R0).
+// Stand-in for the app's web API: Row shapes sent to the app (BACKEND.md §1.3, rule R0).
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;

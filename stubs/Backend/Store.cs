@@ -1,4 +1,4 @@
-// Stored tables (BACKEND.md §2.2): in memory, one lock, persisted to data/state.json after every SET, started from seed.json.
+// Stand-in for the app's web API: Stored tables (BACKEND.md §2.2): in memory, one lock, persisted to data/state.json after every SET, started from seed.json.
 using System.Text.Encodings.Web;
 using System.Text.Json;
 

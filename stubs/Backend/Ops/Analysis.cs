@@ -1,4 +1,4 @@
-// §3.3 Analysis pages: Op_page_2 tables (15, 17, 18, 47, 48), Op_page_9 charts (161, 162), Op_page_6 ready forms (301-303)
+// Stand-in for the app's web API: §3.3 Analysis pages: Op_page_2 tables (15, 17, 18, 47, 48), Op_page_9 charts (161, 162), Op_page_6 ready forms (301-303)
 // and the query builder (135, read by a small reader over the word table; no SQL is ever executed). All T-rows, computed.
 using System.Globalization;
 using System.Text;

@@ -1,4 +1,4 @@
-// §3.7 Page guide (AAPageInfo): GET /api/SpAppUseGuide/{GuideSys}/{PGnAM}, SET 50, SpMobAppABCSET 99599.
+// Stand-in for the app's web API: §3.7 Page guide (AAPageInfo): GET /api/SpAppUseGuide/{GuideSys}/{PGnAM}, SET 50, SpMobAppABCSET 99599.
 namespace Backend;
 
 public static class GuideOps

@@ -1,4 +1,4 @@
-// §3.1 Login, app settings, accounts.
+// Stand-in for the app's web API: §3.1 Login, app settings, accounts.
 using System.Globalization;
 
 namespace Backend;

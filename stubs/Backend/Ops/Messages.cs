@@ -1,4 +1,4 @@
-// §3.6 Messages (132, 133, SET 48), questionnaires (202, 200, SET 203) and word review (149, 150, SET 56).
+// Stand-in for the app's web API: §3.6 Messages (132, 133, SET 48), questionnaires (202, 200, SET 203) and word review (149, 150, SET 56).
 namespace Backend;
 
 static class MessageOps

@@ -1,4 +1,4 @@
-// §3.4 Word notes ("مرجعيات"): SET 2 (one note per account and word), GET 3, R-row lists 5, 6, 7, 8 and counts 25, 27.
+// Stand-in for the app's web API: §3.4 Word notes ("مرجعيات"): SET 2 (one note per account and word), GET 3, R-row lists 5, 6, 7, 8 and counts 25, 27.
 namespace Backend;
 
 static class NoteOps

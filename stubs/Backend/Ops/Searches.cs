@@ -1,4 +1,4 @@
-// §3.5 Saved searches (kinds 0, 3, 4, 6, 7, 16): storing SETs, S-row lists and counts, word lists, occurrences, analysis tables.
+// Stand-in for the app's web API: §3.5 Saved searches (kinds 0, 3, 4, 6, 7, 16): storing SETs, S-row lists and counts, word lists, occurrences, analysis tables.
 using System.Globalization;
 
 namespace Backend;

@@ -1,4 +1,4 @@
-// §3.2 Quran-text ops: all computed from the text, nothing stored.
+// Stand-in for the app's web API: §3.2 Quran-text ops: all computed from the text, nothing stored.
 namespace Backend;
 
 public static class TextOps
