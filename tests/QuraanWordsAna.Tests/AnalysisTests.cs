@@ -186,11 +186,7 @@ namespace QuraanWordsAna.Tests
         /// <summary>Logs in as the publisher, closes the account's popups and taps the analysis op on the menu.</summary>
         static async Task<Op_page_2> OpenFromMenu()
         {
-            LoginPage login = await MenuTests.Start();
-            int popups = (await MenuTests.Count(132, 1) > 0 ? 1 : 0) + (await MenuTests.Count(202, 1) > 0 ? 1 : 0);
-            Op_page_0 menu = await MenuTests.Enter(login, "1", "1");
-            await WaitFor(() => PopupNavigation.Instance.PopupStack.Count == popups);
-            await StandIn.RunOnMainAsync((Func<Task>)(() => PopupNavigation.Instance.PopAllAsync(false)));
+            Op_page_0 menu = await MenuTests.OpenMenu(1, 1);
             var page = await TapOp<Op_page_2>(menu, 2);
             await WaitFor(() => page.ListRCcnt == 114);
             return page;

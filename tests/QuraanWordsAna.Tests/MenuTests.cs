@@ -214,7 +214,7 @@ namespace QuraanWordsAna.Tests
         }
 
         /// <summary>Logs in and closes the message and questionnaire popups the account gets, as a person does first.</summary>
-        static async Task<Op_page_0> OpenMenu(int account, int password, LoginPage login = null)
+        internal static async Task<Op_page_0> OpenMenu(int account, int password, LoginPage login = null)
         {
             login ??= await Start();
             int popups = (await Count(132, account) > 0 ? 1 : 0) + (await Count(202, account) > 0 ? 1 : 0);
