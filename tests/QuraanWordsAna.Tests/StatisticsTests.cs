@@ -35,7 +35,7 @@ namespace QuraanWordsAna.Tests
             await WaitFor(() => page.ListRCcnt == letters.Count);
             Assert.Equal(new[] { "الحرف", "العدد", "في المكية", "في المدنية" }, new[] { page.XtpCap_1, page.XtpCap_2, page.XtpCap_3, page.XtpCap_4 });
             Assert.True(page.ShwSuraID);
-            Assert.Equal(letters.OrderBy(r => r.INTX_I).Select(r => r.STRX_A), await Rows(page));
+            Assert.Equal(letters.OrderBy(r => r.INTX_I).ThenBy(r => r.STRX_Q).Select(r => r.STRX_A), await Rows(page));
             Assert.Equal("( " + letters.Count + " )", await On(() => Named<Label>(page, "ListCnt").Text));
             Assert.Equal(new[] { 325386, letters.Sum(r => r.INTX_G), letters.Sum(r => r.INTX_H) }, new[] { page.APIsumB, page.APIsumC, page.APIsumD });
         }
@@ -43,38 +43,39 @@ namespace QuraanWordsAna.Tests
         [Fact]
         public async Task FilteringBySuraReloadsItsLettersAndTheSortsChangeWithoutANewRequest()
         {
-            var letters = await Get(161, 112);
+            var letters = await Get(161, 108);
             var page = await Open();
 
-            await On(() => { var p = Named<Picker>(page, "slcSuraID"); p.SelectedIndex = p.ItemsSource.Cast<sp_MobApp_ABC_Get>().ToList().FindIndex(s => s.INTX_A == 112); });
+            await On(() => { var p = Named<Picker>(page, "slcSuraID"); p.SelectedIndex = p.ItemsSource.Cast<sp_MobApp_ABC_Get>().ToList().FindIndex(s => s.INTX_A == 108); });
 
             await WaitFor(() => page.ListRCcnt == letters.Count);
-            Assert.Equal(letters.OrderBy(r => r.INTX_I).Select(r => r.STRX_A), await Rows(page));
+            Assert.Equal(letters.OrderBy(r => r.INTX_I).ThenBy(r => r.STRX_Q).Select(r => r.STRX_A), await Rows(page));
             Assert.Equal(new[] { letters.Sum(r => r.INTX_F), letters.Sum(r => r.INTX_F), 0 }, new[] { page.APIsumB, page.APIsumC, page.APIsumD });
 
             var az = await On(() => { Named<Picker>(page, "slcAZtyp").SelectedIndex = 0; return Current(page); });
             Assert.Equal(letters.OrderBy(r => r.STRX_Q).Select(r => r.STRX_A), az);
             var often = await On(() => { Named<Picker>(page, "slcAZtyp").SelectedIndex = 1; return Current(page); });
             Assert.Equal(letters.OrderByDescending(r => r.INTX_I).ThenBy(r => r.STRX_Q).Select(r => r.STRX_A), often);
+            Assert.Equal(("ن", 5), (often[0], letters.Single(r => r.STRX_A == "ن").INTX_F));   // the most frequent letter first
             Assert.Equal("( " + letters.Count + " )", await On(() => Named<Label>(page, "ListCnt").Text));
         }
 
         [Fact]
         public async Task FindingWordsByAFragmentAndPickingOneShowsItAcrossTheSuras()
         {
-            var found = await Get(31, 0, "رحيم");
+            var found = await Get(31, 0, "رحمن");
             var page = await Open();
             await On(() => Named<Picker>(page, "slcXtypX").SelectedIndex = 1);
             await WaitFor(() => page.XtpCap_1 == "السورة");
             var words = Named<Picker>(page, "slcFindX");
 
-            await On(() => { var e = Named<Entry>(page, "entFind"); e.Text = "رحيم"; e.SendCompleted(); });
+            await On(() => { var e = Named<Entry>(page, "entFind"); e.Text = "رحمن"; e.SendCompleted(); });
 
             await WaitFor(() => page.ShwXpik && words.IsVisible);
             var items = await On(() => words.ItemsSource.Cast<sp_MobApp_ABC_Get>().ToList());
             Assert.Equal(found.Select(w => w.STRX_A).OrderBy(w => w), items.Select(w => w.STRX_A));
 
-            var word = items.First(w => w.STRX_Q == "الرحيم");
+            var word = items.First(w => w.STRX_Q == "الرحمن");
             var suras = await Get(162, 0, word.STRX_A);
             await On(() => words.SelectedIndex = items.IndexOf(word));
 
@@ -82,8 +83,12 @@ namespace QuraanWordsAna.Tests
             Assert.Equal(word.STRX_A, await On(() => Named<Label>(page, "EntslcFindX").Text));
             Assert.True(page.FindShwX);
             Assert.Equal("", await On(() => Named<Entry>(page, "entFind").Text));
-            Assert.Equal(suras.OrderBy(r => r.INTX_I).Select(r => r.STRX_A), await Rows(page));
-            Assert.Equal(word.INTX_A, page.APIsumB);
+            Assert.Equal(suras.OrderBy(r => r.INTX_I).ThenBy(r => r.STRX_Q).Select(r => r.STRX_A), await Rows(page));
+            Assert.Equal((17, 45), (suras.Count, page.APIsumB));
+
+            var often = await On(() => { Named<Picker>(page, "slcAZtyp").SelectedIndex = 1; return Current(page); });
+            Assert.Equal("مريم", often[0]);                   // the sura where the word is most frequent (11) first
+            Assert.Equal(11, suras.Single(r => r.STRX_A == "مريم").INTX_F);
         }
 
         [Fact]

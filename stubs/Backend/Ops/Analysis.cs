@@ -80,7 +80,7 @@ static class AnalysisOps
         {
             Id = i + 1, INTX_A = i + 1, STRX_A = x.c.ToString(), INTX_F = x.f, INTX_G = x.g, INTX_H = x.h,
             STRX_B = Str(x.f), STRX_C = Str(x.g), STRX_D = Str(x.h), INTX_B = Bar(x.f, mf), INTX_C = Bar(x.g, mg), INTX_D = Bar(x.h, mh),
-            INTX_I = i + 1, STRX_Q = x.c.ToString(),
+            INTX_I = x.f, STRX_Q = x.c.ToString(),
         }).ToList();
     }
 
@@ -97,7 +97,7 @@ static class AnalysisOps
         {
             Id = x.s, INTX_A = x.s, STRX_A = Quran.Suras[x.s].Name, INTX_F = x.n, INTX_G = (int)Math.Round(x.pm),
             STRX_B = Str(x.n), STRX_C = Quran.Pct(x.pm), STRX_D = "-", INTX_B = Bar(x.n, mn), INTX_C = Bar(x.pm, mp),
-            INTX_I = x.s, STRX_Q = x.s.ToString("000", Inv),
+            INTX_I = x.n, STRX_Q = x.s.ToString("000", Inv),
         }).ToList();
     }
 
