@@ -80,6 +80,8 @@ namespace QuraanWordsAna.Views
             PrayerCountry = Helpers.Settings.svSYS_PrayerCountry;
             PrayerMethod = Helpers.Settings.svSYS_PrayerMethod;
             HjryAddMin = Helpers.Settings.svSYS_HjryAddMin;
+            // The picker shows the saved day, the day whose times are shown below.
+            slcDat.Date = Convert.ToDateTime(Helpers.Settings.svSYS_DatSlct);
 
             LoadItemsCommand();
             getAllData();

@@ -7,6 +7,7 @@ using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -321,6 +322,19 @@ namespace QuraanWordsAna.Views
         #region "Disc Link"
         private void ReDflt_Clicked(object sender, EventArgs e)
         {
+            // Each setting this page edits goes back to the default its Settings property
+            // declares, through the same controls and handlers the user would use. The theme
+            // picker's handler saves and applies the theme; the switches are saved when the page
+            // closes, as any change made on this screen is.
+            slcTheme.SelectedItem = Themex.FirstOrDefault(x => x.CIx == "Light");
+            NoAnimi.IsToggled = true; ChkKeepScreenOn.IsToggled = false; SWShwCpyB4Cpy.IsToggled = false;
+            SWSPkrInfoShw.IsToggled = true; SWDrewShowPath.IsToggled = false;
+            DeviceUsrFntSzDegAdd = 0; this.DeviceUsrDegV();
+            DeviceUsrFntSzDegAddLndW = 0; this.DeviceUsrDegH();
+            entPrayerMethod.Text = "3"; entPrayerMethod_Completed(sender, e);
+            entPrayerCity.Text = "sanaa"; entPrayerCity_Completed(sender, e);
+            entPrayerCountry.Text = "ye"; entPrayerCountry_Completed(sender, e);
+            entHjryAddMin.Text = "0"; entHjryAddMin_Completed(sender, e);
         }
         private async void btnDscLinkWin_Clicked(object sender, EventArgs e)
         {

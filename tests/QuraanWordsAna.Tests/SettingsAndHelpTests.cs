@@ -58,7 +58,7 @@ namespace QuraanWordsAna.Tests
         }
 
         [Fact]
-        public async Task TheSwitchesAreSavedAndShownAgainOnTheNextOpening()
+        public async Task TheSwitchesAreSavedAndShownAgainOnTheNextOpeningAndTheDefaultsPutEverythingBack()
         {
             string[] names = { "NoAnimi", "ChkKeepScreenOn", "SWShwCpyB4Cpy", "SWSPkrInfoShw", "SWDrewShowPath" };
             string anim = Settings.svSYS_UsrAllowAnimiBegin, keep = Settings.svSYS_KeepScreenOn;
@@ -77,10 +77,46 @@ namespace QuraanWordsAna.Tests
                 Assert.Equal(!before[2], Settings.svSYS_ShwCpyB4Cpy);
                 Assert.Equal(!before[3], Settings.svSYS_PkrInfoShw);
                 Assert.Equal(!before[4], Settings.svSYS_DrewShowPath);
+
+                // The night theme, a font offset, a switch and the prayer city, then the defaults.
+                await On(() =>
+                {
+                    Named<Picker>(page, "slcTheme").SelectedIndex = 1;
+                    Named<Switch>(page, "SWSPkrInfoShw").IsToggled = false;
+                    foreach (var (name, text) in new[] { ("EntDeviceUsrFntSzDegAdd", "3"), ("entPrayerCity", "aden") })
+                    {
+                        var entry = Named<Entry>(page, name);
+                        entry.Text = text;
+                        entry.SendCompleted();
+                    }
+                });
+                Assert.Equal(("Dark", 3, "aden"), (Settings.svDF_Theme, Settings.svSYS_DeviceUsrFntSzDegAdd, Settings.svSYS_PrayerCity));
+                await On(() => Tap(Find<Button>(page, b => b.Text == "الإعدادات الافتراضية")));
+
+                async Task ShowsTheDefaults(SettingsPage p) => Assert.Equal(
+                    ("نهار", "True False False True False", "0", "0", "3", "sanaa", "ye", "0"),
+                    await On(() => (((Theme)Named<Picker>(p, "slcTheme").SelectedItem).Namex, string.Join(" ", names.Select(n => Named<Switch>(p, n).IsToggled)),
+                        Named<Entry>(p, "EntDeviceUsrFntSzDegAdd").Text, Named<Entry>(p, "EntDeviceUsrFntSzDegAddLndW").Text, Named<Entry>(p, "entPrayerMethod").Text,
+                        Named<Entry>(p, "entPrayerCity").Text, Named<Entry>(p, "entPrayerCountry").Text, Named<Entry>(p, "entHjryAddMin").Text)));
+                await ShowsTheDefaults(page);
+                Assert.Equal(new Themes.Light()["DrkMinClr"], await On(() => Application.Current.Resources["DrkMinClr"]));   // the day theme applied
+                await On(() => Tap(Named<ImageButton>(page, "arr2back")));
+                await WaitFor(() => StandIn.CurrentPage as LoginPage);
+
+                page = await OpenSettings();                  // a relaunch reads them
+                await ShowsTheDefaults(page);
+                Assert.Equal(("Light", 0, 0, 3, "sanaa", "ye", "0"), (Settings.svDF_Theme, Settings.svSYS_DeviceUsrFntSzDegAdd, Settings.svSYS_DeviceUsrFntSzDegAddLndW,
+                    Settings.svSYS_PrayerMethod, Settings.svSYS_PrayerCity, Settings.svSYS_PrayerCountry, Settings.svSYS_HjryAddMin));
+                Assert.Equal(("True", "False", false, true, false), (Settings.svSYS_UsrAllowAnimiBegin, Settings.svSYS_KeepScreenOn,
+                    Settings.svSYS_ShwCpyB4Cpy, Settings.svSYS_PkrInfoShw, Settings.svSYS_DrewShowPath));
             }
             finally
             {
+                Settings.svDF_Theme = "Light";
+                await On(() => ThemeManager.ChangeTheme("Light"));
                 await StandIn.ShutdownAsync();
+                (Settings.svSYS_DeviceUsrFntSzDegAdd, Settings.svSYS_DeviceUsrFntSzDegAddLndW, Settings.svSYS_FontOpcDisplyUsrFSz) = (0, 0, 0);
+                (Settings.svSYS_PrayerCity, Settings.svSYS_PrayerCountry, Settings.svSYS_PrayerMethod, Settings.svSYS_HjryAddMin) = ("sanaa", "ye", 3, "0");
                 Settings.svSYS_UsrAllowAnimiBegin = anim;
                 Settings.svSYS_KeepScreenOn = keep;
                 Settings.svSYS_ShwCpyB4Cpy = cpy;
@@ -199,14 +235,12 @@ namespace QuraanWordsAna.Tests
         {
             Settings.svSYS_AppInfoPDF = "";
             LoginPage login = await Launch();
-            await WaitFor(() => Settings.svSYS_AppInfoPDF == "-");
-            Settings.svSYS_DesctopLinkWin = "https://example.org/win";
-            Settings.svSYS_DesctopLinkMac = "https://example.org/mac";
-            Settings.svSYS_AppInfoPDF = "https://example.org/info.pdf";
+            // The three addresses come from the seed through op 0.
+            await WaitFor(() => Settings.svSYS_AppInfoPDF == "https://example.org/download/guide.pdf");
             await On(() => Tap(Named<ImageButton>(login, "PgSetting")));
             SettingsPage page = await WaitFor(() => StandIn.CurrentPage as SettingsPage);
 
-            foreach (var (button, url) in new[] { ("btnDscLinkWin", "https://example.org/win"), ("btnDscLinkMac", "https://example.org/mac"), ("BtnInfoPDF", "https://example.org/info.pdf"), ("BtnInfoYTub", Settings.svSYS_SchoVideoLnkDesc) })
+            foreach (var (button, url) in new[] { ("btnDscLinkWin", "https://example.org/download/windows"), ("btnDscLinkMac", "https://example.org/download/mac"), ("BtnInfoPDF", "https://example.org/download/guide.pdf"), ("BtnInfoYTub", Settings.svSYS_SchoVideoLnkDesc) })
             {
                 await On(() => Tap(Named<ImageButton>(page, button)));
                 await WaitFor(() => Lines.Contains("browser: " + url));
@@ -423,7 +457,7 @@ namespace QuraanWordsAna.Tests
         }
 
         [Fact]
-        public async Task ChoosingAnotherDateShowsThatDaysTimes()
+        public async Task ChoosingAnotherDateShowsThatDaysTimesAlsoOnReopening()
         {
             (Settings.svSYS_PrayerCity, Settings.svSYS_PrayerCountry, Settings.svSYS_PrayerMethod, Settings.svSYS_HjryAddMin) = ("sanaa", "ye", 3, "0");
             APopupPrayer popup = await OpenPrayer();
@@ -433,6 +467,14 @@ namespace QuraanWordsAna.Tests
             Assert.Equal(new[] { "04:42", "05:53", "11:54", "03:15", "05:54", "05:54", "07:01", "رَبيع الأوَّل", "1444" }, await Shown(popup));
             Assert.Equal(3, popup.HjryDayGetN);
             Assert.Equal("الخميس", popup.DayXnaM);
+
+            // Closed and opened again, the picker shows the picked day beside that day's times.
+            await On(() => Tap(Named<ImageButton>(popup, "arr2back")));
+            await WaitFor(() => TopPopup == null);
+            await On(() => Tap(Named<ImageButton>((LoginPage)StandIn.CurrentPage, "PrayerLst")));
+            popup = await WaitFor(() => TopPopup as APopupPrayer);
+            Assert.Equal(new DateTime(2022, 9, 29), await On(() => Named<DatePicker>(popup, "slcDat").Date));
+            Assert.Equal("04:42", (await Shown(popup))[0]);
             await On(() => PopupNavigation.Instance.PopAllAsync());
         }
 
