@@ -735,11 +735,14 @@ namespace QuraanWordsAna.Views
                                                                   + intE + "/" + intF + "/" + intG + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/"
                                                                   + strG  + "/" + strNotX  + "/" + datA  + "/" + datB;
 
-                                // The reply must be a whole number. A positive number means
-                                // success. Text that is not a number throws and is shown as the
-                                // general save error.
-                                if (Convert.ToInt32(await httpClient.GetStringAsync(uri2)) > 0)
+                                // The reply must be a whole number. A positive number is the
+                                // search's number, kept so that the page saves, publishes or
+                                // deletes that same search next. Text that is not a number throws
+                                // and is shown as the general save error.
+                                int result = Convert.ToInt32(await httpClient.GetStringAsync(uri2));
+                                if (result > 0)
                                 {
+                                    Settings.svDF_SrchFilNo = result;
                                     Settings.svDF_SrchFilNam = TPgNotXBy.Text;
                                     await DisplayAlert("إشعار", "تم الحفظ", "موافق");
                                     await PopupNavigation.Instance.PopAsync(true);

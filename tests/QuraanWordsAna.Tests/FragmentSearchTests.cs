@@ -254,7 +254,7 @@ namespace QuraanWordsAna.Tests
         }
 
         [Fact]
-        public async Task SavingOrPublishingStoresTheSearchAndDeletingRemovesIt()
+        public async Task SavingThenPublishingFromTheSameScreenKeepsOneSearchAndDeletingRemovesIt()
         {
             string title = NewTitle("منشور");
             Op_page_16 page = await Open();
@@ -263,7 +263,9 @@ namespace QuraanWordsAna.Tests
             await On(() => { Named<Picker>(page, "GBslcSuraF").SelectedIndex = 2; Named<Picker>(page, "GBslcSuraT").SelectedIndex = 2; });
             await WaitFor(() => (page.FWOxRFGA, page.TWOxRTGA, page.FWOxRFGB, page.TWOxRTGB) == r);
             await On(() => { Named<Entry>(page, "entFindA").Text = "رحم"; Named<Entry>(page, "entFindB").Text = "علم"; });
+            int Alerts(string line) => Lines.Count(l => l == line);
 
+            // a new search, saved as mine
             await On(() => Tap(Named<ImageButton>(page, "btnPublish")));
             var popup = await WaitFor(() => TopPopup as Op_page_16_upd);
             await On(() =>
@@ -271,24 +273,31 @@ namespace QuraanWordsAna.Tests
                 Named<Entry>(popup, "TPgNotXBy").Text = title;
                 Named<Editor>(popup, "TPgNotX").Text = "بيان البحث";
                 Named<Entry>(popup, "entFilBy").Text = "http://example.org/a?b=1";
-                Named<Picker>(popup, "slcDescTyp").SelectedIndex = 1;
             });
+            Answer("موافق");
+            await On(() => Tap(Named<ImageButton>(popup, "SendIcn")));
+            await WaitFor(() => !(TopPopup is Op_page_16_upd) && Alerts("alert: إشعار | تم الحفظ") == 1);
+            int number = (await Get(28, 1)).Single(s => s.STRX_A == title).INTX_A;
+            await WaitFor(() => page.SrchFilNo == number);
+
+            // published from the same screen: the same search, now public
+            await On(() => Tap(Named<ImageButton>(page, "btnPublish")));
+            popup = await WaitFor(() => TopPopup as Op_page_16_upd);
+            await WaitFor(() => Named<Entry>(popup, "TPgNotXBy").Text == title);
+            Assert.Equal(number.ToString(), await On(() => Named<Entry>(popup, "entFilNo").Text));
+            await On(() => Named<Picker>(popup, "slcDescTyp").SelectedIndex = 1);
             Answer("نعم", "نعم", "موافق");   // publish?, publish at once as the publisher?, saved
             await On(() => Tap(Named<ImageButton>(popup, "SendIcn")));
-            await WaitFor(() => !(TopPopup is Op_page_16_upd) && Lines.Contains("alert: إشعار | تم الحفظ"));
+            await WaitFor(() => !(TopPopup is Op_page_16_upd) && Alerts("alert: إشعار | تم الحفظ") == 2);
 
             var stored = (await Get(28, 1)).Single(s => s.STRX_A == title);
-            Assert.Equal((16, 1, 1), (stored.INTX_F, stored.INTX_B, stored.INTX_D));   // kind 16, public, approved
+            Assert.Equal((number, 16, 1, 1), (stored.INTX_A, stored.INTX_F, stored.INTX_B, stored.INTX_D));   // kind 16, public, approved
             Assert.Equal(new[] { r.fa, r.ta, r.fb, r.tb }.Select(n => n.ToString()), new[] { stored.STRX_N, stored.STRX_O, stored.STRX_P, stored.STRX_Q });
             Assert.Equal(new[] { "رحم", "علم", "بيان البحث", "http://example.org/a?b=1" }, new[] { stored.STRX_D, stored.STRX_E, stored.STRX_B, stored.STRX_C });
             Assert.Contains(await Get(245, 0, 16), s => s.STRX_A == title);
             await WaitFor(() => Find<Label>(page, l => l.Text == title));
 
-            // delete: reopen the page so the menu fetches my searches again, load it, and delete it in the popup
-            await On(() => Tap(Named<ImageButton>(page, "arr2back")));
-            var menu = await WaitFor(() => StandIn.CurrentPage as Op_page_0);
-            page = await Open(menu);
-            await Load(page, title, "3");
+            // deleted from the same screen
             await On(() => Tap(Named<ImageButton>(page, "btnPublish")));
             popup = await WaitFor(() => TopPopup as Op_page_16_upd);
             await WaitFor(() => Named<Entry>(popup, "TPgNotXBy").Text == title);
