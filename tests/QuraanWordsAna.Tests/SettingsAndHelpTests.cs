@@ -28,6 +28,17 @@ namespace QuraanWordsAna.Tests
             return await WaitFor(() => StandIn.CurrentPage is SettingsPage p && p != page ? p : null);
         }
 
+        /// <summary>Types each text into its entry and completes it, as a person does.</summary>
+        static void Type(SettingsPage page, params (string name, string text)[] entries)
+        {
+            foreach (var (name, text) in entries)
+            {
+                var entry = Named<Entry>(page, name);
+                entry.Text = text;
+                entry.SendCompleted();
+            }
+        }
+
         [Fact]
         public async Task ChoosingTheNightThemeSavesItAndEveryColourComesFromIt()
         {
@@ -83,12 +94,7 @@ namespace QuraanWordsAna.Tests
                 {
                     Named<Picker>(page, "slcTheme").SelectedIndex = 1;
                     Named<Switch>(page, "SWSPkrInfoShw").IsToggled = false;
-                    foreach (var (name, text) in new[] { ("EntDeviceUsrFntSzDegAdd", "3"), ("entPrayerCity", "aden") })
-                    {
-                        var entry = Named<Entry>(page, name);
-                        entry.Text = text;
-                        entry.SendCompleted();
-                    }
+                    Type(page, ("EntDeviceUsrFntSzDegAdd", "3"), ("entPrayerCity", "aden"));
                 });
                 Assert.Equal(("Dark", 3, "aden"), (Settings.svDF_Theme, Settings.svSYS_DeviceUsrFntSzDegAdd, Settings.svSYS_PrayerCity));
                 await On(() => Tap(Find<Button>(page, b => b.Text == "الإعدادات الافتراضية")));
@@ -163,15 +169,7 @@ namespace QuraanWordsAna.Tests
             try
             {
                 SettingsPage page = await OpenSettings();
-                await On(() =>
-                {
-                    foreach (var (name, text) in new[] { ("entPrayerMethod", "4"), ("entPrayerCity", "makkah"), ("entPrayerCountry", "sa"), ("entHjryAddMin", "+1") })
-                    {
-                        var entry = Named<Entry>(page, name);
-                        entry.Text = text;
-                        entry.SendCompleted();
-                    }
-                });
+                await On(() => Type(page, ("entPrayerMethod", "4"), ("entPrayerCity", "makkah"), ("entPrayerCountry", "sa"), ("entHjryAddMin", "+1")));
                 Assert.Equal((4, "makkah", "sa", "+1"), (Settings.svSYS_PrayerMethod, Settings.svSYS_PrayerCity, Settings.svSYS_PrayerCountry, Settings.svSYS_HjryAddMin));
 
                 await On(() => Tap(Named<ImageButton>(page, "PrayerLst")));
