@@ -915,10 +915,10 @@ namespace QuraanWordsAna.Views
 
                                 intF = slcDescTyp.SelectedIndex;
                                 intG = LinkTypX;
-                                strA = EntCurOpXno.Text;
-                                strB = EntDescByNam.Text;
-                                strG = LinkPathX;
-                                strNotX = EntNotX.Text; ;
+                                strA = Uri.EscapeDataString(EntCurOpXno.Text ?? "");
+                                strB = Uri.EscapeDataString(EntDescByNam.Text);
+                                strG = Uri.EscapeDataString(LinkPathX ?? "");
+                                strNotX = Uri.EscapeDataString(EntNotX.Text); ;
                                 datA = Helpers.Settings.svSYS_DatSlct;
                                 datB = Helpers.Settings.svSYS_DatSlct;
 
