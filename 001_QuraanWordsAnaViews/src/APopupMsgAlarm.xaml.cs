@@ -233,11 +233,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
@@ -898,8 +898,11 @@ namespace QuraanWordsAna.Views
         [Obsolete]
         private void ic_lnk_Clicked(object sender, EventArgs e)
         {
-            // The link text must be an absolute URI, or the Uri constructor throws here.
-            Device.OpenUri(new Uri(EntUri.Text));
+            // The link text is opened only when it is an absolute URI.
+            if (Uri.TryCreate(EntUri.Text, UriKind.Absolute, out Uri link))
+            {
+                Device.OpenUri(link);
+            }
         }
 
         private async void arrSav_Clicked(object sender, EventArgs e)
