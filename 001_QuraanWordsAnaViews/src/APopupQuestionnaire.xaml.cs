@@ -691,9 +691,8 @@ namespace QuraanWordsAna.Views
                             strG = "0";
 
                             // An empty or null note is sent as "0" so the route keeps a non-empty
-                            // segment; a note containing "/", "+" or "?" changes the path and is
-                            // what the outer error message warns about.
-                            if (itemX.STRX_N == null ||itemX.STRX_N == "") { strNotX = "0"; } else { strNotX = itemX.STRX_N; }
+                            // segment; any other note is escaped so it stays a single segment.
+                            if (itemX.STRX_N == null ||itemX.STRX_N == "") { strNotX = "0"; } else { strNotX = Uri.EscapeDataString(itemX.STRX_N); }
 
                             datA = Helpers.Settings.svSYS_DatSlct;
                             datB = Helpers.Settings.svSYS_DatSlct;

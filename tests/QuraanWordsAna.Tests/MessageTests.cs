@@ -85,21 +85,20 @@ namespace QuraanWordsAna.Tests
         }
 
         [Fact]
-        public async Task AnAnswerTheServerRefusesLeavesItsQuestionOpenAndTheQuestionsReload()
+        public async Task AnAnswerWhoseNoteHoldsASlashIsSavedAndThePopupCloses()
         {
             await Enter(await Start(newVisitor: true));
+            int me = Settings.svSYSpub_PubPageUser;
             var popup = await QuestionnaireOnTop();
             var carousel = Named<CarouselView>(popup, "ItemsListView");
             var question = await WaitFor(() => carousel.ItemsSource?.Cast<sp_MobApp_ABC_Get>().SingleOrDefault());
 
-            await On(() => Find<Entry>(Card(carousel, question)).Text = "نعم/لا");   // a "/" the route cannot carry
+            await On(() => Find<Entry>(Card(carousel, question)).Text = "نعم/لا");
             await On(() => Tap(Named<ImageButton>(popup, "Send")));
 
-            await WaitFor(() => Lines.Contains("alert: إشعار | لم يتم الإجابة عن بعض الأسئلة : 1"));
-            var reloaded = await WaitFor(() => carousel.ItemsSource?.Cast<sp_MobApp_ABC_Get>().SingleOrDefault(q => q != question));
-            Assert.Equal("", reloaded.STRX_N);
-            Assert.Contains(popup, PopupNavigation.Instance.PopupStack);
-            Assert.Equal("قم بالحفظ بعد الإجابة عن الأسئلة ( 1 )", await On(() => Named<Label>(popup, "QuSaveNotC").Text));
+            await WaitFor(() => Lines.Contains("alert: إشعار | تم الحفظ : 0"));
+            await WaitFor(() => !PopupNavigation.Instance.PopupStack.Contains(popup));
+            Assert.Equal(0, await Count(202, me));
         }
 
         [Fact]
