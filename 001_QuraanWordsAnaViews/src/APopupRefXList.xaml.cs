@@ -171,6 +171,7 @@ namespace QuraanWordsAna.Views
                 // Items is cleared before ItemsSource is set, because a Picker doesn't accept
                 // both. Leaving manually added items in place makes the ItemsSource assignment
                 // throw.
+                slcOpra.ItemsSource = null;
                 slcOpra.Items.Clear();
 
                 // This keeps one entry per distinct STRX_A, the first one after sorting. For
