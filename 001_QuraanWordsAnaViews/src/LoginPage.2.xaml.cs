@@ -67,13 +67,14 @@ namespace QuraanWordsAna.Views
                 APISchoNem = Helpers.Settings.svSYS_SchoNem;
                 if (Helpers.Settings.svSYS_SchoV5nApp != Helpers.Settings.svSYS_SchoV5)
                 {
+                    bool v5AllOk = true;
                     try
                     {
                         xOpX = 9;
                         string SPsql_AJX1 = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                         Helpers.Settings.svDF_SuraNamS_Streem = await httpClient.GetStringAsync(SPsql_AJX1);
                     }
-                    catch (Exception) { }
+                    catch (Exception) { v5AllOk = false; }
                     try
                     {
                         xOpX = 10;
@@ -81,7 +82,7 @@ namespace QuraanWordsAna.Views
                         string SPsql_AJX1 = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                         Helpers.Settings.svDF_XTyp10x3_Streem = await httpClient.GetStringAsync(SPsql_AJX1);
                     }
-                    catch (Exception) { }
+                    catch (Exception) { v5AllOk = false; }
                     try
                     {
                         xOpX = 10;
@@ -89,7 +90,7 @@ namespace QuraanWordsAna.Views
                         string SPsql_AJX1 = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                         Helpers.Settings.svDF_XTyp10x4_Streem = await httpClient.GetStringAsync(SPsql_AJX1);
                     }
-                    catch (Exception) { }
+                    catch (Exception) { v5AllOk = false; }
                     try
                     {
                         xOpX = 10;
@@ -97,8 +98,11 @@ namespace QuraanWordsAna.Views
                         string SPsql_AJX1 = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                         Helpers.Settings.svDF_XTyp10x5_Streem = await httpClient.GetStringAsync(SPsql_AJX1);
                     }
-                    catch (Exception) { }
-                    Helpers.Settings.svSYS_SchoV5nApp = Helpers.Settings.svSYS_SchoV5;
+                    catch (Exception) { v5AllOk = false; }
+                    if (v5AllOk)
+                    {
+                        Helpers.Settings.svSYS_SchoV5nApp = Helpers.Settings.svSYS_SchoV5;
+                    }
                 }
                 if (Helpers.Settings.svSYS_SchoV2nApp != Helpers.Settings.svSYS_SchoV2)
                 {
@@ -246,13 +250,19 @@ namespace QuraanWordsAna.Views
                 Helpers.Settings.svSYS_AccNo = Helpers.Settings.svSYSpub_PubPageUser;
             }
             else
-            { Helpers.Settings.svSYS_AccNo = Convert.ToInt32(EntUserName.Text); }
+            {
+                if (!int.TryParse(EntUserName.Text, out int accNoX)) { await DisplayAlert("خطأ", "تأكد من اسم المستخدم أو كلمة المرور", "موافق"); return; }
+                Helpers.Settings.svSYS_AccNo = accNoX;
+            }
             if (EntUserPass.Text == "" || EntUserPass.Text == null)
             {
                 UsrPassX = Helpers.Settings.svSYSpub_PubPageUser;
             }
             else
-            { UsrPassX = Convert.ToInt32(EntUserPass.Text); }
+            {
+                if (!int.TryParse(EntUserPass.Text, out int passX)) { await DisplayAlert("خطأ", "تأكد من اسم المستخدم أو كلمة المرور", "موافق"); return; }
+                UsrPassX = passX;
+            }
             #region " Button logic "
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {

@@ -106,6 +106,14 @@ namespace QuraanWordsAna.Tests
 
             await WaitFor(() => Lines.Any(l => l.StartsWith("alert: خطأ")));
             Assert.Same(login, StandIn.CurrentPage);
+
+            await On(() =>
+            {
+                Named<Entry>(login, "EntUserName").Text = "abc";
+                Tap(Find<Button>(login, b => b.Text == "دخول"));
+            });
+            await WaitFor(() => Lines.Contains("alert: خطأ | تأكد من اسم المستخدم أو كلمة المرور"));
+            Assert.Same(login, StandIn.CurrentPage);
         }
 
         [Fact]
