@@ -1270,9 +1270,10 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
-                // Any failure only clears the busy flag. Nothing is shown to the user, and values
+                // Any failure clears the busy flag and tells the user that loading failed. Values
                 // already assigned before the throw stay on the page.
                 IsBusy = false;
+                await DisplayAlert("خطأ", "تعذر تحميل بيانات الكلمة", "موافق");
             }
         }
     }
