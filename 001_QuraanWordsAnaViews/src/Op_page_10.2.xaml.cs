@@ -12,6 +12,8 @@ namespace QuraanWordsAna.Views
 {
     public partial class Op_page_10 : ContentPage
     {
+        private string lastLoadedPerAcc;
+
         private async void SendIcn_Clicked(object sender, EventArgs e)
         {
             await SendIcn.ScaleTo(2, 100, Easing.CubicInOut);
@@ -136,6 +138,8 @@ namespace QuraanWordsAna.Views
                 }
                 catch (Exception)
                 {
+                    IsBusy = false;
+                    await DisplayAlert("تنبيه", "تعذر الحفظ، تحقق من الاتصال والبيانات المدخلة", "موافق");
                 }
             }
         }
@@ -221,6 +225,8 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
+                await DisplayAlert("تنبيه", "تعذر الحفظ، تحقق من الاتصال والبيانات المدخلة", "موافق");
             }
         }
 
@@ -292,6 +298,7 @@ namespace QuraanWordsAna.Views
 
                 slcUsrTypXTrgt.SelectedIndex = Convert.ToInt32(itmX[0].INTX_C);
                 EntUsrTypXTrgt.Text = Convert.ToInt32(itmX[0].INTX_C).ToString();
+                lastLoadedPerAcc = entPerAcc.Text;
             }
             catch (Exception)
             {
@@ -353,6 +360,7 @@ namespace QuraanWordsAna.Views
 
                     slcUsrTypXTrgt.SelectedIndex = Convert.ToInt32(itmX[0].INTX_C);
                     EntUsrTypXTrgt.Text = Convert.ToInt32(itmX[0].INTX_C).ToString();
+                    lastLoadedPerAcc = entPerAcc.Text;
                 }
                 catch (Exception)
                 {
@@ -363,7 +371,7 @@ namespace QuraanWordsAna.Views
         [Obsolete]
         private async void entPerPass_Unfocused(object sender, FocusEventArgs e)
         {
-            if (Device.OS == TargetPlatform.iOS)
+            if (Device.OS == TargetPlatform.iOS && entPerAcc.Text != lastLoadedPerAcc)
             {
                 try
                 {
@@ -415,6 +423,7 @@ namespace QuraanWordsAna.Views
 
                     slcUsrTypXTrgt.SelectedIndex = Convert.ToInt32(itmX[0].INTX_C);
                     EntUsrTypXTrgt.Text = Convert.ToInt32(itmX[0].INTX_C).ToString();
+                    lastLoadedPerAcc = entPerAcc.Text;
                 }
                 catch (Exception)
                 {
