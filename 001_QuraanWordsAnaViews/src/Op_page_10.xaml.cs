@@ -584,8 +584,7 @@ namespace QuraanWordsAna.Views
                 // "-" so no segment is empty. datA and datB come from the selected date setting.
                 string x10 = $"{App.AzureBackendUrl}/api/SpAdABCGet/{App.SchoXno}/{xOpX}/{intA}/{intB}/{intC}/{intD}/{intE}/{EscapePathSegment(strA)}/{EscapePathSegment(strB)}/{strC}/{strD}/{strE}/{datA}/{datB}/{anaStep}";
                 Settings.svDF_ABC_30_Streem = await httpClient.GetStringAsync(x10);
-                // On a failed request this line is skipped and IsBusy stays true, because the
-                // catch below does not reset it.
+                // On a failed request this line is skipped and the catch below resets IsBusy.
                 IsBusy = false;
                 //................. refill List of by usr typ opras
                 ItemsListView.ItemsSource = null;
@@ -599,7 +598,7 @@ namespace QuraanWordsAna.Views
                 ItemsListView.ItemsSource = myWps_1.Where(x => x.INTX_D == Convert.ToInt32(EntUsrTypXTrgt.Text) && x.INTX_C == 0).OrderBy(x => x.INTX_B).ThenBy(x => x.INTX_A).ToList();
 
             }
-            catch (Exception) { }
+            catch (Exception) { IsBusy = false; }
 
         }
 
