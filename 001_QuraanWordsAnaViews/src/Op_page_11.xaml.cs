@@ -768,6 +768,8 @@ namespace QuraanWordsAna.Views
                 }
                 catch (Exception)
                 {
+                    IsBusy = false;
+                    await DisplayAlert("تنبيه", "تعذر تنفيذ العملية .. تأكد من البيانات المدخلة والاتصال", "موافق");
                 }
             }
 
