@@ -940,10 +940,16 @@ namespace QuraanWordsAna.Views
             // a selection handler that tests this flag sees the same state after each appearance.
             StopSlcBox = 1;
 
-            // The handler is added on every OnAppearing and this page never removes it, so each
-            // return to the page adds one more subscription and the same change runs the fade that
-            // many times.
+            // The handler is added on every OnAppearing and removed in OnDisappearing, so only one
+            // subscription is active while the page is shown.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+
+            base.OnDisappearing();
         }
         #endregion
         #region #(1) // OnAppearing - 1 / 13
