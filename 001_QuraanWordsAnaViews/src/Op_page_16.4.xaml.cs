@@ -367,7 +367,7 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
-
+                IsBusy = false;
             }
         }
 
