@@ -343,6 +343,7 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
                 await DisplayAlert("خطأ", "  لم يتم النسخ", "موافق");
                 return;
 
@@ -373,6 +374,7 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 await DisplayAlert("خطأ  ", " لم تحدد الاية " + ex, "ok");
 
             }
@@ -384,10 +386,14 @@ namespace QuraanWordsAna.Views
             // ItemsListViewAyaW_ItemSelected reads it to decide where the picked word goes.
             ImgtSuraFW = 1;
             xOpX = 246;
-            // Convert.ToInt16 throws on non-numeric or out-of-range text. This handler has no try
-            // block, so the exception is not caught here.
-            intA = Convert.ToInt16(EntGAslcSuraF.Text);
-            intB = Convert.ToInt16(GAentSuraFAya.Text);
+            // Convert.ToInt16 throws on non-numeric or out-of-range text. The exception is caught
+            // here and the verse list is not requested.
+            try
+            {
+                intA = Convert.ToInt16(EntGAslcSuraF.Text);
+                intB = Convert.ToInt16(GAentSuraFAya.Text);
+            }
+            catch (Exception) { return; }
             GetImgAyaWordS();
         }
 
@@ -395,16 +401,24 @@ namespace QuraanWordsAna.Views
         {
             ImgtSuraFW = 2;
             xOpX = 246;
-            intA = Convert.ToInt16(EntGAslcSuraT.Text);
-            intB = Convert.ToInt16(GAentSuraTAya.Text);
+            try
+            {
+                intA = Convert.ToInt16(EntGAslcSuraT.Text);
+                intB = Convert.ToInt16(GAentSuraTAya.Text);
+            }
+            catch (Exception) { return; }
             GetImgAyaWordS();
         }
         private void ImgGBentSuraFW_Clicked(object sender, EventArgs e)
         {
             ImgtSuraFW = 3;
             xOpX = 246;
-            intA = Convert.ToInt16(EntGBslcSuraF.Text);
-            intB = Convert.ToInt16(GBentSuraFAya.Text);
+            try
+            {
+                intA = Convert.ToInt16(EntGBslcSuraF.Text);
+                intB = Convert.ToInt16(GBentSuraFAya.Text);
+            }
+            catch (Exception) { return; }
             GetImgAyaWordS();
         }
 
@@ -412,8 +426,12 @@ namespace QuraanWordsAna.Views
         {
             ImgtSuraFW = 4;
             xOpX = 246;
-            intA = Convert.ToInt16(EntGBslcSuraT.Text);
-            intB = Convert.ToInt16(GBentSuraTAya.Text);
+            try
+            {
+                intA = Convert.ToInt16(EntGBslcSuraT.Text);
+                intB = Convert.ToInt16(GBentSuraTAya.Text);
+            }
+            catch (Exception) { return; }
             GetImgAyaWordS();
         }
 
