@@ -726,11 +726,11 @@ namespace QuraanWordsAna.Views
                                 strE = TWOxRTGA.ToString();
                                 strF = FWOxRFGB.ToString();
                                 strG = TWOxRTGB.ToString();
-                                strC = XFndX;
+                                strC = Uri.EscapeDataString(XFndX);
 
                                 // Every value is a fixed position in the path, so the order of
-                                // parts must match the server route. strC is added without
-                                // escaping.
+                                // parts must match the server route. strC is escaped like the
+                                // other text parts.
                                 string uri2 = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno + "/" + xOpX + "/" + anaStep + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/"
                                                                   + intE + "/" + intF + "/" + intG + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/"
                                                                   + strG  + "/" + strNotX  + "/" + datA  + "/" + datB;
