@@ -92,11 +92,16 @@ namespace QuraanWordsAna.Views
         {
             base.OnAppearing();
 
-            // This handler is attached on every appearance and is never detached in this class.
-            // Each return to the page therefore adds another subscription, and one connectivity
-            // change then runs the fade once per subscription.
+            // This handler is attached on every appearance and detached in OnDisappearing, so
+            // only one subscription is active while the page is shown.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
 
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
 
         private async void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
@@ -145,11 +150,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
