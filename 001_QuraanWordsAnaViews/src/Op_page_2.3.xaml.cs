@@ -89,9 +89,9 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
-                        // A failure here falls through to the shared step, which then parses
-                        // whatever PgCurStreem holds.
+                        // A failure here ends the call after the alert, leaving the list cleared.
                         await DisplayAlert(" xOpX 9 خطأ", "  انتهى وقت الاتصال .. أعد المحاولة مرة أخرى", "موافق");
+                        return;
                     }
                 }
                 else if (EntslcXtypX.Text == "1")
@@ -123,6 +123,8 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
+                        await DisplayAlert("خطأ", "  انتهى وقت الاتصال .. أعد المحاولة مرة أخرى", "موافق");
+                        return;
                     }
 
                 }
@@ -148,6 +150,8 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
+                        await DisplayAlert("خطأ", "  انتهى وقت الاتصال .. أعد المحاولة مرة أخرى", "موافق");
+                        return;
                     }
 
                 }
@@ -203,6 +207,8 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
+                        await DisplayAlert("خطأ", "  انتهى وقت الاتصال .. أعد المحاولة مرة أخرى", "موافق");
+                        return;
                     }
 
 
@@ -218,7 +224,7 @@ namespace QuraanWordsAna.Views
                         // requests from other branches reuse these values, since they are fields.
                         xOpX = APIxOpX;
                         // A non-numeric chapter entry throws before the request is sent, and the
-                        // inner catch ends in the shared step.
+                        // inner catch ends the call after an alert.
                         intA = Convert.ToInt32(EntslcSuraID.Text);
                         intB = 0;
                         intC = 0;
@@ -269,6 +275,8 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
+                        await DisplayAlert("خطأ", "  انتهى وقت الاتصال .. أعد المحاولة مرة أخرى", "موافق");
+                        return;
                     }
 
                 }
