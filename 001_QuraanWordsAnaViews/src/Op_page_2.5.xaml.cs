@@ -454,6 +454,12 @@ namespace QuraanWordsAna.Views
         /// </summary>
         private async void ItemsListVPikr_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            // Clearing SelectedItem further down fires this handler again with null, and this
+            // return ends that second call before anything is reset.
+            if (e.SelectedItem == null)
+            {
+                return;
+            }
             XtpCap_X1 = "-";
             XtpCap_X2 = "-";
             XtpCap_X3 = "-";
@@ -479,8 +485,7 @@ namespace QuraanWordsAna.Views
                 await Task.Delay(100);
 
                 sp_MobApp_ABC_Get picker = e.SelectedItem as sp_MobApp_ABC_Get;
-                // Clearing SelectedItem further down fires this handler again with null, and this
-                // return ends that second call.
+                // An item of another type ends the call here.
                 if (picker == null)
                 {
                     return;
