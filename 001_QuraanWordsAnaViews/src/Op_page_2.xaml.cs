@@ -433,7 +433,7 @@ namespace QuraanWordsAna.Views
                     this.lblCap.FontSize = this.FontOpcMedium;
                     this.HidLndScp = true;
                 }
-                if (this.PgCurStreem != "[]" || this.PgCurStreem != "" || this.PgCurStreem != null)
+                if (this.PgCurStreem != null && this.PgCurStreem != "" && this.PgCurStreem != "[]")
                 {
                     this.AZOrdRunFORLndScp();
                 }
