@@ -23,7 +23,7 @@ namespace QuraanWordsAna.Views
         /// Dispatches on EntslcAZtyp.Text: "0" word search, "1" and "2" open a range page, "3" and
         /// "4" search by position. A second press while the list is shown only hides it and resets
         /// the button text, so the same button toggles between searching and closing. Any
-        /// exception, including a failed request, is swallowed with no message to the user.
+        /// exception, including a failed request, resets IsBusy and shows its message to the user.
         /// </summary>
         private async void btnShowStatus_Clicked(object sender, EventArgs e)
         {
@@ -74,8 +74,7 @@ namespace QuraanWordsAna.Views
                             + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE
                             + "/" + datA + "/" + datB + "/" + anaStep.ToString();
 
-                        // If GetStringAsync throws, the outer catch skips the next line, so IsBusy
-                        // stays true.
+                        // If GetStringAsync throws, the outer catch resets IsBusy.
                         IsBusy = true;
                         var content = await httpClient.GetStringAsync(StrSpName);
                         PgCurStreem = content;
@@ -84,7 +83,7 @@ namespace QuraanWordsAna.Views
                         // The list is sorted by STRX_A for display. ListCnt shows the row count
                         // and ListlTRCnt shows the sum of INTX_E, for example two rows with INTX_E
                         // 3 and 5 show "( 2 )" and "( 8 )". If the response body is JSON null,
-                        // OpsX is null and the outer catch swallows the failure.
+                        // OpsX is null and the outer catch reports the failure.
                         List<sp_MobApp_ABC_Get> OpsX = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(PgCurStreem);
 
                         ItemsListView.ItemsSource = OpsX.OrderBy(x => x.STRX_A).ToList();
@@ -201,7 +200,7 @@ namespace QuraanWordsAna.Views
                     else if (EntslcAZtyp.Text == "3")
                     {
                         // Mode "3" needs a position number in entFind; non-numeric text makes
-                        // Convert.ToInt32 throw, and the outer catch swallows it.
+                        // Convert.ToInt32 throw, and the outer catch reports it.
                         if (entFind.Text == "" || entFind.Text == null)
                         {
                             await DisplayAlert("خطأ", " لم تقم بتحديد رقم الموضع   ", "ok");
@@ -273,8 +272,10 @@ namespace QuraanWordsAna.Views
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                IsBusy = false;
+                await DisplayAlert("خطأ", ex.Message, "ok");
             }
 
 
