@@ -416,6 +416,21 @@ namespace QuraanWordsAna.Views
                                 strFindT = EntslcFindX.Text;
                             }
 
+                            // In position mode the two ends are sorted so that from is never above to.
+                            if (EntslcAZtyp.Text == "2")
+                            {
+                                if (XWOxRX < XWOxRZ)
+                                {
+                                    SrchFWOxR = XWOxRX;
+                                    SrchTWOxR = XWOxRZ;
+                                }
+                                else
+                                {
+                                    SrchFWOxR = XWOxRZ;
+                                    SrchTWOxR = XWOxRX;
+                                }
+                            }
+
                             Op_page_3_addSrch cinsAdd = new Op_page_3_addSrch(Settings.svSYS_AccNo
                                 , SrthTyp
                                 , SrchFWOxR, SrchTWOxR
