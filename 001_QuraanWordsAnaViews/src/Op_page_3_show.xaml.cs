@@ -317,8 +317,8 @@ namespace QuraanWordsAna.Views
                     intE + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" +  datB + "/" + anaStep);
 
                 IsBusy = true;
-                // IsBusy stays true if this request throws, because the catch below does not reset
-                // it.
+                // If this request throws, the catch below resets IsBusy and shows the no-data
+                // alert.
                 string json_KList = await httpClient.GetStringAsync(_strCrntRec);
                 IsBusy = false;
 
@@ -343,7 +343,11 @@ namespace QuraanWordsAna.Views
                 // PgCurStreem holds valid data.
                 ShwListV = true;
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                IsBusy = false;
+                await DisplayAlert("خطأ", " البيانات غير متوفرة   ", "ok");
+            }
         }
         private async void arr2back_Clicked(object sender, EventArgs e)
         {
