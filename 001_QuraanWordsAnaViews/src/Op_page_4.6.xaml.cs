@@ -542,9 +542,16 @@ namespace QuraanWordsAna.Views
             ImgtSuraFW = 4;
             xOpX = 246;
             // Convert.ToInt16 accepts only -32768 to 32767. Empty or non-numeric text throws here,
-            // and this handler has no catch.
-            intA = Convert.ToInt16(EntGBslcSuraT.Text);
-            intB = Convert.ToInt16(GBentSuraTAya.Text);
+            // and the handler then returns without a request.
+            try
+            {
+                intA = Convert.ToInt16(EntGBslcSuraT.Text);
+                intB = Convert.ToInt16(GBentSuraTAya.Text);
+            }
+            catch (Exception)
+            {
+                return;
+            }
             // GetImgAyaWordS builds its request from xOpX, intA and intB as set just above, so
             // they must be assigned before the call.
             GetImgAyaWordS();
