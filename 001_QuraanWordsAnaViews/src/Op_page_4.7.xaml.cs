@@ -93,9 +93,17 @@ namespace QuraanWordsAna.Views
         {
             ImgtSuraFW = 3;
             xOpX = 246;
-            // Convert.ToInt16 throws on empty or non-numeric text, and this handler has no catch.
-            intA = Convert.ToInt16(EntGBslcSuraF.Text);
-            intB = Convert.ToInt16(GBentSuraFAya.Text);
+            // Convert.ToInt16 throws on empty or non-numeric text; the handler then returns
+            // without opening the picker.
+            try
+            {
+                intA = Convert.ToInt16(EntGBslcSuraF.Text);
+                intB = Convert.ToInt16(GBentSuraFAya.Text);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             GetImgAyaWordS();
         }
@@ -224,8 +232,15 @@ namespace QuraanWordsAna.Views
             ImgtSuraFW = 1;
 
             xOpX = 246;
-            intA = Convert.ToInt16(EntGAslcSuraF.Text);
-            intB = Convert.ToInt16(GAentSuraFAya.Text);
+            try
+            {
+                intA = Convert.ToInt16(EntGAslcSuraF.Text);
+                intB = Convert.ToInt16(GAentSuraFAya.Text);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             GetImgAyaWordS();
         }
@@ -340,8 +355,15 @@ namespace QuraanWordsAna.Views
             ImgtSuraFW = 2;
 
             xOpX = 246;
-            intA = Convert.ToInt16(EntGAslcSuraT.Text);
-            intB = Convert.ToInt16(GAentSuraTAya.Text);
+            try
+            {
+                intA = Convert.ToInt16(EntGAslcSuraT.Text);
+                intB = Convert.ToInt16(GAentSuraTAya.Text);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             GetImgAyaWordS();
         }
