@@ -671,12 +671,12 @@ namespace QuraanWordsAna.Views
 
                 
         /// <summary>
-        /// This is async void, so callers cannot await it or see its errors. Two quick taps can
-        /// start two saves, because IsBusy only drives the spinner and does not block a second
-        /// call.
+        /// This is async void, so callers cannot await it or see its errors. A call made while
+        /// IsBusy is set returns at once, so two quick taps start only one save.
         /// </summary>
         public async void SavDo()
         {
+            if (IsBusy) return;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 // An empty note becomes "-" so its URL segment is never empty; an empty segment
@@ -700,8 +700,8 @@ namespace QuraanWordsAna.Views
                         IsBusy = true;
 
                         xOpX = 12;
-                        // Convert.ToInt32 throws on non-numeric text; the catch below swallows
-                        // that silently, so the user sees the spinner stop with no message.
+                        // Convert.ToInt32 throws on non-numeric text; the catch below stops the
+                        // spinner and tells the user the save failed.
                         // entAccNo holds the constructor's acXno and EntDescTyp the picker index,
                         // so both are normally numeric.
                         intA = Convert.ToInt32(entAccNo.Text); intB = Convert.ToInt32(EntDescTyp.Text);
@@ -716,18 +716,18 @@ namespace QuraanWordsAna.Views
 
                         // The request is a single GET whose path carries every field in a fixed
                         // order: school number, op code 12, analysis step, the four-to-seven ints,
-                        // the seven strings, the note, then two date values. Text fields go in
-                        // raw, so a title containing "/" adds a path segment and shifts every
-                        // later field; the server reads by position, so the order here must match
+                        // the seven strings, the note, then two date values. The title and note
+                        // are escaped so each stays within its own segment; the server reads by
+                        // position, so the order here must match
                         // it exactly.
                         var uri = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString()
                     + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString()
-                    + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
+                    + "/" + Uri.EscapeDataString(strA) + "/" + Uri.EscapeDataString(strB) + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
 
                         var respStr = await httpClient.GetStringAsync(uri);
                         // The server answers with a bare integer; a positive value is the new
                         // search number. Zero or less means not saved. A non-numeric body throws
-                        // and lands in the silent catch.
+                        // and lands in the catch below.
                         int opXxA = Convert.ToInt32(respStr);
 
                         if (opXxA > 0)
@@ -751,6 +751,7 @@ namespace QuraanWordsAna.Views
                     catch (Exception)
                     {
                         IsBusy = false;
+                        await DisplayAlert("خطأ", "لم يتم الحفظ ", "موافق");
                     }
                 }
             }
