@@ -498,21 +498,21 @@ namespace QuraanWordsAna.Views
                         intB = System.Convert.ToInt32(entFilNo.Text);
                         intC = System.Convert.ToInt32(EntDescTyp.Text);
 
-                        strA = TPgNotXBy.Text;
+                        strA = Uri.EscapeDataString(TPgNotXBy.Text);
 
                         // Line breaks in the study text are turned into spaces before it goes into
                         // the URL path. The field itself is rewritten, so after this step the user
                         // sees the flattened text.
                         TPgNotX.Text = TPgNotX.Text.Replace(System.Environment.NewLine, " ");
 
-                        strB = TPgNotX.Text;
+                        strB = Uri.EscapeDataString(TPgNotX.Text);
 
                         // The source text is placed in the URL path, so "/" would split it into
                         // extra segments and "?" would begin a query string. Both are swapped for
                         // marker sequences before sending. The subject and text are not rewritten
                         // this way.
                         string stxA = entFilBy.Text.Replace("/", "_:-:_");
-                        strC = stxA.Replace("?", "-:_:-");
+                        strC = Uri.EscapeDataString(stxA.Replace("?", "-:_:-"));
 
                         intD = 0;
                         intE = 1;
