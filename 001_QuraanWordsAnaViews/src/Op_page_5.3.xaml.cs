@@ -221,6 +221,11 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                if (IsBusy)
+                {
+                    IsBusy = false;
+                    await DisplayAlert("خطأ", "تعذر إكمال العملية", "ok");
+                }
             }
         }
         private async void arrHid_Clicked(object sender, EventArgs e)
@@ -276,13 +281,22 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
+                await DisplayAlert("خطأ", "تعذر إكمال العملية", "ok");
             }
         }
         private async void btnLinkOpn_Clicked(object sender, EventArgs e)
         {
-            // SrchFilNotXBy is opened as a URI. A value that cannot be parsed throws, and nothing
-            // in this handler catches it.
-            await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred);
+            // SrchFilNotXBy is opened as a URI. A value that cannot be parsed throws, and an
+            // alert is shown instead.
+            try
+            {
+                await Browser.OpenAsync(SrchFilNotXBy, BrowserLaunchMode.SystemPreferred);
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("خطأ", "تعذر إكمال العملية", "ok");
+            }
         }
         private async void btnAya2shw_Clicked(object sender, EventArgs e)
         {
@@ -318,6 +332,9 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
+                Settings.svDF_ShwAyaNList = false;
+                await DisplayAlert("خطأ", "تعذر إكمال العملية", "ok");
             }
         }
         //======= دالة تنفيذ عند الضغط على زر رجوع 
@@ -458,6 +475,11 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                if (IsBusy)
+                {
+                    IsBusy = false;
+                    await DisplayAlert("خطأ", "تعذر إكمال العملية", "ok");
+                }
             }
 
 
