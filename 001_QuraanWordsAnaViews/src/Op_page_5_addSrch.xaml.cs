@@ -872,14 +872,13 @@ namespace QuraanWordsAna.Views // Namespace for the application's classes
 
                         // The backend takes every value as a path segment in a fixed order, so
                         // reordering, adding or dropping any segment changes what the server
-                        // reads. strA and strB are the user's own text and go in unescaped, so a
-                        // "/" typed in the title or description adds a segment and shifts every
-                        // later one.
-                        string shBldDat = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
+                        // reads. strA and strB are the user's own text and are escaped, so a
+                        // "/" typed in the title or description stays inside its own segment.
+                        string shBldDat = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + Uri.EscapeDataString(strA) + "/" + Uri.EscapeDataString(strB) + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
 
                         // The response body must be a plain integer; any other text makes
-                        // Convert.ToInt32 throw, and the catch below only clears the busy flag, so
-                        // the user sees no message. A network failure ends the same way.
+                        // Convert.ToInt32 throw, and the catch below clears the busy flag and
+                        // tells the user the note was not saved. A network failure ends the same way.
                         var result = Convert.ToInt32(await httpClient.GetStringAsync(shBldDat));
                  
                         // Only a positive number counts as saved. It is kept as the current search
@@ -902,6 +901,7 @@ namespace QuraanWordsAna.Views // Namespace for the application's classes
                     catch (Exception err)
                     {
                         IsBusy = false;
+                        await DisplayAlert("إشعار", "لم يتم الحفظ ", "موافق");
                     }
                 }
             }

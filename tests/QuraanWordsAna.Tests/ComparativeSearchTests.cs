@@ -100,7 +100,7 @@ namespace QuraanWordsAna.Tests
         public async Task NewSearchIsSavedAndBecomesTheCurrentSearch()
         {
             Op_page_5 page = await OpenPage5();
-            string title = Title();
+            string title = Title() + " 1/2";
 
             Answer("نعم");
             await On(() => Tap(Named<ImageButton>(page, "refx")));
