@@ -63,7 +63,14 @@ namespace QuraanWordsAna.Views
                     Frm0EntIntX.Focus();
                     goto AZOrdRun1;
                 }
-                intA = Convert.ToInt32(Frm0EntIntX.Text);
+                int parsedX;
+                if (!int.TryParse(Frm0EntIntX.Text ?? "0", out parsedX))
+                {
+                    await DisplayAlert("خطأ", "حدد العدد", "موافق");
+                    Frm0EntIntX.Focus();
+                    goto AZOrdRun1;
+                }
+                intA = parsedX;
                 strA = Frm0EntStrA.Text;
 
                 if (strA == "A")
@@ -86,7 +93,14 @@ namespace QuraanWordsAna.Views
                     EntIntA.Focus();
                     goto AZOrdRun1;
                 }
-                intA = Convert.ToInt32(EntIntA.Text);
+                int parsedA;
+                if (!int.TryParse(EntIntA.Text ?? "0", out parsedA))
+                {
+                    await DisplayAlert("خطأ", "حدد العدد", "موافق");
+                    EntIntA.Focus();
+                    goto AZOrdRun1;
+                }
+                intA = parsedA;
                 strA = EntStrA.Text;
 
                 if (strA == "A")
