@@ -22,11 +22,10 @@ namespace QuraanWordsAna.Views
             ItemsListView.ItemsSource = null;
             intA = tmpAccNo;
             intB = SrchFilNo;
-            // Throws NullReferenceException when an entry's Text is null, which lands in the catch
-            // and shows the timeout alert rather than a missing-input message.
-            intC = EntCapC.Text.Length;
-            intD = EntCapD.Text.Length;
-            intE = EntCapE.Text.Length;
+            // An entry whose Text is null counts as length zero.
+            intC = EntCapC.Text?.Length ?? 0;
+            intD = EntCapD.Text?.Length ?? 0;
+            intE = EntCapE.Text?.Length ?? 0;
             strA = "-";
             strB = "-";
             strC = "-";
@@ -94,6 +93,7 @@ namespace QuraanWordsAna.Views
             {
                 IsBusy = true;
                 ItemsListViewOUT.ItemsSource = null;
+                ItemsListViewA.ItemsSource = null;
                 FindAShwX = false;
                 FindBShwX = false;
                 SrchCntFindA = "0";
@@ -186,9 +186,9 @@ namespace QuraanWordsAna.Views
                 if (SrchFilNo == 0)
                 {
                     entFindA.Text = "";
-                    // Qresult is null when the prompt is cancelled; the save is still sent with
-                    // it, and a null segment collapses the route.
+                    // Qresult is null when the prompt is cancelled; nothing is saved then.
                     string Qresult = await DisplayPromptAsync("ادخال قيمة", "اكتب بيان او اسم الاستعلام ليسهل الرجوع اليه", "OK", "Cancel");
+                    if (Qresult == null) { return; }
                     try
                     {
                         IsBusy = true;
@@ -244,12 +244,12 @@ namespace QuraanWordsAna.Views
                 intG = SrchFilNo;
                 strA = SrchFilNam;
                 // Blank entries are sent as "-" so each of the five caption segments stays present
-                // in the route. A null Text is not blank here and would be appended as nothing.
-                if (EntCapA.Text == "") { strB = "-"; } else { strB = EntCapA.Text; }
-                if (EntCapB.Text == "") { strC = "-"; } else { strC = EntCapB.Text; }
-                if (EntCapC.Text == "") { strD = "-"; } else { strD = EntCapC.Text; }
-                if (EntCapD.Text == "") { strE = "-"; } else { strE = EntCapD.Text; }
-                if (EntCapE.Text == "") { strF = "-"; } else { strF = EntCapE.Text; }
+                // in the route. A null Text is treated as blank.
+                if (string.IsNullOrEmpty(EntCapA.Text)) { strB = "-"; } else { strB = EntCapA.Text; }
+                if (string.IsNullOrEmpty(EntCapB.Text)) { strC = "-"; } else { strC = EntCapB.Text; }
+                if (string.IsNullOrEmpty(EntCapC.Text)) { strD = "-"; } else { strD = EntCapC.Text; }
+                if (string.IsNullOrEmpty(EntCapD.Text)) { strE = "-"; } else { strE = EntCapD.Text; }
+                if (string.IsNullOrEmpty(EntCapE.Text)) { strF = "-"; } else { strF = EntCapE.Text; }
                 strG = SQLstrE;
                 strNotX = "-";
 
@@ -354,6 +354,7 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
             }
         }
 
