@@ -698,9 +698,9 @@ namespace QuraanWordsAna.Views
 
                     // Every value travels as a path segment of one GET request, in a fixed order
                     // the service reads by position, so no segment may be empty or hold a slash or
-                    // question mark; the text fields are replaced or escaped above for that
+                    // question mark; the text fields are replaced above and escaped here for that
                     // reason.
-                    string apix = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/" + intE + "/" + intF + "/" + intG + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
+                    string apix = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/" + intE + "/" + intF + "/" + intG + "/" + Uri.EscapeDataString(strA) + "/" + Uri.EscapeDataString(strB) + "/" + Uri.EscapeDataString(strC) + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
                     var responseAddFavX = await httpClient.GetStringAsync(apix);
 
                     // The service answers with a bare number, and anything above zero means the
