@@ -452,6 +452,8 @@ namespace QuraanWordsAna.Views
             }
             catch (Exception)
             {
+                this.IsBusy = false;
+                await DisplayAlert("خطأ", " البيانات غير متوفرة لعنصر البحث ", "ok");
             }
 
 
