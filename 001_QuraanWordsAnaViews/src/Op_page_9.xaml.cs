@@ -539,6 +539,11 @@ namespace QuraanWordsAna.Views
             //مراقبة التغيير في شبكة الأنترنيت
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
         }
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
         protected override void OnSizeAllocated(double width, double height)
         {
             base.OnSizeAllocated(width, height);
