@@ -13,6 +13,7 @@ namespace QuraanWordsAna.Views
         #region Setup
         double SWidth;
         double SHeight;
+        bool LoginShown;
 
         public int UsrTypX { get; set; }
 
@@ -49,8 +50,12 @@ namespace QuraanWordsAna.Views
 
             try
             {
-                // The login page is pushed as a modal over this page every time it appears.
-                await Navigation.PushModalAsync(new LoginPage());
+                // The login page is pushed as a modal over this page the first time it appears.
+                if (!LoginShown)
+                {
+                    LoginShown = true;
+                    await Navigation.PushModalAsync(new LoginPage());
+                }
             }
             catch (Exception) { }
         }
