@@ -33,7 +33,7 @@ namespace QuraanWordsAna.Models
             // Markers are replaced one after another, so each later pattern is matched against
             // text already changed by the earlier ones; reordering them can change the result. A
             // stored "_:-:_" comes back as "/" and "-:_:-" as "?".
-            get { return optxt.Replace("_:-: :-:_", System.Environment.NewLine).Replace("-:_:-", "?").Replace("_:-:_", "/").Replace("_:-:h:-:_", "#").Replace("_:-:p:-:_", "+"); }
+            get { return optxt?.Replace("_:-: :-:_", System.Environment.NewLine).Replace("-:_:-", "?").Replace("_:-:_", "/").Replace("_:-:h:-:_", "#").Replace("_:-:p:-:_", "+"); }
             // The raw text is stored and decoding happens on every read, so setting a decoded
             // value and reading it back does not round-trip the markers.
             set { optxt = value; OnPropertyChanged(nameof(STRX_B)); }
