@@ -278,9 +278,13 @@ namespace QuraanWordsAna.Views
         {
             // The text is parsed twice, once for the stored setting and once for the bound
             // property, so both always get the same integer. A null text gives 0, while empty or
-            // non-numeric text throws.
-            QuraanWordsAna.Helpers.Settings.svSYS_PrayerMethod = System.Convert.ToInt32(entPrayerMethod.Text);
-            PrayerMethod = System.Convert.ToInt32(entPrayerMethod.Text);
+            // non-numeric text is ignored.
+            try
+            {
+                QuraanWordsAna.Helpers.Settings.svSYS_PrayerMethod = System.Convert.ToInt32(entPrayerMethod.Text);
+                PrayerMethod = System.Convert.ToInt32(entPrayerMethod.Text);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException) { }
         }
         private void entPrayerCity_Completed(object sender, EventArgs e)
         {
@@ -492,7 +496,11 @@ namespace QuraanWordsAna.Views
             // The entry text must parse as a whole number in the Int16 range (-32768 to 32767).
             // Empty text was already turned into "0" above, so clearing the box stores an offset
             // of 0.
-            QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAdd = System.Convert.ToInt16(EntDeviceUsrFntSzDegAdd.Text);
+            try
+            {
+                QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAdd = System.Convert.ToInt16(EntDeviceUsrFntSzDegAdd.Text);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException) { return; }
             DeviceUsrFntSzDegAdd = QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAdd;
             // The new offset takes effect only after a rotation, so the user is told to turn the
             // device.
@@ -543,7 +551,11 @@ namespace QuraanWordsAna.Views
 
             // Same rule as the portrait offset: the text must be an Int16. The value is stored
             // first and then mirrored into the bound property, so both hold the same number.
-            QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAddLndW = System.Convert.ToInt16(EntDeviceUsrFntSzDegAddLndW.Text);
+            try
+            {
+                QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAddLndW = System.Convert.ToInt16(EntDeviceUsrFntSzDegAddLndW.Text);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException) { return; }
             DeviceUsrFntSzDegAddLndW = QuraanWordsAna.Helpers.Settings.svSYS_DeviceUsrFntSzDegAddLndW;
             this.TurnDeviceToActiValue();
         }
