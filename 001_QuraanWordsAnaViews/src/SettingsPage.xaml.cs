@@ -531,6 +531,7 @@ namespace QuraanWordsAna.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
             // This restores the status bar color from the app resource. Any exception from the
             // platform service or the resource lookup is swallowed, so the settings below are
             // still saved.
