@@ -118,12 +118,11 @@ namespace QuraanWordsAna.Views
             Helpers.Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
             // FontOpcDifBy grows with width; for example, a width of 630 gives 630 / 70 = 9, so
-            // FontOpcSmall becomes 14 + the user size + 9. A width of exactly 700 or 900 matches
-            // no branch, so the value from the previous call is kept.
+            // FontOpcSmall becomes 14 + the user size + 9.
             if (width <= 450 ) { FontOpcDifBy = 1; }
             else if (width >450 && width < 700) { FontOpcDifBy = (int)width / 70; }
-            else if (width >700 && width < 900) { FontOpcDifBy = (int)width / 60; }
-            else if (width >900) { FontOpcDifBy = (int)width / 50; }
+            else if (width >= 700 && width < 900) { FontOpcDifBy = (int)width / 60; }
+            else if (width >= 900) { FontOpcDifBy = (int)width / 50; }
           
             // Every size here adds the user's saved size adjustment to its base, so the user's
             // choice and the width scaling stack.

@@ -159,12 +159,11 @@ namespace QuraanWordsAna.Views
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
             // Scaling step grows with width, e.g. 630 gives 630/70 = 9, 800 gives 800/60 = 13,
-            // 1000 gives 1000/50 = 20. Widths of exactly 700 or 900 match no branch and keep the
-            // previous value.
+            // 1000 gives 1000/50 = 20.
             if (width <= 450) { FontOpcDifBy = 1; }
             else if (width > 450 && width < 700) { FontOpcDifBy = (int)(width / 70); }
-            else if (width > 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
-            else if (width > 900) { FontOpcDifBy = (int)(width / 50); }
+            else if (width >= 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
+            else if (width >= 900) { FontOpcDifBy = (int)(width / 50); }
 
             // Each size is its base plus the user's font adjustment plus the width step; with
             // adjustment 0 and width 630, Small = 14 + 0 + 9 = 23.

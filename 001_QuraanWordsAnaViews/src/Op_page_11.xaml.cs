@@ -119,11 +119,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }

@@ -77,13 +77,11 @@ namespace QuraanWordsAna.Views
             #region// Font Size 
 
             // Width bands: 450 or less adds 1; the next band adds width/70 (600 gives 8); the next
-            // adds width/60 (800 gives 13); the widest adds width/50 (1000 gives 20). Widths of
-            // exactly 700 or 900 match no branch and keep the previous FontOpcDifBy, which is 50
-            // before the first allocation.
+            // adds width/60 (800 gives 13); the widest adds width/50 (1000 gives 20).
             if (width <= 450) { FontOpcDifBy = 1; }
             else if (width > 450 && width < 700) { FontOpcDifBy = (int)(width / 70); }
-            else if (width > 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
-            else if (width > 900) { FontOpcDifBy = (int)(width / 50); }
+            else if (width >= 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
+            else if (width >= 900) { FontOpcDifBy = (int)(width / 50); }
 
             // Each size is a base plus the user's font setting plus the width step. For example,
             // with a user setting of 2 at width 600, FontOpcDifBy is 8 and FontOpcSmall = 14 + 2 +
@@ -214,7 +212,7 @@ namespace QuraanWordsAna.Views
         }
         /// <summary>
         /// The start value of 50 lasts only until the first size allocation, which always replaces
-        /// it except at widths of exactly 700 or 900.
+        /// it.
         /// </summary>
         private int _fontOpcDifBy = 50;
         public int FontOpcDifBy

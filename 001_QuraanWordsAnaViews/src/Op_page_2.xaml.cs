@@ -253,12 +253,12 @@ namespace QuraanWordsAna.Views
                 // step is 8.
                 this.FontOpcDifBy = (int)(width / 70.0);
             }
-            else if (width > 700.0 && width < 900.0)
+            else if (width >= 700.0 && width < 900.0)
             {
                 // For example, width 800 gives 800/60 = 13.3, so the step is 13.
                 this.FontOpcDifBy = (int)(width / 60.0);
             }
-            else if (width > 900.0)
+            else if (width >= 900.0)
             {
                 // For example, width 1000 gives 1000/50 = 20.
                 this.FontOpcDifBy = (int)(width / 50.0);

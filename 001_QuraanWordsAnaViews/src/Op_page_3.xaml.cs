@@ -54,8 +54,8 @@ namespace QuraanWordsAna.Views
             // 600/70 = 8, 800 gives 800/60 = 13, and 1000 gives 1000/50 = 20.
             if (width <= 450) { FontOpcDifBy = (1); }
             else if (width > 450 && width < 700) { FontOpcDifBy = (int)(width / 70); }
-            else if (width > 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
-            else if (width > 900) { FontOpcDifBy = (int)(width / 50); }
+            else if (width >= 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
+            else if (width >= 900) { FontOpcDifBy = (int)(width / 50); }
 
             // Each size is base + user setting + offset. With a user setting of 0 at width 600,
             // Small = 14 + 0 + 8 = 22 and Large = 22 + 0 + 8 = 30.

@@ -220,9 +220,6 @@ namespace QuraanWordsAna.Views
 
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
-            // The bands skip width exactly 700 and exactly 900, so at those widths FontOpcDifBy
-            // keeps its previous value. Before any allocation that value is the field's initial
-            // 50.
             if (width <= 450)
             {
                 FontOpcDifBy = 1;
@@ -231,11 +228,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }

@@ -126,14 +126,13 @@ namespace QuraanWordsAna.Views
             // width.
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
-            // Width breakpoints pick an extra size step added to every font below; exactly 700 and
-            // exactly 900 match no branch, so FontOpcDifBy keeps its previous value, or 50 on the
-            // first layout pass. Example: width 630 gives 630/70 = 9, width 800 gives 800/60 = 13,
+            // Width breakpoints pick an extra size step added to every font below. Example: width
+            // 630 gives 630/70 = 9, width 800 gives 800/60 = 13,
             // width 1000 gives 1000/50 = 20.
             if (width <= 450) { FontOpcDifBy = 1; }
             else if (width > 450 && width < 700) { FontOpcDifBy = (int)(width / 70); }
-            else if (width > 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
-            else if (width > 900) { FontOpcDifBy = (int)(width / 50); }
+            else if (width >= 700 && width < 900) { FontOpcDifBy = (int)(width / 60); }
+            else if (width >= 900) { FontOpcDifBy = (int)(width / 50); }
 
             // Each font is its base size plus the user's stored size offset plus the width step.
             // Example: user offset 2 and width 630 give FontOpcSmall = 14 + 2 + 9 = 25.

@@ -153,8 +153,7 @@ namespace QuraanWordsAna.Views // Namespace for the application's classes
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
             // FontOpcDifBy grows in steps with the width. For example, 600 gives 600/70 = 8 and
-            // 1000 gives 1000/50 = 20. Widths of exactly 700 or 900 match no branch and keep the
-            // previous value (50 at first).
+            // 1000 gives 1000/50 = 20.
             if (width <= 450)
             {
                 FontOpcDifBy = 1;
@@ -167,13 +166,13 @@ namespace QuraanWordsAna.Views // Namespace for the application's classes
                 }
                 else
                 {
-                    if (width > 700 && width < 900)
+                    if (width >= 700 && width < 900)
                     {
                         FontOpcDifBy = (int)(width / 60);
                     }
                     else
                     {
-                        if (width > 900)
+                        if (width >= 900)
                         {
                             FontOpcDifBy = (int)(width / 50);
                         }

@@ -256,8 +256,7 @@ namespace QuraanWordsAna.Views
             Settings.svSYS_FontOpcDisplyWidth = (int)width;
 
 
-            // At exactly 700 or 900 no branch matches, so FontOpcDifBy keeps its previous value.
-            // That is 50 on the first call. Example: a width of 560 gives 560 / 70 = 8, and 1000
+            // Example: a width of 560 gives 560 / 70 = 8, and 1000
             // gives 1000 / 50 = 20.
             if (width <= 450)
             {
@@ -267,11 +266,11 @@ namespace QuraanWordsAna.Views
             {
                 FontOpcDifBy = (int)(width / 70);
             }
-            else if (width > 700 && width < 900)
+            else if (width >= 700 && width < 900)
             {
                 FontOpcDifBy = (int)(width / 60);
             }
-            else if (width > 900)
+            else if (width >= 900)
             {
                 FontOpcDifBy = (int)(width / 50);
             }
