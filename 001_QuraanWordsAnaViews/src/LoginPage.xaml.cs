@@ -129,6 +129,13 @@ namespace QuraanWordsAna.Views
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             Get_10_ABC();
         }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
        /// <summary>
        /// Recomputes font sizes and spacing from the allocated size, then reapplies
        /// orientation-dependent layout when the size differs from the last one seen.

@@ -140,6 +140,12 @@ namespace QuraanWordsAna.Views
             AnimiStartX();
         }
 
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
         
 
 

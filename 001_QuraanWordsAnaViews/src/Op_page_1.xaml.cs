@@ -213,8 +213,7 @@ namespace QuraanWordsAna.Views
         {
             base.OnAppearing();
             PgShwNam = "تحليل كلمة";
-            // The handler is added on every appearance; unless it is removed elsewhere, showing
-            // the page twice calls the handler twice per change.
+            // The handler is added on every appearance and removed in OnDisappearing.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             try
             {
@@ -232,6 +231,12 @@ namespace QuraanWordsAna.Views
                 EntslcSlcLtrSurAya.Text = "0";
             }
             catch (Exception) { }
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
     }
 }

@@ -138,9 +138,14 @@ namespace QuraanWordsAna.Views
             catch (Exception) { }
 
 
-            // Subscribed on every appearance and never removed in this class, so each return to
-            // the page adds another handler.
+            // Subscribed on every appearance and removed in OnDisappearing.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
         #endregion
 

@@ -98,6 +98,12 @@ namespace QuraanWordsAna.Views
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
         }
 
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
 
 
 

@@ -210,6 +210,12 @@ namespace QuraanWordsAna.Views
             this.AnimiStartX();
         }
 
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
         /// <summary>
         /// The offline label fades out when internet access is reported and fades in otherwise.
         /// Animation errors are ignored.

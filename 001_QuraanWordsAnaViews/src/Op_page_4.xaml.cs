@@ -252,6 +252,12 @@ namespace QuraanWordsAna.Views
 			Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
         }
 
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
         protected override void OnSizeAllocated(double width, double height)
 	    {
             base.OnSizeAllocated(width, height);

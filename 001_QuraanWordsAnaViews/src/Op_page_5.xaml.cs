@@ -217,6 +217,12 @@ namespace QuraanWordsAna.Views
 
         }
 
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
 
 
 

@@ -334,6 +334,12 @@ namespace QuraanWordsAna.Views
             Connectivity_ConnectivityChanged;
         }
 
+        protected override void OnDisappearing()
+        {
+            Xamarin.Essentials.Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
+
         /* Network Test */
         private async void Connectivity_ConnectivityChanged(object sender, Xamarin.Essentials.ConnectivityChangedEventArgs e)
         {

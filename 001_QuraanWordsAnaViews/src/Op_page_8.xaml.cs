@@ -157,6 +157,12 @@ namespace QuraanWordsAna.Views
             // The connectivity handler is attached each time the page appears.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
         }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
+        }
         private async void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
         {
             try
