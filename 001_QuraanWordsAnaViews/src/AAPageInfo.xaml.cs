@@ -825,7 +825,7 @@ namespace QuraanWordsAna.Views
                         intA = App.GuideSys;
                         intB = Convert.ToInt32(ItmID); ;
                         intG = Convert.ToInt32(EntKeyX.Text);
-                        strNotX = EntNotX.Text; ;
+                        strNotX = Uri.EscapeDataString(EntNotX.Text); ;
                         datA = Helpers.Settings.svSYS_DatSlct;
                         datB = Helpers.Settings.svSYS_DatSlct;
 

@@ -226,13 +226,13 @@ namespace QuraanWordsAna.Views
                     intA = CurWOxR;
                     intB = Settings.svSYS_AccNo;
                     intC = Convert.ToInt32(EntslcXtypX.Text);
-                    strA = EntAnsr1.Text;
-                    strB = EntAnsr2.Text;
-                    strC = EntAnsr3.Text;
-                    strD = EntAnsr4.Text;
-                    strE = EntAnsr5.Text;
-                    strF = EntAnsr6.Text;
-                    strG = EntAnsr7.Text;
+                    strA = Uri.EscapeDataString(EntAnsr1.Text);
+                    strB = Uri.EscapeDataString(EntAnsr2.Text);
+                    strC = Uri.EscapeDataString(EntAnsr3.Text);
+                    strD = Uri.EscapeDataString(EntAnsr4.Text);
+                    strE = Uri.EscapeDataString(EntAnsr5.Text);
+                    strF = Uri.EscapeDataString(EntAnsr6.Text);
+                    strG = Uri.EscapeDataString(EntAnsr7.Text);
 
                     string strWebX = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() +
                     "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString()

@@ -715,8 +715,8 @@ namespace QuraanWordsAna.Views
                     tpgNotUser = TPgNotXBy.Text.Replace("/", "_:-:_");
                     strA = tpgNotUser.Replace("?", "-:_:-");
                     // Line breaks become spaces, and the cleaned text is written back into the
-                    // editor as well. The note text itself does not get the "/" and "?" swap.
-                    strNotX = TPgNotX.Text = TPgNotX.Text.Replace(Environment.NewLine, " ");
+                    // editor as well. The note text itself is escaped instead of swapped.
+                    strNotX = Uri.EscapeDataString(TPgNotX.Text = TPgNotX.Text.Replace(Environment.NewLine, " "));
    
                     // Type 2 users send 5 in this slot, and everyone else sends 0.
                     if (UsrTypX == 2)

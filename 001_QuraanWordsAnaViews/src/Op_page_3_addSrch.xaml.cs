@@ -898,7 +898,7 @@ namespace QuraanWordsAna.Views
                         intE = Convert.ToInt32(EntSrchTyp.Text);
                         intF = SrchFWOxR;
                         intG = SrchTWOxR;
-                        strA = TPgCap.Text;
+                        strA = Uri.EscapeDataString(TPgCap.Text);
 
                         // Slashes are replaced before question marks. This order cannot collide,
                         // because neither replacement token contains the other character.
@@ -909,7 +909,7 @@ namespace QuraanWordsAna.Views
                         // the editor produces stays in the path.
                         TPgNotX.Text = TPgNotX.Text.Replace(System.Environment.NewLine, " ");
 
-                        strNotX = TPgNotX.Text;
+                        strNotX = Uri.EscapeDataString(TPgNotX.Text);
 
                         strC = SpSuraF.ToString();
                         strD = CurFilNo.ToString();
@@ -919,10 +919,9 @@ namespace QuraanWordsAna.Views
 
                         // The whole request travels in the URL path, so every segment must be
                         // non-empty and free of '/' and '?'. That is why empty notes become "-"
-                        // above, and why the heading text has its slashes and question marks
-                        // swapped for placeholder tokens. TPgCap, EntWrdSav and the notes text are
-                        // sent with no such replacement, so a slash in any of them shifts every
-                        // later segment.
+                        // above, why the heading text has its slashes and question marks
+                        // swapped for placeholder tokens, and why TPgCap and the notes text are
+                        // escaped. EntWrdSav is sent as it is.
                         var uri = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
                         var content = await httpClient.GetStringAsync(uri);
                         // The service replies with a bare integer. A positive value counts as

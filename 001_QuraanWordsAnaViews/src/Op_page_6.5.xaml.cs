@@ -307,12 +307,12 @@ namespace QuraanWordsAna.Views
                     intF = sQslcXTypEnm;
                     intG = TMPsavedQu;
 
-                    strA = (xResult == null) ? "" : xResult; strA = strA + " xx:_:xx " + XtpCap_6;   // XtpCap_6 holds the sum field caption
-                    if (EntCapA.Text == "") { strB = "-"; } else { strB = EntCapA.Text; }
-                    if (EntCapB.Text == "") { strC = "-"; } else { strC = EntCapB.Text; }
-                    if (EntCapC.Text == "") { strD = "-"; } else { strD = EntCapC.Text; }
-                    if (EntCapD.Text == "") { strE = "-"; } else { strE = EntCapD.Text; }
-                    if (EntCapE.Text == "") { strF = "-"; } else { strF = EntCapE.Text; }
+                    strA = (xResult == null) ? "" : xResult; strA = Uri.EscapeDataString(strA + " xx:_:xx " + XtpCap_6);   // XtpCap_6 holds the sum field caption
+                    if (string.IsNullOrEmpty(EntCapA.Text)) { strB = "-"; } else { strB = Uri.EscapeDataString(EntCapA.Text); }
+                    if (string.IsNullOrEmpty(EntCapB.Text)) { strC = "-"; } else { strC = Uri.EscapeDataString(EntCapB.Text); }
+                    if (string.IsNullOrEmpty(EntCapC.Text)) { strD = "-"; } else { strD = Uri.EscapeDataString(EntCapC.Text); }
+                    if (string.IsNullOrEmpty(EntCapD.Text)) { strE = "-"; } else { strE = Uri.EscapeDataString(EntCapD.Text); }
+                    if (string.IsNullOrEmpty(EntCapE.Text)) { strF = "-"; } else { strF = Uri.EscapeDataString(EntCapE.Text); }
 
                     strG = SQLstrE;
                     strNotX = SQLstrD;

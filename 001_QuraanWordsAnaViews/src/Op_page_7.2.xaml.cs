@@ -194,7 +194,7 @@ namespace QuraanWordsAna.Views
                         IsBusy = true;
                         xOpX = 12;
                         intA = Convert.ToInt32(Settings.svSYS_AccNo);
-                        strA = Qresult;
+                        strA = Uri.EscapeDataString(Qresult);
                         strB = "-";
                         intB = 0;
                         // intC = 7 is the value sent with operation 12 to create the search file;
@@ -242,14 +242,14 @@ namespace QuraanWordsAna.Views
                 intE = sQslcXTypDnm;
                 intF = sQslcXTypEnm;
                 intG = SrchFilNo;
-                strA = SrchFilNam;
+                strA = Uri.EscapeDataString(SrchFilNam);
                 // Blank entries are sent as "-" so each of the five caption segments stays present
                 // in the route. A null Text is treated as blank.
-                if (string.IsNullOrEmpty(EntCapA.Text)) { strB = "-"; } else { strB = EntCapA.Text; }
-                if (string.IsNullOrEmpty(EntCapB.Text)) { strC = "-"; } else { strC = EntCapB.Text; }
-                if (string.IsNullOrEmpty(EntCapC.Text)) { strD = "-"; } else { strD = EntCapC.Text; }
-                if (string.IsNullOrEmpty(EntCapD.Text)) { strE = "-"; } else { strE = EntCapD.Text; }
-                if (string.IsNullOrEmpty(EntCapE.Text)) { strF = "-"; } else { strF = EntCapE.Text; }
+                if (string.IsNullOrEmpty(EntCapA.Text)) { strB = "-"; } else { strB = Uri.EscapeDataString(EntCapA.Text); }
+                if (string.IsNullOrEmpty(EntCapB.Text)) { strC = "-"; } else { strC = Uri.EscapeDataString(EntCapB.Text); }
+                if (string.IsNullOrEmpty(EntCapC.Text)) { strD = "-"; } else { strD = Uri.EscapeDataString(EntCapC.Text); }
+                if (string.IsNullOrEmpty(EntCapD.Text)) { strE = "-"; } else { strE = Uri.EscapeDataString(EntCapD.Text); }
+                if (string.IsNullOrEmpty(EntCapE.Text)) { strF = "-"; } else { strF = Uri.EscapeDataString(EntCapE.Text); }
                 strG = SQLstrE;
                 strNotX = "-";
 

@@ -393,11 +393,10 @@ namespace QuraanWordsAna.Views
                         // The stored page-user setting must be an integer text, because it becomes
                         // a numeric path segment.
                         intA = System.Convert.ToInt32(Helpers.Settings.svSYSpub_PubPageUser);
-                        strA = EntUserName.Text;
+                        strA = Uri.EscapeDataString(EntUserName.Text);
                         // Every field becomes one path segment in a fixed order, so the server
-                        // reads each value by its position. The user's name goes in raw as strA,
-                        // so characters that break a URL path make the request fail and land in
-                        // the catch below.
+                        // reads each value by its position. The user's name is escaped, so it stays
+                        // one segment whatever it holds.
                         string sUrl = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno + "/" + xOpX + "/"
                             + anaStep + "/" + intA + "/" + intB + "/" + intC + "/" + intD + "/" + intE + "/" + intF + "/" + intG + "/"
                             + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/"
