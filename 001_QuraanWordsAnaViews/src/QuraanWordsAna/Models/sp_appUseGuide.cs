@@ -34,7 +34,7 @@ namespace QuraanWordsAna.Models
             // The tokens are replaced in this order because they share characters. The newline
             // token goes first, and "-:_:-" is matched before "_:-:_". Reordering can make one
             // token consume part of another. A null optxt makes this getter throw.
-            get { return optxt.Replace("_:-: :-:_", Environment.NewLine).Replace("-:_:-", "?").Replace("_:-:_", "/").Replace("_:-:h:-:_", "#").Replace("_:-:p:-:_", "+"); }
+            get { return optxt?.Replace("_:-: :-:_", Environment.NewLine).Replace("-:_:-", "?").Replace("_:-:_", "/").Replace("_:-:h:-:_", "#").Replace("_:-:p:-:_", "+"); }
             // The raw encoded text is stored, and decoding happens on every read. The notification
             // name matches the property so bound labels refresh.
             set { optxt = value; OnPropertyChanged("useNotX"); }
