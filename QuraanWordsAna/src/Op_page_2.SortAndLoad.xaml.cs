@@ -287,35 +287,35 @@ namespace QuraanWordsAna.Views
                 // when APIspOrd is not 1, and when EntslcXtypX.Text matches no branch. It re-reads
                 // PgCurStreem as left by this call or an earlier one. If that string is null or
                 // empty, the exception lands in the outer catch and the list stays cleared.
-                var sp_Eeeee = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(PgCurStreem);
+                var rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(PgCurStreem);
 
                 // EntslcAZtyp "0" sorts by STRX_Q. "1" sorts by INTX_I descending, with STRX_Q
                 // breaking ties. Any other value keeps whatever source was bound above. For the
                 // "1" and "5" branches that source is null.
                 if (EntslcAZtyp.Text == "0")
                 {
-                    ItemsListView.ItemsSource = sp_Eeeee.OrderBy(x => x.STRX_Q).ToList();
-                    ListRCcnt = sp_Eeeee.Count();
-                    ListCnt.Text = "( " + sp_Eeeee.Count() + " )";
+                    ItemsListView.ItemsSource = rows.OrderBy(x => x.STRX_Q).ToList();
+                    ListRCcnt = rows.Count();
+                    ListCnt.Text = "( " + rows.Count() + " )";
 
-                    ListTotB = sp_Eeeee?.Sum(x => x.INTX_B) ?? 0;
-                    ListTotC = sp_Eeeee?.Sum(x => x.INTX_C) ?? 0;
-                    ListTotD = sp_Eeeee?.Sum(x => x.INTX_D) ?? 0;
-                    ListTotF = sp_Eeeee?.Sum(x => x.INTX_F) ?? 0;
-                    ListTotE = sp_Eeeee?.Sum(x => x.INTX_E) ?? 0;
+                    ListTotB = rows?.Sum(x => x.INTX_B) ?? 0;
+                    ListTotC = rows?.Sum(x => x.INTX_C) ?? 0;
+                    ListTotD = rows?.Sum(x => x.INTX_D) ?? 0;
+                    ListTotF = rows?.Sum(x => x.INTX_F) ?? 0;
+                    ListTotE = rows?.Sum(x => x.INTX_E) ?? 0;
 
                 }
                 else if (EntslcAZtyp.Text == "1")
                 {
-                    ItemsListView.ItemsSource = sp_Eeeee.OrderByDescending(x => x.INTX_I).ThenBy(x => x.STRX_Q).ToList();
-                    ListRCcnt = sp_Eeeee.Count();
-                    ListCnt.Text = "( " + sp_Eeeee.Count() + " )";
+                    ItemsListView.ItemsSource = rows.OrderByDescending(x => x.INTX_I).ThenBy(x => x.STRX_Q).ToList();
+                    ListRCcnt = rows.Count();
+                    ListCnt.Text = "( " + rows.Count() + " )";
 
-                    ListTotB = sp_Eeeee?.Sum(x => x.INTX_B) ?? 0;
-                    ListTotC = sp_Eeeee?.Sum(x => x.INTX_C) ?? 0;
-                    ListTotD = sp_Eeeee?.Sum(x => x.INTX_D) ?? 0;
-                    ListTotF = sp_Eeeee?.Sum(x => x.INTX_F) ?? 0;
-                    ListTotE = sp_Eeeee?.Sum(x => x.INTX_E) ?? 0;
+                    ListTotB = rows?.Sum(x => x.INTX_B) ?? 0;
+                    ListTotC = rows?.Sum(x => x.INTX_C) ?? 0;
+                    ListTotD = rows?.Sum(x => x.INTX_D) ?? 0;
+                    ListTotF = rows?.Sum(x => x.INTX_F) ?? 0;
+                    ListTotE = rows?.Sum(x => x.INTX_E) ?? 0;
 
                 }
             }
