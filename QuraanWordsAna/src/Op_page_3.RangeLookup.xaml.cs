@@ -38,8 +38,8 @@ namespace QuraanWordsAna.Views
                     if ((content != null) && content != "" && content != "[]")
                     {
                         // Only the first row is read. The "[]" check above keeps an empty list
-                        // from reaching users[0].
-                        List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); entFWOxR.Text = (users[0].INTX_A).ToString(); FWOxRF = Convert.ToInt32(users[0].INTX_A);
+                        // from reaching rows[0].
+                        List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); entFWOxR.Text = (rows[0].INTX_A).ToString(); FWOxRF = Convert.ToInt32(rows[0].INTX_A);
                         SrchFWOxR = FWOxRF;
                     }
                     else { IsBusy = false; }
@@ -63,7 +63,7 @@ namespace QuraanWordsAna.Views
                     IsBusy = true; var content = await httpClient.GetStringAsync(uXri); IsBusy = false;
                     if ((content != null) && content != "" && content != "[]")
                     {
-                        List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); entTWOxR.Text = (users[0].INTX_A).ToString(); TWOxRT = Convert.ToInt32(users[0].INTX_A);
+                        List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); entTWOxR.Text = (rows[0].INTX_A).ToString(); TWOxRT = Convert.ToInt32(rows[0].INTX_A);
                         SrchTWOxR = TWOxRT;
                     }
                     else { IsBusy = false; }
@@ -92,7 +92,7 @@ namespace QuraanWordsAna.Views
                         {
                             // The centre position is also the provisional search start until
                             // GetMXPoz turns it into a range.
-                            List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); XWOxRX = Convert.ToInt32(users[0].INTX_A); SrchFWOxR = XWOxRX;
+                            List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content); XWOxRX = Convert.ToInt32(rows[0].INTX_A); SrchFWOxR = XWOxRX;
                         }
                         else { IsBusy = false; }
                     }
@@ -248,8 +248,8 @@ namespace QuraanWordsAna.Views
                     if ((content == null) || (content == "") || (content == "[]")) { IsBusy = false; await DisplayAlert("خطأ", " البيانات غير متوفرة لعنصر البحث ", "ok"); }
                     else
                     {
-                        List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
-                        slcFindX.ItemsSource = users.OrderBy(x => x.STRX_A).ToList();
+                        List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
+                        slcFindX.ItemsSource = rows.OrderBy(x => x.STRX_A).ToList();
                         IsBusy = false; ShwXpik = true; slcFindX.Focus();
                     }
                 }
@@ -275,8 +275,8 @@ namespace QuraanWordsAna.Views
                         if ((content == null) || (content == "") || (content == "[]")) { IsBusy = false; await DisplayAlert("خطأ", " البيانات غير متوفرة لعنصر البحث ", "ok"); }
                         else
                         {
-                            List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
-                            slcFindX.ItemsSource = users.OrderBy(x => x.STRX_A).ToList();
+                            List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
+                            slcFindX.ItemsSource = rows.OrderBy(x => x.STRX_A).ToList();
                             IsBusy = false; ShwXpik = true; slcFindX.Focus();
                         }
                     }
@@ -346,8 +346,8 @@ namespace QuraanWordsAna.Views
                         { IsBusy = false; }
                         else
                         {
-                            List<sp_MobApp_ABC_Get> users = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
-                            entSuraTAya.Text = (users[0].INTX_C).ToString(); entSuraTW.Text = (users[0].INTX_D).ToString();
+                            List<sp_MobApp_ABC_Get> rows = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(content);
+                            entSuraTAya.Text = (rows[0].INTX_C).ToString(); entSuraTW.Text = (rows[0].INTX_D).ToString();
                         }
                     }
                     catch (Exception) { }
