@@ -75,8 +75,8 @@ namespace QuraanWordsAna.Views
                             // The GET route has a different segment order from the SET route:
                             // school, operation, intA to intE, strA to strE, datA, datB, and
                             // anaStep last.
-                            string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
-                            var results2 = await httpClient.GetStringAsync(nnn);
+                            string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
+                            var results2 = await httpClient.GetStringAsync(url);
 
                         ListViewAStreem = results2;
 
@@ -157,8 +157,8 @@ namespace QuraanWordsAna.Views
 
                         ItemsListViewB.ItemsSource = null;
                         IsBusy = true;
-                            string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
-                            var results2 = await httpClient.GetStringAsync(nnn);
+                            string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
+                            var results2 = await httpClient.GetStringAsync(url);
 
                         ListViewBStreem = results2;
 
@@ -200,11 +200,11 @@ namespace QuraanWordsAna.Views
                 intA = Convert.ToInt32(item.INTX_C); // AccNo
                 intB = Convert.ToInt32(item.INTX_A);
                 IsBusy = true;
-                string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString()
+                string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString()
                     + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString()
                     + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/"
                     + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
-                var results2 = await httpClient.GetStringAsync(nnn);
+                var results2 = await httpClient.GetStringAsync(url);
 
                 IsBusy = false;
                 // The verse data is handed to Op_page_5_show through Settings rather than through
@@ -256,7 +256,7 @@ namespace QuraanWordsAna.Views
                     intA = Settings.svSYS_AccNo;
                     intB = SrchFilNo;
                     IsBusy = true;
-                    string nnn = App.AzureBackendUrl
+                    string url = App.AzureBackendUrl
                             + "/api/SpAdABCGet/" + App.SchoXno.ToString()
                             + "/" + xOpX.ToString()
                             + "/" + intA.ToString()
@@ -264,7 +264,7 @@ namespace QuraanWordsAna.Views
                             + "/" + intC.ToString() + "/" + intD.ToString()
                             + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD
                             + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
-                    Settings.svDF_ABC_21_Streem = await httpClient.GetStringAsync(nnn);
+                    Settings.svDF_ABC_21_Streem = await httpClient.GetStringAsync(url);
                     IsBusy = false;
                     var popupPage = new Op_page_5_upd (Settings.svSYS_AccNo, SrchFilNo, SrchFilNam);
 
@@ -315,11 +315,11 @@ namespace QuraanWordsAna.Views
                 intA = tmpAccNo;
                 intB = SrchFilNo;
                 IsBusy = true;
-                string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString()
+                string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString()
                     + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString()
                     + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/"
                     + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
-                var results2 = await httpClient.GetStringAsync(nnn);
+                var results2 = await httpClient.GetStringAsync(url);
 
                 IsBusy = false;
                 Settings.svDF_OpVS_Streem = results2;
@@ -432,9 +432,9 @@ namespace QuraanWordsAna.Views
                 {
 
                     ItemsListViewA.ItemsSource = null;
-                    string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
+                    string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                     IsBusy = true;
-                    var results2 = await httpClient.GetStringAsync(nnn);
+                    var results2 = await httpClient.GetStringAsync(url);
                     IsBusy = false;
                     ListViewAStreem = results2;
                     if (results2 == null || results2 == "" || results2 == "[]")
@@ -452,9 +452,9 @@ namespace QuraanWordsAna.Views
                 else if (FileAB == 2)
                 {
                     ItemsListViewB.ItemsSource = null;
-                    string nnn = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
+                    string url = App.AzureBackendUrl + "/api/SpAdABCGet/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + datA + "/" + datB + "/" + anaStep.ToString();
                     IsBusy = true;
-                    var results2 = await httpClient.GetStringAsync(nnn);
+                    var results2 = await httpClient.GetStringAsync(url);
                     IsBusy = false;
                     ListViewBStreem = results2;
                     if (results2 == null || results2 == "" || results2 == "[]")
