@@ -413,9 +413,9 @@ namespace QuraanWordsAna.Views
 
                                     var SaveSTR = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
 
-                                    int resudl = Convert.ToInt32(await httpClient.GetStringAsync(SaveSTR));
+                                    int result = Convert.ToInt32(await httpClient.GetStringAsync(SaveSTR));
 
-                                    if (resudl > 0)
+                                    if (result > 0)
                                     {
                                         TMPsavedQu = 0;
                                         SavedFrmCap = "";
