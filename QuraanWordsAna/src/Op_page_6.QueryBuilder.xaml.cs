@@ -57,14 +57,8 @@ namespace QuraanWordsAna.Views
                     Frm0EntStrA.Focus();
                     goto AZOrdRun1;
                 }
-                if (Frm0EntIntX.Text == "")
-                {
-                    await DisplayAlert("خطأ", "حدد العدد", "موافق");
-                    Frm0EntIntX.Focus();
-                    goto AZOrdRun1;
-                }
-                int parsedX;
-                if (!int.TryParse(Frm0EntIntX.Text ?? "0", out parsedX))
+                // Empty or non-numeric text is refused; a null text counts as 0.
+                if (!int.TryParse(Frm0EntIntX.Text ?? "0", out int parsedX))
                 {
                     await DisplayAlert("خطأ", "حدد العدد", "موافق");
                     Frm0EntIntX.Focus();
@@ -87,14 +81,8 @@ namespace QuraanWordsAna.Views
             }
             else if (!Frm0ShwStrA) //  الموضع الثاني
             {
-                if (EntIntA.Text == "")
-                {
-                    await DisplayAlert("خطأ", "حدد العدد", "موافق");
-                    EntIntA.Focus();
-                    goto AZOrdRun1;
-                }
-                int parsedA;
-                if (!int.TryParse(EntIntA.Text ?? "0", out parsedA))
+                // Empty or non-numeric text is refused; a null text counts as 0.
+                if (!int.TryParse(EntIntA.Text ?? "0", out int parsedA))
                 {
                     await DisplayAlert("خطأ", "حدد العدد", "موافق");
                     EntIntA.Focus();
