@@ -261,8 +261,8 @@ namespace QuraanWordsAna.Views
                         ChkAnsr3.IsChecked = false;
                         ChkAnsr2.IsChecked = false;
                         ChkAnsr1.IsChecked = false;
-                        // Unchecking a box never resets its answer field, so the fields are
-                        // emptied here explicitly.
+                        // An answer may be typed without ticking its box, so the fields are
+                        // emptied here as well.
                         EntAnsr1.Text = "";
                         EntAnsr2.Text = "";
                         EntAnsr3.Text = "";
@@ -469,13 +469,30 @@ namespace QuraanWordsAna.Views
         }
 
         /// <summary>
-        /// Jumps to the position found by GetWOxRbyF. An empty or non-numeric EntGTWNo does nothing.
+        /// Jumps to the position found by GetWOxRbyF with a cleared form. An empty or non-numeric
+        /// EntGTWNo does nothing.
         /// </summary>
         private void btnGoToXW_Clicked(object sender, EventArgs e)
         {
             try
             {
                 CurWOxR = Convert.ToInt32(EntGTWNo.Text);
+                //clear all
+                StopSlcBox = 0;
+                ChkAnsr7.IsChecked = false;
+                ChkAnsr6.IsChecked = false;
+                ChkAnsr5.IsChecked = false;
+                ChkAnsr4.IsChecked = false;
+                ChkAnsr3.IsChecked = false;
+                ChkAnsr2.IsChecked = false;
+                ChkAnsr1.IsChecked = false;
+                EntAnsr1.Text = "";
+                EntAnsr2.Text = "";
+                EntAnsr3.Text = "";
+                EntAnsr4.Text = "";
+                EntAnsr5.Text = "";
+                EntAnsr6.Text = "";
+                EntAnsr7.Text = "";
                 GetWordData();
             }
             catch (Exception) { }
@@ -517,8 +534,7 @@ namespace QuraanWordsAna.Views
         }
 
         /// <summary>
-        /// Only ticking is handled: the box writes "1" to its answer field. Unticking leaves the
-        /// field as it was until the form is cleared.
+        /// Ticking writes "1" to the box's answer field, and unticking empties it.
         /// </summary>
         private void ChkAnsr7_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
@@ -527,7 +543,7 @@ namespace QuraanWordsAna.Views
                 PrpChkAnsr7 = 1;
                 EntAnsr7.Text = "1";
                 // In single-answer mode, ticking this box unticks all the others. Their handlers
-                // run on the change but do nothing, because they only act on IsChecked being true.
+                // run on the change and empty their answer fields.
                 if (PSrchSnglAnsR == 1)
                 {
                     ChkAnsr6.IsChecked = false;
@@ -537,6 +553,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr2.IsChecked = false;
                     ChkAnsr1.IsChecked = false;
                 }
+            }
+            else
+            {
+                EntAnsr7.Text = "";
             }
         }
 
@@ -556,6 +576,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr1.IsChecked = false;
                 }
             }
+            else
+            {
+                EntAnsr6.Text = "";
+            }
         }
 
         private void ChkAnsr5_CheckedChanged(object sender, CheckedChangedEventArgs e)
@@ -573,6 +597,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr2.IsChecked = false;
                     ChkAnsr1.IsChecked = false;
                 }
+            }
+            else
+            {
+                EntAnsr5.Text = "";
             }
         }
 
@@ -592,6 +620,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr1.IsChecked = false;
                 }
             }
+            else
+            {
+                EntAnsr4.Text = "";
+            }
         }
 
         private void ChkAnsr3_CheckedChanged(object sender, CheckedChangedEventArgs e)
@@ -609,6 +641,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr2.IsChecked = false;
                     ChkAnsr1.IsChecked = false;
                 }
+            }
+            else
+            {
+                EntAnsr3.Text = "";
             }
         }
 
@@ -628,6 +664,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr1.IsChecked = false;
                 }
             }
+            else
+            {
+                EntAnsr2.Text = "";
+            }
         }
 
         private void ChkAnsr1_CheckedChanged(object sender, CheckedChangedEventArgs e)
@@ -645,6 +685,10 @@ namespace QuraanWordsAna.Views
                     ChkAnsr2.IsChecked = false;
                     ChkAnsr5.IsChecked = false;
                 }
+            }
+            else
+            {
+                EntAnsr1.Text = "";
             }
 
             // This check sits outside the IsChecked block, so any change to ChkAnsr1 reaches it.

@@ -36,13 +36,16 @@ namespace QuraanWordsAna.Tests
             Assert.Equal("نوع الكلمة", await On(() => ((sp_MobApp_ABC_Get)Named<Picker>(page, "slcXtypX").SelectedItem).STRX_A));
             Assert.True(await On(() => RowShown(page, "ChkAnsr3") && !RowShown(page, "ChkAnsr4")));
 
+            // A single-answer category: ticking a second box replaces the first answer.
+            await On(() => Named<CheckBox>(page, "ChkAnsr1").IsChecked = true);
             await On(() => Named<CheckBox>(page, "ChkAnsr2").IsChecked = true);
             await On(() => Tap(Named<ImageButton>(page, "btnPublish")));
 
             await WaitFor(() => Named<Label>(page, "EntPWord").Text == second.STRX_A && Named<Label>(page, "LblAyaTxt").Text == second.STRX_C);
             Assert.False(await On(() => Named<CheckBox>(page, "ChkAnsr2").IsChecked));
             Assert.Equal(1001, Settings.svSYS_CurWOxROp13);
-            Assert.Equal("1", (await Get(150, 1000, 1, 1)).Single().STRX_C);
+            var saved = (await Get(150, 1000, 1, 1)).Single();
+            Assert.Equal(("", "1"), (saved.STRX_B, saved.STRX_C));
 
             await On(() => Tap(Named<ImageButton>(page, "btn_previous")));
             await WaitFor(() => Named<Label>(page, "EntPWord").Text == first.STRX_A && Named<CheckBox>(page, "ChkAnsr2").IsChecked);
@@ -90,10 +93,12 @@ namespace QuraanWordsAna.Tests
             });
             int target = (await Get(29, 2, 3, 1)).Single().INTX_A;
             await WaitFor(() => Named<Entry>(page, "EntGTWNo").Text == target.ToString());
+            await On(() => Named<CheckBox>(page, "ChkAnsr2").IsChecked = true);   // an answer for the word left behind
             await On(() => Tap(Named<Button>(page, "btnGoToXW")));
 
             var word = await Word(target);
             await WaitFor(() => Named<Label>(page, "EntPWord").Text == word.STRX_A && Named<Label>(page, "LblAyaTxt").Text == word.STRX_C);
+            Assert.Equal((false, ""), await On(() => (Named<CheckBox>(page, "ChkAnsr2").IsChecked, Named<Entry>(page, "EntAnsr2").Text)));
             Assert.DoesNotContain(Lines, l => l.StartsWith("crash:"));
         }
     }
