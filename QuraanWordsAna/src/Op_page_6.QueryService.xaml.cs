@@ -53,17 +53,16 @@ namespace QuraanWordsAna.Views
                     }
 
                     strC = "-";
-                    strD = SQLstrD;
-                    strE = SQLstrE;
+                    strD = Uri.EscapeDataString(SQLstrD);
+                    strE = Uri.EscapeDataString(SQLstrE);
 
                     IsBusy = true;
 
                     string strURI = string.Empty;
 
                     // Every parameter is a positional path segment, and the order SchoXno, xOpX,
-                    // intA to intE, strA to strE, datA, datB, anaStep must not change. Values are
-                    // concatenated unescaped, so a "/" inside any string would shift every later
-                    // segment.
+                    // intA to intE, strA to strE, datA, datB, anaStep must not change. The WHERE and
+                    // SELECT texts are escaped, so a "/" typed in a condition stays in its segment.
                     strURI = App.AzureBackendUrl + "/api/"
                     + "SpAdABCGet"
                     + "/"

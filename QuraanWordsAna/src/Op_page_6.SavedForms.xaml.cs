@@ -314,8 +314,8 @@ namespace QuraanWordsAna.Views
                     if (string.IsNullOrEmpty(EntCapD.Text)) { strE = "-"; } else { strE = Uri.EscapeDataString(EntCapD.Text); }
                     if (string.IsNullOrEmpty(EntCapE.Text)) { strF = "-"; } else { strF = Uri.EscapeDataString(EntCapE.Text); }
 
-                    strG = SQLstrE;
-                    strNotX = SQLstrD;
+                    strG = Uri.EscapeDataString(SQLstrE);
+                    strNotX = Uri.EscapeDataString(SQLstrD);
 
                     var SaveSTR = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
 

@@ -139,12 +139,22 @@ namespace QuraanWordsAna.Tests
             await WaitFor(() => Lines.Any(l => l.StartsWith("alert: تنبيه | لم تقم باختيار المحدد بشكل صحيح")));
             Assert.Empty(await Conditions(page));
 
-            // Text that looks like SQL is only a text to look for: no word holds it.
-            await AddCondition(page, "Word", () => N<Entry>(page, "EntWREntStr").Text = "x' OR 'a'='a");
+            // Text that looks like SQL, or holds a slash, is only a text to look for: no word holds it.
+            await AddCondition(page, "Word", () => N<Entry>(page, "EntWREntStr").Text = "x' OR 'a'='a/");
             await On(() => Tap(send));
             await WaitFor(() => N<Label>(page, "ListCnt").Text == "( 0 )");
             Assert.Empty(await On(() => Rows(N<ListView>(page, "ItemsListViewSQLqu"))));
             Assert.DoesNotContain(Lines, l => l.StartsWith("alert: خطأ | غير قادر على تنفيذ الاستعلام"));
+
+            // Saved, the condition is stored whole.
+            string name = "نص " + DateTime.Now.Ticks % 1000000;
+            await On(() => Tap(N<ImageButton>(page, "GbackIcn")));
+            Answer("نعم", name);
+            await On(() => Tap(N<ImageButton>(page, "SavFormIcn")));
+            await WaitFor(() => Lines.Any(l => l.StartsWith("alert: إشعار | تم الحفظ")));
+            var saved = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(
+                await Backend($"/api/SpAdABCGet/1/141/1/0/0/0/0/-/-/-/-/-/{Settings.svSYS_DatSlct}/{Settings.svSYS_DatSlct}/1")).Single(r => r.STRX_A == name);
+            Assert.Equal($"{Settings.svSYS_CurAnaStep} AND Word LIKE N'%x'' OR ''a''=''a/%' ", saved.STRX_B);
         }
 
         [Fact]
