@@ -901,9 +901,10 @@ namespace QuraanWordsAna.Views
                         strA = Uri.EscapeDataString(TPgCap.Text);
 
                         // Slashes are replaced before question marks. This order cannot collide,
-                        // because neither replacement token contains the other character.
+                        // because neither replacement token contains the other character. The
+                        // rest, such as '#' or '%', is escaped.
                         var stA = TPgNotXBy.Text.Replace("/", "_:-:_");
-                        strB = stA.Replace("?", "-:_:-");
+                        strB = Uri.EscapeDataString(stA.Replace("?", "-:_:-"));
 
                         // Only Environment.NewLine is collapsed to a space. Any other line break
                         // the editor produces stays in the path.
@@ -914,14 +915,14 @@ namespace QuraanWordsAna.Views
                         strC = SpSuraF.ToString();
                         strD = CurFilNo.ToString();
                         strE = SpAyaF.ToString();
-                        strF = EntWrdSav.Text;
+                        strF = Uri.EscapeDataString(EntWrdSav.Text);
                         strG = SpWrdF.ToString();
 
                         // The whole request travels in the URL path, so every segment must be
                         // non-empty and free of '/' and '?'. That is why empty notes become "-"
                         // above, why the heading text has its slashes and question marks
-                        // swapped for placeholder tokens, and why TPgCap and the notes text are
-                        // escaped. EntWrdSav is sent as it is.
+                        // swapped for placeholder tokens, and why TPgCap, the heading, the notes
+                        // text and EntWrdSav are escaped.
                         var uri = App.AzureBackendUrl + "/api/SpQuraanABCSET/" + App.SchoXno.ToString() + "/" + xOpX.ToString() + "/" + anaStep.ToString() + "/" + intA.ToString() + "/" + intB.ToString() + "/" + intC.ToString() + "/" + intD.ToString() + "/" + intE.ToString() + "/" + intF.ToString() + "/" + intG.ToString() + "/" + strA + "/" + strB + "/" + strC + "/" + strD + "/" + strE + "/" + strF + "/" + strG + "/" + strNotX + "/" + datA + "/" + datB;
                         var content = await httpClient.GetStringAsync(uri);
                         // The service replies with a bare integer. A positive value counts as

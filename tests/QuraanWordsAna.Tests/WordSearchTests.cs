@@ -144,10 +144,12 @@ namespace QuraanWordsAna.Tests
             await On(() =>
             {
                 Named<Entry>(popup, "TPgCap").Text = title;
+                Named<Entry>(popup, "TPgNotXBy").Text = "المصدر #2 / ص 5?";
                 Named<Picker>(popup, "slcDescTyp").SelectedIndex = 0;
                 Tap(Named<ImageButton>(popup, "SendIcn"));
             });
             var saved = await WaitFor(() => Saved(page)?.FirstOrDefault(x => x.STRX_A == title));
+            Assert.Equal("المصدر #2 / ص 5?", saved.STRX_C);
             Assert.Equal(new[] { "1", "30", Convert.ToString(page.SrchTWOxR) }, new[] { saved.STRX_P, saved.STRX_N, saved.STRX_O });
             Assert.Contains(Lines, l => l.StartsWith("alert: تنبيه | هل تريد حفظ البحث"));
 
