@@ -119,9 +119,7 @@ namespace QuraanWordsAna.Views
             try
             {
                 var myWps_1 = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_ABC_30_Streem);
-                // The picker shows only rows with INTX_C == 0, ordered by INTX_B then INTX_A,
-                // while the list below uses the INTX_C == 1 rows; the two controls read disjoint
-                // subsets of the same cached stream.
+                // The picker shows only rows with INTX_C == 0, ordered by INTX_B then INTX_A.
                 slcOpraSP.ItemsSource = myWps_1.Where(x => x.INTX_C == 0).OrderBy(x => x.INTX_B).ThenBy(x => x.INTX_A).ToList();
                 EntslcOpraSP.Text = "0";
             }
@@ -130,10 +128,8 @@ namespace QuraanWordsAna.Views
             try
             {
                 var myWps_1 = JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(Settings.svDF_ABC_30_Streem);
-                // Initial list uses INTX_C == 1 rows sorted INTX_A first, the reverse key order of
-                // the picker, whereas GetOpByUsrTyp later replaces it with INTX_C == 0 rows
-                // filtered by target.
-                ItemsListView.ItemsSource = myWps_1.Where(x => x.INTX_C == 1).OrderBy(x => x.INTX_A).ThenBy(x => x.INTX_B).ToList();
+                // The list holds the rows of the target above, as GetOpByUsrTyp builds it.
+                ItemsListView.ItemsSource = myWps_1.Where(x => x.INTX_D == Convert.ToInt32(EntUsrTypXTrgt.Text) && x.INTX_C == 0).OrderBy(x => x.INTX_B).ThenBy(x => x.INTX_A).ToList();
             }
             catch (Exception) { }
 

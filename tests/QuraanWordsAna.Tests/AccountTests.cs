@@ -51,6 +51,10 @@ namespace QuraanWordsAna.Tests
             await WaitFor(() => ListedOps(page)?.Contains("عملية 17"));
             Assert.Equal(7, await On(() => ListedOps(page).Length));
             Assert.Contains(await Get(30), r => r.INTX_A == 17 && r.INTX_D == 0);
+
+            // Back from the help page, the list still holds the visitors' operations.
+            await HelpAndBack(page);
+            Assert.Equal(7, await On(() => ListedOps(page)?.Length));
         }
 
         [Fact]
