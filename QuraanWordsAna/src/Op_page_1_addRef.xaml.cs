@@ -193,7 +193,7 @@ namespace QuraanWordsAna.Views
                         EntChngTyp.Text = lstLCarUsrSETx[0].INTX_D.ToString();
 
                         // :هل الملاحظة الحالية تعتبر ممكن النشر
-                        if (Convert.ToInt32(lstLCarUsrSETx[0].INTX_C) >= 1)
+                        if (Convert.ToInt32(lstLCarUsrSETx[0].INTX_C) == 1)
                         {
                             //  0: المعلومة تحتاج تأكيد
                             //  1: تم تأكيد هذه المعلومة من قبل آخرين
