@@ -17,7 +17,7 @@ namespace QuraanWordsAna.Views
     public partial class Op_page_8 : ContentPage
     {
         //--------------------------
-        private void EntGAslcSuraT_Completed(object sender, EventArgs e)
+        private async void EntGAslcSuraT_Completed(object sender, EventArgs e)
         {
             // Only a FormatException from a non-numeric entry, or a NullReferenceException from
             // null Text, ends up here; both are swallowed and nothing changes.
@@ -25,9 +25,9 @@ namespace QuraanWordsAna.Views
             {
                 if (EntGAslcSuraT.Text.Length > 0)
                 {
-                    // Not awaited. The lookup runs on in the background while the picker index is
-                    // set.
-                    GetIDxORDT();
+                    // Awaited, so this lookup with the previous verse ends before the picker
+                    // change below starts the one for the new chapter's verse.
+                    await GetIDxORDT();
                     // Chapter numbers start at 1 and picker indexes at 0, so "2" selects index 1.
                     // Changing the index raises GAslcSuraT_SelectedIndexChanged, which replaces
                     // the verse text and runs the lookup again.
