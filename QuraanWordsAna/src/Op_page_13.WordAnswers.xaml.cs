@@ -694,10 +694,9 @@ namespace QuraanWordsAna.Views
             // This check sits outside the IsChecked block, so any change to ChkAnsr1 reaches it.
             // That includes being unticked by another box in single-answer mode. It saves only
             // when loading is finished (StopSlcBox 1) and the category is a single yes/no; an
-            // untick saves "no" (an empty answer, sent as "-").
+            // untick saves "no" (the answer emptied above, sent as "-").
             if (StopSlcBox == 1 && PSrchSnglYesNo == true)
             {
-                if (ChkAnsr1.IsChecked == false) EntAnsr1.Text = "";
                 Save();
             }
         }
