@@ -15,13 +15,13 @@ namespace QuraanWordsAna.Tests
         static async Task<sp_MobApp_ABC_Get> Word(int pos) =>
             JsonConvert.DeserializeObject<List<sp_MobApp_ABC_Get>>(await Backend($"/api/SpQuraanABCDGet/1/1/{pos}/1/0/0/0/-/-/-/-/-/2022-09-29/2022-09-29/1")).Single();
 
-        /// <summary>Opens the review from the menu at the given word and waits until that word is shown.</summary>
+        /// <summary>Opens the review from the menu at the given word and waits until that word and its stored answers are shown.</summary>
         static async Task<Op_page_13> OpenAt(int pos)
         {
             Settings.svSYS_CurWOxROp13 = pos;
             var page = await OpenFromMenu<Op_page_13>(13);
             string word = (await Word(pos)).STRX_A;
-            await WaitFor(() => Named<Label>(page, "EntPWord").Text == word);
+            await WaitFor(() => Named<Label>(page, "EntPWord").Text == word && page.StopSlcBox == 1);
             return page;
         }
 
